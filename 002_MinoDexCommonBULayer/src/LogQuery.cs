@@ -1,0 +1,17 @@
+using System;
+
+using MinoDex.SubstrateLayer.BULayer;
+using MinoDex.SubstrateLayer.DALayer;
+
+using MinoDex.Common.BULayer.Schema;
+
+namespace MinoDex.Common.BULayer
+{
+    /// <summary>
+    /// Has no members. LogManager.Search takes it but always throws.
+    /// </summary>
+    [Serializable]
+    public class LogQuery
+    {
+    }
+}

@@ -1,0 +1,62 @@
+namespace WinAutoCode {
+    using WinAutoCode.BULayer;
+    using WinAutoCode.BULayer.Data;
+    using System.Windows.Forms;
+    
+    public class Glob {
+        
+        public static SolutionManager Solution = new SolutionManager();
+        
+        /// <summary>
+        /// Copies the open project's connection settings into a new entity; the fields are read by
+        /// casting the manager to SolutionData.
+        /// </summary>
+        public static DBEntity getDBEntity() {
+            DBEntity entity = new DBEntity();
+            entity.DataBase = ((SolutionData)Solution).DataBase;
+            entity.DataBaseType = ((SolutionData)Solution).DBType;
+            entity.Password = ((SolutionData)Solution).DBPwd;
+            entity.UserName = ((SolutionData)Solution).DBUser;
+            entity.Workstation = ((SolutionData)Solution).DBServer;
+            return entity;
+        }
+        
+        public static void CloseSolutionForm(frmMain myMain) {
+            // Walks backwards because closing a child can shrink MdiChildren, which would shift
+            // later indexes.
+            for (int i = (myMain.MdiChildren.Length - 1); (i >= 0); i--) {
+                string name = myMain.MdiChildren[i].GetType().Name;
+                string str = name;
+                if ((str != null)) {
+                    if ((str == "FrmSqlCode")) {
+                        myMain.MdiChildren[i].Close();
+                        continue;
+                    }
+                    if ((str == "frmCodeCreator")) {
+                        myMain.MdiChildren[i].Close();
+                        continue;
+                    }
+                    if ((str == "frmTableEdit")) {
+                        myMain.MdiChildren[i].Close();
+                        continue;
+                    }
+                    if ((str == "frmSolution")) {
+                        myMain.MdiChildren[i].Close();
+                        continue;
+                    }
+                    // Only the explorer titled "表结构" belongs to the project; other WebExplorer
+                    // windows stay open.
+                    if ((str == "WebExplorer")) {
+                        if ((myMain.MdiChildren[i].Text == "表结构")) {
+                            myMain.MdiChildren[i].Close();
+                            // Clears the reference so the main form does not keep using the closed
+                            // explorer.
+                            myMain.SchemaExplorer = null;
+                        }
+                        continue;
+                    }
+                }
+            }
+        }
+    }
+}

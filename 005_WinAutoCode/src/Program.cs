@@ -1,0 +1,32 @@
+namespace WinAutoCode {
+    using MinoDex.SubstrateLayer.DALayer;
+    using System;
+    using System.Diagnostics;
+    using System.Threading;
+    using System.Windows.Forms;
+    
+    /// <summary>
+    /// Skins must be registered and enabled before any form is created.
+    /// </summary>
+    internal static class Program {
+        [STAThread]
+        private static void Main() {
+            DevExpress.UserSkins.OfficeSkins.Register();
+            DevExpress.Skins.SkinManager.EnableFormSkins();
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            BaseConfig.UseBUSequence = BaseConfig.SequenceType.HashSequenceWithTime;
+            // Fires immediately, then every 120000 ms (two minutes). The timer is not stored
+            // anywhere, so it runs only while nothing collects it.
+            new System.Threading.Timer(new TimerCallback(Program.ReduceMemory), null, 0, 0x1d4c0);
+            Application.Run(new frmMain());
+        }
+        
+        private static void ReduceMemory(object obj) {
+            Process currentProcess = Process.GetCurrentProcess();
+            // Assigning the working-set limit back to itself makes Windows trim the process
+            // working set; pages move out of RAM without changing the limit.
+            currentProcess.MaxWorkingSet = currentProcess.MaxWorkingSet;
+        }
+    }
+}
