@@ -69,6 +69,13 @@ namespace MinoDex.SubstrateLayer.BULayer
         ModifyDate,    //修改日期
         ModifyStaff,   //修改人
         Enabled,       //是否关闭
+        //002 实体类使用的别名, 与上面的成员同义
+        @int = PrimaryKey, Identity = PrimaryKey, PrimaryKeyString = PrimaryKey, NonLogin = PrimaryKey,
+        Date = CreateDate, DateTime = CreateDate,
+        CreateStaffID = CreateStaff, LoginUserName = CreateStaff, NoUpdate = CreateStaff,
+        Modify = ModifyDate, UpdateDateTime = ModifyDate,
+        ModifyStaffID = ModifyStaff, Edit = ModifyStaff, UpdateLoginUserName = ModifyStaff,
+        @bool = Enabled, IsEnabled = Enabled, Enable = Enabled, Int32 = Enabled, Boolen = Enabled, NoAdd = Enabled, IsFlag = Enabled, EnabledTag = Enabled,
     }
 
     /// <summary>
@@ -165,7 +172,11 @@ namespace MinoDex.SubstrateLayer.BULayer
         /// <summary>
         /// 多对多
         /// </summary>
-        ManyToMany
+        ManyToMany,
+        /// <summary>
+        /// 自动
+        /// </summary>
+        AUTO
     }
 
     /// <summary>

@@ -650,7 +650,7 @@ namespace MinoDex.SubstrateLayer.BULayer
         }
         public static string getSpell(string myChar)
         {
-            byte[] arrCN = Encoding.Default.GetBytes(myChar);
+            byte[] arrCN = Encoding.GetEncoding("GB2312").GetBytes(myChar);
             if (arrCN.Length > 1)
             {
                 int area = (short)arrCN[0];

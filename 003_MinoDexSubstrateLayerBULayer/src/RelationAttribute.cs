@@ -2,13 +2,6 @@ using System;
 
 namespace MinoDex.SubstrateLayer.BULayer
 {
-    public enum RelationMode
-    {
-        Normal,
-        MaxPriority,
-        IndividualManage
-    }
-
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public class RelationAttribute : Attribute
     {

@@ -16,7 +16,7 @@ namespace MinoDex.SubstrateLayer.DALayer
 
 		public static bool UseOneString=true;	
 		public static SequenceType UseBUSequence=SequenceType.SystemCreate;
-		public enum SequenceType{SystemCreate,UserSet,SqlCreate};		
+		public enum SequenceType{SystemCreate,UserSet,SqlCreate,BUSequence=SystemCreate,NO=UserSet,DB=SqlCreate,HashSequenceWithTime};		
 		//加载数据库参数
 		/// <summary>
 		/// 获取连接字符串

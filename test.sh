@@ -1,0 +1,14 @@
+#!/usr/bin/env bash
+# 构建全部项目, 在 Mono + Xvfb 下运行全部测试; 有测试失败时以非零退出。
+set -euo pipefail
+cd "$(dirname "$0")"
+dotnet build WinAutoCode.sln -nologo -v q
+export MONO_IOMAP=all
+runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+log=$(mktemp)
+status=0
+xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" tests/*/bin/Debug/*.Tests.dll -parallel none 2>&1 | tee "$log" || status=$?
+awk '/Total: [0-9]+, Errors:/ && !/GRAND/ { gsub(",", ""); t += $3; e += $5; f += $7; s += $9 }
+     END { printf "%d passed, %d failed, %d skipped\n", t - e - f - s, e + f, s }' "$log"
+rm -f "$log"
+exit $status
