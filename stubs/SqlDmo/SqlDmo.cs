@@ -1,0 +1,153 @@
+// Stand-in for SQL-DMO (the COM library SQLDMO): only the members that 004 BaseDBCmd calls.
+// Each call is sent as T-SQL through System.Data.SqlClient to the server given to Connect.
+using System;
+using System.Data.SqlClient;
+
+namespace SQLDMO
+{
+    public enum SQLDMO_BACKUP_TYPE { SQLDMOBackup_Database = 0 }
+
+    public enum SQLDMO_RESTORE_TYPE { SQLDMORestore_Database = 0 }
+
+    /// <summary>一台服务器 (Connect 之后可用)</summary>
+    public interface SQLServer
+    {
+        void Connect(object ServerName, object Login, object Password);
+        void DisConnect();
+        string AttachDB(string DBName, string DataFiles);
+        Databases Databases { get; }
+    }
+
+    public class SQLServerClass : SQLServer
+    {
+        SqlConnection myConnection;
+
+        public void Connect(object ServerName, object Login, object Password)
+        {
+            SqlConnectionStringBuilder b = new SqlConnectionStringBuilder();
+            b.DataSource = Convert.ToString(ServerName);
+            b.InitialCatalog = "master";
+            b.UserID = Convert.ToString(Login);
+            b.Password = Convert.ToString(Password);
+            b.Pooling = false;
+            myConnection = new SqlConnection(b.ConnectionString);
+            myConnection.Open();
+        }
+
+        public void DisConnect()
+        {
+            if (myConnection != null) myConnection.Close();
+            myConnection = null;
+        }
+
+        internal void Execute(string sql, params object[] values)
+        {
+            if (myConnection == null) throw new InvalidOperationException("[SQL-DMO]This object has not been connected to a server.");
+            using (SqlCommand cmd = new SqlCommand(sql, myConnection))
+            {
+                for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("@p" + i, values[i]);
+                cmd.ExecuteNonQuery();
+            }
+        }
+
+        internal object Scalar(string sql, params object[] values)
+        {
+            if (myConnection == null) throw new InvalidOperationException("[SQL-DMO]This object has not been connected to a server.");
+            using (SqlCommand cmd = new SqlCommand(sql, myConnection))
+            {
+                for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("@p" + i, values[i]);
+                return cmd.ExecuteScalar();
+            }
+        }
+
+        internal static string Name(string name) { return "[" + name.Replace("]", "]]") + "]"; }
+
+        internal static string Lit(string s) { return "N'" + s.Replace("'", "''") + "'"; }
+
+        public string AttachDB(string DBName, string DataFiles)
+        {
+            string files = "";
+            foreach (string f in DataFiles.Split(';'))
+            {
+                if (f.Trim().Length == 0) continue;
+                files += (files.Length > 0 ? ", " : "") + "(FILENAME = " + Lit(f.Trim()) + ")";
+            }
+            Execute("CREATE DATABASE " + Name(DBName) + " ON " + files + " FOR ATTACH");
+            return string.Empty;
+        }
+
+        public Databases Databases { get { return new Databases(this); } }
+    }
+
+    /// <summary>服务器上的数据库</summary>
+    public class Databases
+    {
+        readonly SQLServerClass myServer;
+        internal Databases(SQLServerClass server) { myServer = server; }
+
+        public Database Item(object Index, object Owner)
+        {
+            string name = Convert.ToString(Index);
+            object found = myServer.Scalar("SELECT name FROM sys.databases WHERE name = @p0", name);
+            if (found == null || found is DBNull) throw new InvalidOperationException("[SQL-DMO]'" + name + "' 未在集合中找到。");
+            return new Database(myServer, Convert.ToString(found));
+        }
+    }
+
+    public class Database
+    {
+        readonly SQLServerClass myServer;
+        public string Name;
+        internal Database(SQLServerClass server, string name) { myServer = server; Name = name; }
+
+        /// <summary>在服务器上删除数据库</summary>
+        public void Remove()
+        {
+            myServer.Execute("DROP DATABASE " + SQLServerClass.Name(Name));
+        }
+    }
+
+    public interface Backup
+    {
+        string Database { get; set; }
+        SQLDMO_BACKUP_TYPE Action { get; set; }
+        string Files { get; set; }
+        bool Initialize { get; set; }
+        void SQLBackup(SQLServer ServerObject);
+    }
+
+    public class BackupClass : Backup
+    {
+        public string Database { get; set; }
+        public SQLDMO_BACKUP_TYPE Action { get; set; }
+        public string Files { get; set; }
+        public bool Initialize { get; set; }
+
+        public void SQLBackup(SQLServer ServerObject)
+        {
+            ((SQLServerClass)ServerObject).Execute("BACKUP DATABASE " + SQLServerClass.Name(Database) + " TO DISK = " + SQLServerClass.Lit(Files) + (Initialize ? " WITH INIT" : " WITH NOINIT"));
+        }
+    }
+
+    public interface Restore
+    {
+        string Database { get; set; }
+        SQLDMO_RESTORE_TYPE Action { get; set; }
+        string Files { get; set; }
+        bool ReplaceDatabase { get; set; }
+        void SQLRestore(SQLServer ServerObject);
+    }
+
+    public class RestoreClass : Restore
+    {
+        public string Database { get; set; }
+        public SQLDMO_RESTORE_TYPE Action { get; set; }
+        public string Files { get; set; }
+        public bool ReplaceDatabase { get; set; }
+
+        public void SQLRestore(SQLServer ServerObject)
+        {
+            ((SQLServerClass)ServerObject).Execute("RESTORE DATABASE " + SQLServerClass.Name(Database) + " FROM DISK = " + SQLServerClass.Lit(Files) + (ReplaceDatabase ? " WITH REPLACE" : ""));
+        }
+    }
+}
