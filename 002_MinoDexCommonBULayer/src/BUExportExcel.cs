@@ -80,7 +80,8 @@ namespace MinoDex.Common.BULayer
                 {
                     FillTitle(myWorksheet, myDataTable, paramStartRowIndex, paramStartColIndex);
                 }
-                FillDs(myWorksheet, myDataTable, paramStartRowIndex, paramStartColIndex);
+                // With a title row the data starts on the row below it.
+                FillDs(myWorksheet, myDataTable, FillTableTitle ? paramStartRowIndex + 1 : paramStartRowIndex, paramStartColIndex);
                 FillLocationValue();
 
                 // The existing output file is removed so that SaveAs never has to deal with a file
@@ -130,7 +131,7 @@ namespace MinoDex.Common.BULayer
                     if (FillTableTitle) {
                         FillTitle(myWorksheet, paramDts[i].myDt, paramDts[i].StartRowIndex, paramDts[i].StartColIndex);
                     }
-                    FillDs(myWorksheet, paramDts[i].myDt, paramDts[i].StartRowIndex, paramDts[i].StartColIndex);
+                    FillDs(myWorksheet, paramDts[i].myDt, FillTableTitle ? paramDts[i].StartRowIndex + 1 : paramDts[i].StartRowIndex, paramDts[i].StartColIndex);
                 }
 
               
@@ -185,7 +186,7 @@ namespace MinoDex.Common.BULayer
 
             Range myRange = null;
             int tmpIndex = 0;
-            myWorksheet.Cells[paramStartRowIndex, paramStartRowIndex] = "序号";
+            myWorksheet.Cells[paramStartRowIndex, paramStartColIndex] = "序号";
             for (int j = 0; j < myDt.Columns.Count; j++)
             {
                 // Columns with an empty Caption get no header cell, and the remaining headers
@@ -201,7 +202,6 @@ namespace MinoDex.Common.BULayer
             myRange.Borders.LineStyle = 1;
             myRange.ShrinkToFit = true;
             myRange.WrapText = false;
-            paramStartRowIndex++;
         }
 
         /// <summary>
@@ -216,7 +216,8 @@ namespace MinoDex.Common.BULayer
             int ii = 0;
             int jj = 0;
             int DtRows = myDt.Rows.Count;
-            // The array keeps one spare column. Skipped columns leave null at the end of each row.
+            // The first column holds the row number under the "序号" title. Skipped columns leave
+            // null at the end of each row.
             int DtCols = myDt.Columns.Count + 1;
             //将新数据填充到OBJECT数组中
             object[,] objData = new object[DtRows, DtCols];
@@ -226,7 +227,8 @@ namespace MinoDex.Common.BULayer
 
             foreach (DataRowView m_CellRowView in myDt.DefaultView)
             {
-                ii = 0;
+                objData[jj, 0] = jj + 1;
+                ii = 1;
                 // One blank row is inserted at the start row for each data row, which pushes
                 // template content down. For example, with 3 rows and a start row of 5, rows 5 to
                 // 7 are new and the old row 5 moves to row 8.
@@ -274,10 +276,10 @@ namespace MinoDex.Common.BULayer
                 }
                 jj++;
             }
-            // The range covers DtRows rows and Columns.Count columns, and the whole array is
+            // The range covers DtRows rows and DtCols columns, and the whole array is
             // written in one COM call.
             myRange = myWorksheet.get_Range(myWorksheet.Cells[paramStartRowIndex, paramStartColIndex],
-            myWorksheet.Cells[DtRows + paramStartRowIndex - 1, paramStartColIndex + myDt.Columns.Count - 1]);
+            myWorksheet.Cells[DtRows + paramStartRowIndex - 1, paramStartColIndex + DtCols - 1]);
             myRange.Value2 = objData;
             myRange.Borders.Weight = 2;
             myRange.Borders.LineStyle = 1;
@@ -320,14 +322,17 @@ namespace MinoDex.Common.BULayer
         {
 
             // The workbook is closed and Excel quits before the COM references are released. The
-            // references are released so the Excel process can exit.
+            // references are released so the Excel process can exit; only COM objects have any.
             excelBook.Close(Missing.Value, Missing.Value, Missing.Value);
             excelApp.Workbooks.Close();
             excelApp.Quit();
 
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(myWorksheet);
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(excelBook);
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(excelApp);
+            if (System.Runtime.InteropServices.Marshal.IsComObject(excelApp))
+            {
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(myWorksheet);
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(excelBook);
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(excelApp);
+            }
 
             myWorksheet = null;
             excelBook = null;

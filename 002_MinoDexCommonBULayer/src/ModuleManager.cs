@@ -285,10 +285,13 @@ namespace MinoDex.Common.BULayer
             string inSQL = "";
             Hashtable htData = new Hashtable();
             int codeIndex = 0;
+            //每一级的编码是上级编码加三位: 001002 的上级是 001
+            string levelCode = string.Empty;
             while (PageCode.Length > 0)
             {
                 inSQL += "@Code" + codeIndex + ",";
-                htData.Add("@Code" + codeIndex, PageCode.Substring(0, 3));
+                levelCode += PageCode.Substring(0, 3);
+                htData.Add("@Code" + codeIndex, levelCode);
                 PageCode = PageCode.Substring(3);
                 codeIndex++;
             }
@@ -306,7 +309,7 @@ namespace MinoDex.Common.BULayer
                 myBaseDBCon.Open();
                 DataSet myDataSet = new DataSet();
                 myBaseDBCon.Fill(strSQL, myDataSet, "Tmp", htData);
-                foreach (DataRow dr in myDataSet.Tables["Tmp"].Rows)
+                foreach (DataRow dr in myDataSet.Tables[0].Rows)
                 {
                     result += dr["FullName"].ToString() + Separator;
                 }

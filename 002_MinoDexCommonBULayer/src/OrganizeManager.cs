@@ -2,14 +2,9 @@ using System;
 using System.Data;
 using System.Collections;
 using MinoDex.SubstrateLayer.BULayer;
-using MinoDex.SubstrateLayer.Cache.Entity;
 using MinoDex.SubstrateLayer.DALayer;
-using MinoDex.SubstrateLayer.DALayer.Entity;
-using MinoDex.SubstrateLayer.Exceptions;
 using MinoDex.Common.BULayer.Schema;
 using MinoDex.Common.BULayer.Data;
-using MinoDex.SubstrateLayer.Tools;
-using MinoDex.SubstrateLayer.Logs;
 
 namespace MinoDex.Common.BULayer
 {

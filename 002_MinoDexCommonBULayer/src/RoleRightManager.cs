@@ -5,7 +5,6 @@ using System.Security.Cryptography;
 using MinoDex.SubstrateLayer.BULayer;
 using MinoDex.SubstrateLayer.DALayer;
 using MinoDex.Common.BULayer.Schema;
-using Microsoft.Office.Interop.Excel;
 
 namespace MinoDex.Common.BULayer
 {

@@ -3,9 +3,7 @@ using System.Collections;
 using System.Data;
 
 using MinoDex.SubstrateLayer.BULayer;
-using MinoDex.SubstrateLayer.Properties;
 using MinoDex.SubstrateLayer.DALayer;
-using MinoDex.SubstrateLayer.DALayer.StaticData;
 
 using MinoDex.Common.BULayer.Schema;
 using MinoDex.Common.BULayer.Data;

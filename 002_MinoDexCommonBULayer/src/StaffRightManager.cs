@@ -182,8 +182,8 @@ namespace MinoDex.Common.BULayer
                                 AND staffID = @StaffID 
                                 UNION 
                                 SELECT RoleID AS ID, ModuleID, TYPE = 'RoleRight' 
-                                FROM " + RoleRightSchema.TABLENAME + @" WHERE Enabled = 1 
-                                AND RoleID IN (SELECT RolesID FROM " + StaffRolesSchema.TABLENAME + @" 
+                                FROM " + RoleRight.TABLENAME + @" WHERE Enabled = 1 
+                                AND RoleID IN (SELECT RolesID FROM " + StaffRoles.TABLENAME + @" 
                                 WHERE Enabled =1 AND StaffID = @StaffID )";
             Hashtable HashDBParameter_O = new Hashtable();
             HashDBParameter_O.Add("@StaffID", paramStaffID);
@@ -278,8 +278,8 @@ namespace MinoDex.Common.BULayer
                                 @" AND staffID = @StaffID AND ModuleID = @ModuleID " +
                                 @" UNION " +
                                 @" SELECT RoleID AS ID, ModuleID, TYPE = 'RoleRight' " +
-                                @" FROM " + RoleRightSchema.TABLENAME + @" WHERE Enabled = 1 " +
-                                @" AND RoleID IN (SELECT RolesID FROM " + StaffRolesSchema.TABLENAME + @" " +
+                                @" FROM " + RoleRight.TABLENAME + @" WHERE Enabled = 1 " +
+                                @" AND RoleID IN (SELECT RolesID FROM " + StaffRoles.TABLENAME + @" " +
                                 @" WHERE Enabled =1 AND StaffID = @StaffID )"
                                 + @" AND ModuleID = @ModuleID ) AS Rights ";
             Hashtable HashDBParameter_O = new Hashtable();

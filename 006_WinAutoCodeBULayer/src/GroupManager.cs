@@ -51,7 +51,7 @@ namespace WinAutoCode.BULayer
 
                 // The whole Group table is loaded once, and every level is then filtered in
                 // memory.
-                DataSet myDataSet = GetList(null, "1", "1");
+                DataSet myDataSet = GetList(null, new Hashtable());
 
                 myTree.Nodes.Clear();
                 DataRow[] drs = myDataSet.Tables[0].Select("ParentId=-1");
@@ -83,9 +83,8 @@ namespace WinAutoCode.BULayer
             }
             finally
             {
-                // If the BaseDBCon constructor throws, myBaseDBCon is null and Close throws a
-                // NullReferenceException instead.
-                myBaseDBCon.Close();
+                // If the BaseDBCon constructor throws (注册码错误!), myBaseDBCon is null and its error is kept.
+                if (myBaseDBCon != null) myBaseDBCon.Close();
             }
         }
 

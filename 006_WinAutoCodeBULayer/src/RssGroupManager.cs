@@ -59,7 +59,7 @@ namespace WinAutoCode.BULayer
 
                 // The whole table is loaded once, and every level of the tree is then filtered in
                 // memory from this one DataSet, so no query runs per node.
-                DataSet myDataSet = GetList(null, "1", "1");
+                DataSet myDataSet = GetList(null, new Hashtable());
 
                 myTree.Nodes.Clear();
                 // Root rows are the ones with ParentId -1; rows whose parent ID is missing from
@@ -101,9 +101,8 @@ namespace WinAutoCode.BULayer
             }
             finally
             {
-                // If the BaseDBCon constructor throws, myBaseDBCon is still null and Close throws
-                // a NullReferenceException instead.
-                myBaseDBCon.Close();
+                // If the BaseDBCon constructor throws (注册码错误!), myBaseDBCon is still null and its error is kept.
+                if (myBaseDBCon != null) myBaseDBCon.Close();
             }
         }
 

@@ -114,12 +114,12 @@ namespace WinAutoCode.BULayer
         public DataSet getList()
         {
             DataSet newDs = new DataSet();
-            // When the file is missing, an empty table is added so that Tables[0] always exists
-            // for callers.
+            // When the file is missing, or holds no solution since the last was deleted, the empty
+            // table with every column is used so that Tables[0] and its columns always exist for callers.
             if(File.Exists(AppDomain.CurrentDomain.BaseDirectory+"Solution.xml"))
                 newDs.ReadXml(AppDomain.CurrentDomain.BaseDirectory + "Solution.xml");
-            else
-                newDs.Tables.Add();
+            if (newDs.Tables.Count == 0)
+                newDs = getEmptyDs();
             return newDs;
         }
         public string getBUDir(string ClassName)

@@ -308,14 +308,14 @@ namespace WinAutoCode.BULayer
             myCode.Append(getRowString("{"));
             for (int i = 0; i < myDt.Rows.Count; i++)
             {
-                // The type match ignores case. Only INT and FLOAT columns get a conversion; every
-                // other type is assigned as text.
+                // The type match ignores case. INT columns and the types the Data class makes
+                // double (FLOAT, MONEY, NUMERIC) get a conversion; every other type is assigned as text.
                 if (myDt.Rows[i]["类型"].ToString().ToUpper() == "INT")
                 {
                     // In the generated page, Convert.ToInt32 throws on text that is not a number.
                     myCode.Append(getRowString("param" + ClassName + "." + myDt.Rows[i]["字段名"].ToString() + " = Convert.ToInt32(this.txt" + myDt.Rows[i]["字段名"].ToString() + ".Text);"));
                 }
-                else if (myDt.Rows[i]["类型"].ToString().ToUpper() == "FLOAT")
+                else if ("|FLOAT|MONEY|NUMERIC|".IndexOf("|" + myDt.Rows[i]["类型"].ToString().ToUpper() + "|") > -1)
                 {
                     myCode.Append(getRowString("param" + ClassName + "." + myDt.Rows[i]["字段名"].ToString() + " = Convert.ToDouble(this.txt" + myDt.Rows[i]["字段名"].ToString() + ".Text);"));
                 }

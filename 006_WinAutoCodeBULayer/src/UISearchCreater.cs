@@ -3,7 +3,6 @@ using System.Text;
 using System.Data;
 using System.Collections;
 using MinoDex.SubstrateLayer.DALayer;
-using MinoDex.SubstrateLayer.DALayer.Schema;
 using MinoDex.Common.BULayer;
 using System.IO;
 

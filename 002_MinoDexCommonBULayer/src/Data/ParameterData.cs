@@ -1,7 +1,6 @@
 using System;
 using MinoDex.SubstrateLayer.BULayer;
 using MinoDex.SubstrateLayer.DALayer;
-using MinoDex.SubstrateLayer.Exceptions;
 
 namespace MinoDex.Common.BULayer.Data
 {

@@ -8,7 +8,7 @@ namespace WinAutoCode.BULayer.Schema
 
 
         //表名
-        public static string TABLENAME = "Group";
+        public static string TABLENAME = "[Group]";
         //ID
         public static string ID = "ID";
         //ID_FULL

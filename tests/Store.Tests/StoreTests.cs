@@ -1,0 +1,244 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text;
+using System.Threading;
+using DevExpress.XtraTreeList;
+using DevExpress.XtraTreeList.Nodes;
+using MinoDex.SubstrateLayer.DALayer;
+using WinAutoCode;
+using WinAutoCode.BULayer;
+using Xunit;
+using App.Tests;
+
+namespace Store.Tests
+{
+    /// <summary>
+    /// 常用代码与 RSS阅读器: 经主窗体的菜单打开, 访问随程序发布的建表脚本建成的库
+    /// </summary>
+    public class StoreTests
+    {
+        static int ourNo;
+
+        /// <summary>
+        /// 新建程序自己的库; 注册时测试自己设置 BaseConfig.ConnectionString (注册码检查之后的路径)
+        /// </summary>
+        static string NewStore(bool aRegistered)
+        {
+            string aDb = "Store" + (++ourNo) + "_" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            TestServer.Execute(aDb, File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WinAutoCode.sql")));
+            BaseConfig.ConnectionString = aRegistered ? TestServer.ConnectionString(aDb) : "";
+            BaseConfig.UseBUSequence = BaseConfig.SequenceType.HashSequenceWithTime;
+            return aDb;
+        }
+
+        static object Scalar(string aDb, string aSql)
+        {
+            using (SqlConnection c = new SqlConnection(TestServer.ConnectionString(aDb)))
+            {
+                c.Open();
+                return new SqlCommand(aSql, c).ExecuteScalar();
+            }
+        }
+
+        static T Child<T>(frmMain aMain, string aMenu)
+        {
+            Ui.Call(aMain, aMenu, null, null);
+            return aMain.MdiChildren.OfType<T>().Single();
+        }
+
+        static void Click(object aForm, string aButton)
+        {
+            Assert.Empty(Ui.Dismiss(() => Ui.Call(aForm, aButton, null, EventArgs.Empty)));
+        }
+
+        static List<TreeListNode> Nodes(TreeListNode aParent, TreeList aTree)
+        {
+            List<TreeListNode> aList = new List<TreeListNode>();
+            int aCount = aParent == null ? aTree.Nodes.Count : aParent.Nodes.Count;
+            for (int i = 0; i < aCount; i++)
+                aList.Add(aParent == null ? aTree.Nodes[i] : aParent.Nodes[i]);
+            return aList;
+        }
+
+        static TreeListNode Node(TreeListNode aParent, TreeList aTree, string aText)
+        {
+            return Nodes(aParent, aTree).Single(n => ((FavoriteTag)n.Tag).Text == aText);
+        }
+
+        [Fact]
+        public void Favorite_Unregistered_ReportsAndStoresNothing()
+        {
+            string aDb = NewStore(false);
+            using (frmMain aMain = Ui.Open())
+            {
+                frmCodeFavorite aForm = null;
+                List<string> aTexts = Ui.Dismiss(() => aForm = Child<frmCodeFavorite>(aMain, "btnQCode_ItemClick"));
+                Assert.StartsWith("注册码错误!", aTexts.Single());
+                Ui.Get<DevExpress.XtraEditors.TextEdit>(aForm, "txtTitle").Text = "C#";
+                aTexts = Ui.Dismiss(() => Ui.Call(aForm, "btnAddGroup_Click", null, EventArgs.Empty));
+                Assert.Contains("注册码错误!", aTexts.Single());
+                Assert.Equal(0, Convert.ToInt32(Scalar(aDb, "SELECT COUNT(*) FROM [Group]")));
+            }
+        }
+
+        [Fact]
+        public void Favorite_TreeShowsGroupsAndSnippets()
+        {
+            string aDb = NewStore(true);
+            TestServer.Execute(aDb, "INSERT INTO [Group] (Category, ParentID, FullName) VALUES ('C#', -1, 'C#'); INSERT INTO [Group] (Category, ParentID, FullName) VALUES ('C#', 1, 'Linq'); " +
+                "INSERT INTO Code (Title, GroupID, Category, Content) VALUES ('Hello', 1, 'C#', 'Console.WriteLine();'); INSERT INTO Code (Title, GroupID, Category, Content) VALUES ('Query', 2, 'C#', 'from x in y');");
+            using (frmMain aMain = Ui.Open())
+            {
+                frmCodeFavorite aForm = null;
+                Assert.Empty(Ui.Dismiss(() => aForm = Child<frmCodeFavorite>(aMain, "btnQCode_ItemClick")));
+                TreeList aTree = Ui.Get<TreeList>(aForm, "treeCode");
+                TreeListNode aRoot = Node(null, aTree, "C#");
+                Assert.Equal("Code", ((FavoriteTag)Node(Node(aRoot, aTree, "Linq"), aTree, "Query").Tag).Type);
+                aTree.FocusedNode = Node(aRoot, aTree, "Hello");
+                Assert.Equal("Console.WriteLine();", Ui.Get<ICSharpCode.TextEditor.TextEditorControl>(aForm, "txtContent").Text);
+            }
+        }
+
+        [Fact]
+        public void Favorite_AddSaveDelete_Stored()
+        {
+            string aDb = NewStore(true);
+            using (frmMain aMain = Ui.Open())
+            {
+                frmCodeFavorite aForm = null;
+                Assert.Empty(Ui.Dismiss(() => aForm = Child<frmCodeFavorite>(aMain, "btnQCode_ItemClick")));
+                TreeList aTree = Ui.Get<TreeList>(aForm, "treeCode");
+                DevExpress.XtraEditors.TextEdit aTitle = Ui.Get<DevExpress.XtraEditors.TextEdit>(aForm, "txtTitle");
+                ICSharpCode.TextEditor.TextEditorControl aContent = Ui.Get<ICSharpCode.TextEditor.TextEditorControl>(aForm, "txtContent");
+                aTitle.Text = "Javascript";
+                Click(aForm, "btnAddGroup_Click");
+                aTree.FocusedNode = Node(null, aTree, "Javascript");
+                aTitle.Text = "alert";
+                aContent.Text = "alert(1);";
+                Click(aForm, "btnAddCode_Click");
+                Assert.Equal("alert(1);", Scalar(aDb, "SELECT Content FROM Code WHERE Title = 'alert' AND GroupID = (SELECT ID FROM [Group] WHERE FullName = 'Javascript')"));
+
+                aTree.FocusedNode = Node(Node(null, aTree, "Javascript"), aTree, "alert");
+                aContent.Text = "alert(2);";
+                Click(aForm, "btnSaveCode_Click");
+                Assert.Equal("alert(2);", Scalar(aDb, "SELECT Content FROM Code"));
+
+                aTree.FocusedNode = Node(Node(null, aTree, "Javascript"), aTree, "alert");
+                Click(aForm, "btnDelCode_Click");
+                Assert.Equal(0, Convert.ToInt32(Scalar(aDb, "SELECT COUNT(*) FROM Code")));
+                Assert.Empty(Nodes(Node(null, aTree, "Javascript"), aTree));
+            }
+        }
+
+        [Fact]
+        public void Rss_Unregistered_Reports()
+        {
+            NewStore(false);
+            using (frmMain aMain = Ui.Open())
+            {
+                List<string> aTexts = Ui.Dismiss(() => Child<frmRss>(aMain, "btnRss_ItemClick"));
+                Assert.StartsWith("注册码错误!", aTexts.Single());
+            }
+        }
+
+        /// <summary>
+        /// 在 127.0.0.1 的空闲端口上提供一段订阅, 返回地址
+        /// </summary>
+        static string Serve(HttpListener aListener, string aBody)
+        {
+            System.Net.Sockets.TcpListener aFree = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+            aFree.Start();
+            int aPort = ((IPEndPoint)aFree.LocalEndpoint).Port;
+            aFree.Stop();
+            aListener.Prefixes.Add("http://127.0.0.1:" + aPort + "/");
+            aListener.Start();
+            new Thread(() =>
+            {
+                try
+                {
+                    while (aListener.IsListening)
+                    {
+                        HttpListenerContext aContext = aListener.GetContext();
+                        byte[] aBytes = Encoding.UTF8.GetBytes(aBody);
+                        aContext.Response.ContentType = "text/xml; charset=utf-8";
+                        aContext.Response.OutputStream.Write(aBytes, 0, aBytes.Length);
+                        aContext.Response.Close();
+                    }
+                }
+                catch (Exception)
+                {
+                }
+            }) { IsBackground = true }.Start();
+            return "http://127.0.0.1:" + aPort + "/feed.xml";
+        }
+
+        [Fact]
+        public void Rss_AddFeed_ListsItemsAndKeepsThem()
+        {
+            string aDb = NewStore(true);
+            HttpListener aListener = new HttpListener();
+            string aUrl = Serve(aListener, "<?xml version=\"1.0\" encoding=\"utf-8\"?><rss version=\"2.0\"><channel><title>T</title>" +
+                "<item><title>第一篇</title><link>http://127.0.0.1/1</link><author>张三</author><pubDate>Mon, 06 Jan 2025 12:00:00 GMT</pubDate></item>" +
+                "<item><title><![CDATA[Second]]></title><link>http://127.0.0.1/2</link><author>Li</author><pubDate>Sun, 05 Jan 2025 12:00:00 GMT</pubDate></item></channel></rss>");
+            using (frmMain aMain = Ui.Open())
+            {
+                frmRss aForm = null;
+                Assert.Empty(Ui.Dismiss(() => aForm = Child<frmRss>(aMain, "btnRss_ItemClick")));
+                TreeList aGroups = Ui.Get<TreeList>(aForm, "treeGroup");
+                TreeList aItems = Ui.Get<TreeList>(aForm, "treeRss");
+                Ui.Get<DevExpress.XtraEditors.TextEdit>(aForm, "txtName").Text = "技术";
+                Click(aForm, "btnAddGroup_Click");
+                aGroups.FocusedNode = Node(null, aGroups, "技术");
+                Ui.Get<DevExpress.XtraEditors.TextEdit>(aForm, "txtName").Text = "博客";
+                Ui.Get<DevExpress.XtraEditors.TextEdit>(aForm, "txtUrl").Text = aUrl;
+                Click(aForm, "btnAddRss_Click");
+                TreeListNode aFeed = Node(Node(null, aGroups, "技术"), aGroups, "博客");
+                FavoriteTag aTag = (FavoriteTag)aFeed.Tag;
+                Assert.Equal(aUrl, aTag.Category);
+                string aCache = AppDomain.CurrentDomain.BaseDirectory + @"Rss\" + aTag.ID + ".xml";
+                File.Delete(aCache);
+
+                Assert.Empty(Ui.Dismiss(() => aGroups.FocusedNode = aFeed));
+                Assert.Equal(2, aItems.Nodes.Count);
+                Assert.Matches("^第一篇 +2025-01-06 [0-9:]+ +张三$", aItems.Nodes[0].Text);
+                Assert.StartsWith("Second ", aItems.Nodes[1].Text);
+                Assert.Contains("第一篇", File.ReadAllText(aCache));
+
+                // 订阅读不到时提示, 文章从 Rss\ID.xml 再次列出
+                aListener.Stop();
+                aGroups.FocusedNode = Node(null, aGroups, "技术");
+                List<string> aTexts = Ui.Dismiss(() => aGroups.FocusedNode = Node(Node(null, aGroups, "技术"), aGroups, "博客"));
+                Assert.StartsWith("无法读取订阅", aTexts.Single());
+                Assert.Equal(2, aItems.Nodes.Count);
+                Assert.Equal("http://127.0.0.1/1", aItems.Nodes[0].Tag);
+            }
+        }
+
+        [Fact]
+        public void Rss_ImportOpml_AddsFeeds()
+        {
+            string aDb = NewStore(true);
+            string aPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".opml");
+            File.WriteAllText(aPath, "<?xml version=\"1.0\" encoding=\"utf-8\"?><opml version=\"1.0\"><head><title>订阅</title></head><body>" +
+                "<outline title=\"新闻\" text=\"新闻\"><outline type=\"rss\" title=\"A\" text=\"A\" xmlUrl=\"http://127.0.0.1/a.xml\" />" +
+                "<outline type=\"rss\" title=\"B\" text=\"B\" xmlUrl=\"http://127.0.0.1/b.xml\" /></outline></body></opml>");
+            using (frmMain aMain = Ui.Open())
+            {
+                frmRss aForm = null;
+                Assert.Empty(Ui.Dismiss(() => aForm = Child<frmRss>(aMain, "btnRss_ItemClick")));
+                List<string> aTexts = Ui.Dismiss(() => Ui.Call(aForm, "ImportOpml", aPath));
+                Assert.Equal("导入成功", aTexts.Single());
+                TreeList aGroups = Ui.Get<TreeList>(aForm, "treeGroup");
+                TreeListNode aNews = Node(null, aGroups, "新闻");
+                Assert.Equal("http://127.0.0.1/b.xml", ((FavoriteTag)Node(aNews, aGroups, "B").Tag).Category);
+                Assert.Equal("RSS", ((FavoriteTag)Node(aNews, aGroups, "A").Tag).Type);
+                Assert.Equal(3, Convert.ToInt32(Scalar(aDb, "SELECT COUNT(*) FROM RssGroup")));
+            }
+            File.Delete(aPath);
+        }
+    }
+}

@@ -1,0 +1,177 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using MinoDex.SubstrateLayer.DALayer;
+using App.Tests;
+using DevExpress.XtraBars;
+using DevExpress.XtraTreeList;
+using DevExpress.XtraTreeList.Nodes;
+using WinAutoCode;
+using WinAutoCode.BULayer;
+using Xunit;
+
+namespace Tools.Tests
+{
+    /// <summary>
+    /// 常用功能的窗口, 都从主窗体打开: 起始页, 网页浏览器, 编码转换, 字符查找
+    /// </summary>
+    public class ToolsTests : IDisposable
+    {
+        readonly string myDir = Path.Combine(Path.GetTempPath(), "tools" + Guid.NewGuid().ToString("N"));
+        frmMain myMain;
+
+        public ToolsTests()
+        {
+            Directory.CreateDirectory(myDir);
+        }
+
+        public void Dispose()
+        {
+            if (myMain != null)
+                myMain.Dispose();
+            XmlRead.myXml.Path = "";
+            Directory.Delete(myDir, true);
+            File.Delete(AppDomain.CurrentDomain.BaseDirectory + "Solution.xml");
+        }
+
+        /// <summary>打开主窗体; BaseURL 写入临时配置文件</summary>
+        frmMain OpenMain(string BaseURL)
+        {
+            string cfg = Path.Combine(myDir, "App.config");
+            File.WriteAllText(cfg, File.ReadAllText(AppDomain.CurrentDomain.BaseDirectory + "/App.config")
+                .Replace("key=\"BaseURL\" value=\"\"", "key=\"BaseURL\" value=\"" + BaseURL + "\""));
+            XmlRead.myXml.Path = cfg;
+            myMain = Ui.Open();
+            return myMain;
+        }
+
+        static void Set(Form f, string name, string text)
+        {
+            Ui.Get<Control>(f, name).Text = text;
+        }
+
+        static void Click(Form f, string name)
+        {
+            Ui.Get<Button>(f, name).PerformClick();
+            Application.DoEvents();
+        }
+
+        [Fact]
+        public void StartPage_OpensOnlyWithBaseURL()
+        {
+            string page = Path.Combine(myDir, "start.html");
+            File.WriteAllText(page, "<html><body>起始页</body></html>");
+            OpenMain(page);
+            WebExplorer we = myMain.MdiChildren.OfType<WebExplorer>().Single();
+            Assert.Equal(page, Ui.Get<ToolStripStatusLabel>(we, "lblUrl").Text);
+            myMain.Dispose();
+
+            OpenMain("");
+            Assert.Empty(myMain.MdiChildren.OfType<WebExplorer>());
+        }
+
+        [Fact]
+        public void IE_NavigatesAndReusesWindow()
+        {
+            string page = Path.Combine(myDir, "p.html");
+            File.WriteAllText(page, "<html><body>hello</body></html>");
+            OpenMain("");
+            Ui.Get<BarItem>(myMain, "btnIE").PerformClick();
+            WebExplorers f = myMain.MdiChildren.OfType<WebExplorers>().Single();
+            Assert.Equal("网页浏览器", f.Text);
+            Set(f, "txtUrl", page);
+            Assert.Empty(Ui.Dismiss(() => Click(f, "btnGo")));
+            Assert.Equal(page, Ui.Get<Control>(f, "txtUrl").Text);
+
+            Ui.Get<BarItem>(myMain, "btnIE").PerformClick();
+            Assert.Single(myMain.MdiChildren.OfType<WebExplorers>());
+        }
+
+        [Fact]
+        public void FileEncode_Gb2312ToUtf8_MissingFolderGivesMessage()
+        {
+            string file = Path.Combine(myDir, "a.cs");
+            File.WriteAllBytes(file, Encoding.GetEncoding("GB2312").GetBytes("// 中文注释\r\nclass A {}"));
+            OpenMain("");
+            Ui.Get<BarItem>(myMain, "FileEncode").PerformClick();
+            Form f = myMain.MdiChildren.Single(x => x.Name == "FormFileEncode");
+            Set(f, "txtPath", myDir);
+            Click(f, "btnConvert");
+            Assert.Equal("// 中文注释\r\nclass A {}", new UTF8Encoding(false, true).GetString(File.ReadAllBytes(file)).TrimStart('\uFEFF'));
+
+            Set(f, "txtPath", Path.Combine(myDir, "none"));
+            Assert.Equal(new[] { "文件或目录不存在!" }, Ui.Dismiss(() => Click(f, "btnConvert")));
+        }
+
+        [Fact]
+        public void FindCode_ListsFileAndLine_NoHitIsEmpty()
+        {
+            Directory.CreateDirectory(Path.Combine(myDir, "sub"));
+            File.WriteAllText(Path.Combine(myDir, "a.cs"), "class A\r\n{\r\n    int Foo;\r\n}");
+            File.WriteAllText(Path.Combine(myDir, "sub", "b.cs"), "// Foo\r\nclass B {}");
+            File.WriteAllText(Path.Combine(myDir, "c.txt"), "Foo");
+            OpenMain("");
+            Ui.Get<BarItem>(myMain, "findCode").PerformClick();
+            Form f = myMain.MdiChildren.Single(x => x.Name == "frmFindCode");
+            Set(f, "txtPath", myDir);
+            Set(f, "txtFind", "Foo");
+            Click(f, "btnFind");
+            ListView lv = Ui.Get<ListView>(f, "lvResult");
+            string[] hits = lv.Items.Cast<ListViewItem>().Select(i => Path.GetFileName(i.Text) + ":" + i.SubItems[1].Text).OrderBy(s => s).ToArray();
+            Assert.Equal(new[] { "a.cs:3", "b.cs:1" }, hits);
+
+            Set(f, "txtFind", "NoSuchText");
+            Click(f, "btnFind");
+            Assert.Empty(lv.Items);
+        }
+
+        [Fact]
+        public void SchemaPage_FocusedTableShownInOneWindow()
+        {
+            string db = "Tools" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            TestServer.Execute(db, "CREATE TABLE Orders (OrderID int NOT NULL PRIMARY KEY, Amount money); CREATE TABLE Persons (PersonID int NOT NULL, FullName nvarchar(50))");
+            OpenMain("");
+            SolutionManager aSolution = new SolutionManager();
+            aSolution.FullName = "表结构方案";
+            aSolution.DBType = "SQLSERVER";
+            aSolution.DBServer = "127.0.0.1," + TestServer.Port;
+            aSolution.DataBase = db;
+            aSolution.DBUser = TestServer.User;
+            aSolution.DBPwd = TestServer.Password;
+            aSolution.Add(null);
+            myMain.LoadSolution();
+            BarSubItem aMenu = Ui.Get<BarSubItem>(myMain, "menuSolution");
+            aMenu.ItemLinks[aMenu.ItemLinks.Count - 1].Item.PerformClick();
+            TreeList aTree = Ui.Get<TreeList>(myMain, "treeList1");
+            Ui.Pump(() => Tables(aTree).Count() == 2);
+            string aFile = AppDomain.CurrentDomain.BaseDirectory + "Schema.html";
+
+            aTree.FocusedNode = Tables(aTree).Single(n => ((TreeNodeTag)n.Tag).Text == "Orders");
+            WebExplorer aWindow = myMain.MdiChildren.OfType<WebExplorer>().Single(f => f.Text == "表结构");
+            Assert.Same(aWindow, myMain.SchemaExplorer);
+            Assert.Equal(aFile, Ui.Get<ToolStripStatusLabel>(aWindow, "lblUrl").Text);
+            Assert.Contains("Amount", File.ReadAllText(aFile));
+
+            aTree.FocusedNode = Tables(aTree).Single(n => ((TreeNodeTag)n.Tag).Text == "Persons");
+            Assert.Same(aWindow, myMain.MdiChildren.OfType<WebExplorer>().Single());
+            Assert.Contains("FullName", File.ReadAllText(aFile));
+        }
+
+        static System.Collections.Generic.IEnumerable<TreeListNode> Tables(TreeList tree)
+        {
+            return All(tree.Nodes).Where(n => n.Tag is TreeNodeTag && ((TreeNodeTag)n.Tag).Tag == "Table");
+        }
+
+        static System.Collections.Generic.IEnumerable<TreeListNode> All(TreeListNodes nodes)
+        {
+            foreach (TreeListNode n in nodes)
+            {
+                yield return n;
+                foreach (TreeListNode c in All(n.Nodes))
+                    yield return c;
+            }
+        }
+    }
+}
