@@ -181,7 +181,9 @@ namespace WinAutoCode
                 }
                 if (aMain != null)
                     aMain.LoadSolution();
-                this.Close();
+                // 删除当前方案时本窗体已随方案窗口一起关闭
+                if (!this.IsDisposed)
+                    this.Close();
             }
             catch (Exception Er)
             {

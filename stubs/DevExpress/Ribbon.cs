@@ -345,6 +345,7 @@ namespace DevExpress.XtraBars.Ribbon
             Panel p = new Panel();
             p.BorderStyle = BorderStyle.FixedSingle;
             p.Height = BodyHeight - 6;
+            p.Controls.Add(caption);
             int x = strip.Items.Count > 0 ? strip.PreferredSize.Width : 0;
             foreach (Control box in boxes)
             {
@@ -358,7 +359,6 @@ namespace DevExpress.XtraBars.Ribbon
                 p.Controls.Add(strip);
             else
                 strip.Dispose();
-            p.Controls.Add(caption);
             strip.Height = p.Height - 20;
             return p;
         }
@@ -631,7 +631,7 @@ namespace DevExpress.XtraBars.Ribbon
             Controls.Add(itemsPanel);
             Controls.Add(dropButton);
             g.Changed += OnGalleryChanged;
-            Fill(itemsPanel, g, false, delegate (GalleryItem item) { owner.OnGalleryItemClick(item); });
+            Fill(itemsPanel, g, false, delegate (GalleryItem item) { owner.PerformGalleryItemClick(item); });
         }
 
         private void OnGalleryChanged(object sender, EventArgs e)
@@ -639,14 +639,14 @@ namespace DevExpress.XtraBars.Ribbon
             if (pending || IsDisposed) return;
             if (!IsHandleCreated)
             {
-                Fill(itemsPanel, owner.Gallery, false, delegate (GalleryItem item) { owner.OnGalleryItemClick(item); });
+                Fill(itemsPanel, owner.Gallery, false, delegate (GalleryItem item) { owner.PerformGalleryItemClick(item); });
                 return;
             }
             pending = true;
             BeginInvoke(new MethodInvoker(delegate
             {
                 pending = false;
-                Fill(itemsPanel, owner.Gallery, false, delegate (GalleryItem item) { owner.OnGalleryItemClick(item); });
+                Fill(itemsPanel, owner.Gallery, false, delegate (GalleryItem item) { owner.PerformGalleryItemClick(item); });
             }));
         }
 
@@ -721,7 +721,7 @@ namespace DevExpress.XtraBars.Ribbon
             Fill(panel, popup, popup.ShowItemText, delegate (GalleryItem item)
             {
                 dropDown.Close();
-                owner.OnGalleryItemClick(item);
+                owner.PerformGalleryItemClick(item);
             });
             Size size = panel.Size;
             ToolStripControlHost host = new ToolStripControlHost(panel);

@@ -312,7 +312,8 @@ namespace DevExpress.XtraBars
         public event GalleryItemClickEventHandler GalleryItemClick;
         public event InplaceGalleryEventHandler GalleryInitDropDownGallery;
 
-        internal void OnGalleryItemClick(GalleryItem item)
+        /// <summary>引发 GalleryItemClick, e.Item 为 item (单击图库项时调用)</summary>
+        public void PerformGalleryItemClick(GalleryItem item)
         {
             GalleryItemClickEventHandler handler = GalleryItemClick;
             if (handler != null)

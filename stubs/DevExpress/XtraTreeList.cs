@@ -117,7 +117,12 @@ namespace DevExpress.XtraTreeList
         public TreeListNode FocusedNode
         {
             get { return SelectedNode as TreeListNode; }
-            set { SelectedNode = value; }
+            set
+            {
+                SelectedNode = value;
+                // 句柄未建时 TreeView 不引发 AfterSelect, 此处补发 (已发过则不重复)
+                RaiseFocusedNodeChanged();
+            }
         }
 
         public event FocusedNodeChangedEventHandler FocusedNodeChanged;
@@ -150,16 +155,23 @@ namespace DevExpress.XtraTreeList
             return string.Join("    ", parts);
         }
 
+        /// <summary>已由 TreeListNode.Expanded 引发过 BeforeExpand 的节点</summary>
+        internal TreeListNode RaisedNode;
+
+        /// <summary>引发 BeforeExpand; 返回是否允许展开</summary>
+        internal bool RaiseBeforeExpand(TreeListNode node)
+        {
+            BeforeExpandEventHandler handler = BeforeExpand;
+            if (node == null || handler == null) return true;
+            BeforeExpandEventArgs args = new BeforeExpandEventArgs(node);
+            handler(this, args);
+            return args.CanExpand;
+        }
+
         protected override void OnBeforeExpand(TreeViewCancelEventArgs e)
         {
-            TreeListNode node = e.Node as TreeListNode;
-            BeforeExpandEventHandler handler = BeforeExpand;
-            if (node != null && handler != null)
-            {
-                BeforeExpandEventArgs args = new BeforeExpandEventArgs(node);
-                handler(this, args);
-                if (!args.CanExpand) e.Cancel = true;
-            }
+            if (e.Node != RaisedNode && !RaiseBeforeExpand(e.Node as TreeListNode))
+                e.Cancel = true;
             base.OnBeforeExpand(e);
         }
 
@@ -228,7 +240,24 @@ namespace DevExpress.XtraTreeList.Nodes
         public bool Expanded
         {
             get { return IsExpanded; }
-            set { if (value) Expand(); else Collapse(); }
+            set
+            {
+                if (!value)
+                {
+                    Collapse();
+                    return;
+                }
+                if (IsExpanded) return;
+                // 展开前引发 BeforeExpand (句柄未建时 TreeView 自己不引发), 并防止 TreeView 再引发一次
+                TreeList tree = TreeView as TreeList;
+                if (tree != null && Nodes.Count > 0)
+                {
+                    if (!tree.RaiseBeforeExpand(this)) return;
+                    tree.RaisedNode = this;
+                }
+                try { Expand(); }
+                finally { if (tree != null) tree.RaisedNode = null; }
+            }
         }
     }
 
