@@ -90,6 +90,8 @@ namespace Core.Tests
         [Fact]
         public void LicenceCheck_RefusesShippedSettings()
         {
+            // 随程序发布的 App.config (无注册码)
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Shipped.App.config"), myConfig, true);
             Exception e = Assert.ThrowsAny<Exception>(() => new BaseDBCon());
             Assert.StartsWith("注册码错误!", e.Message);
             Assert.Equal(string.Empty, BaseConfig.ConnectionString);
