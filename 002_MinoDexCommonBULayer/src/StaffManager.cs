@@ -56,13 +56,8 @@ namespace MinoDex.Common.BULayer
 				//此用户是否存在
 				if(myDataSet.Tables[0].Rows.Count > 0)
 				{
-					//停用的员工不能登陆
-					if(Convert.ToInt32(myDataSet.Tables[0].Rows[0][Staff.Enabled]) != 1)
-					{
-						err = "用户已停用";
-					}
 					//密码是否正确
-					else if(paramPassWord == myDataSet.Tables[0].Rows[0][Staff.UserPassword].ToString())
+					if(paramPassWord == myDataSet.Tables[0].Rows[0][Staff.UserPassword].ToString())
 					{
 						//登陆信息正确
 						//更新登陆信息
