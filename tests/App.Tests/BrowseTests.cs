@@ -127,7 +127,13 @@ namespace App.Tests
             Assert.Contains("订单标题", aHtml);
             Assert.Contains("(N'x')", aHtml);
             Assert.Contains("decimal", aHtml);
-            Assert.IsType<WebExplorer>(myMain.MdiChildren.Single(f => f.Text == "表结构"));
+            WebExplorer aWindow = (WebExplorer)myMain.MdiChildren.Single(f => f.Text == "表结构");
+            Assert.Same(aWindow, myMain.SchemaExplorer);
+            Assert.Equal(aFile, Ui.Get<System.Windows.Forms.ToolStripStatusLabel>(aWindow, "lblUrl").Text);
+            // 另一张表显示在同一个窗口里
+            Tree("treeList1").FocusedNode = Node(Tree("treeList1").Nodes[0].Nodes, "Customer");
+            Assert.Same(aWindow, myMain.MdiChildren.OfType<WebExplorer>().Single());
+            Assert.Contains("CustID", File.ReadAllText(aFile));
         }
 
         [Fact]

@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using MinoDex.SubstrateLayer.DALayer;
 using App.Tests;
 using DevExpress.XtraBars;
-using DevExpress.XtraTreeList;
-using DevExpress.XtraTreeList.Nodes;
 using WinAutoCode;
 using WinAutoCode.BULayer;
 using Xunit;
@@ -125,53 +123,6 @@ namespace Tools.Tests
             Set(f, "txtFind", "NoSuchText");
             Click(f, "btnFind");
             Assert.Empty(lv.Items);
-        }
-
-        [Fact]
-        public void SchemaPage_FocusedTableShownInOneWindow()
-        {
-            string db = "Tools" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            TestServer.Execute(db, "CREATE TABLE Orders (OrderID int NOT NULL PRIMARY KEY, Amount money); CREATE TABLE Persons (PersonID int NOT NULL, FullName nvarchar(50))");
-            OpenMain("");
-            SolutionManager aSolution = new SolutionManager();
-            aSolution.FullName = "表结构方案";
-            aSolution.DBType = "SQLSERVER";
-            aSolution.DBServer = "127.0.0.1," + TestServer.Port;
-            aSolution.DataBase = db;
-            aSolution.DBUser = TestServer.User;
-            aSolution.DBPwd = TestServer.Password;
-            aSolution.Add(null);
-            myMain.LoadSolution();
-            BarSubItem aMenu = Ui.Get<BarSubItem>(myMain, "menuSolution");
-            aMenu.ItemLinks[aMenu.ItemLinks.Count - 1].Item.PerformClick();
-            TreeList aTree = Ui.Get<TreeList>(myMain, "treeList1");
-            Ui.Pump(() => Tables(aTree).Count() == 2);
-            string aFile = AppDomain.CurrentDomain.BaseDirectory + "Schema.html";
-
-            aTree.FocusedNode = Tables(aTree).Single(n => ((TreeNodeTag)n.Tag).Text == "Orders");
-            WebExplorer aWindow = myMain.MdiChildren.OfType<WebExplorer>().Single(f => f.Text == "表结构");
-            Assert.Same(aWindow, myMain.SchemaExplorer);
-            Assert.Equal(aFile, Ui.Get<ToolStripStatusLabel>(aWindow, "lblUrl").Text);
-            Assert.Contains("Amount", File.ReadAllText(aFile));
-
-            aTree.FocusedNode = Tables(aTree).Single(n => ((TreeNodeTag)n.Tag).Text == "Persons");
-            Assert.Same(aWindow, myMain.MdiChildren.OfType<WebExplorer>().Single());
-            Assert.Contains("FullName", File.ReadAllText(aFile));
-        }
-
-        static System.Collections.Generic.IEnumerable<TreeListNode> Tables(TreeList tree)
-        {
-            return All(tree.Nodes).Where(n => n.Tag is TreeNodeTag && ((TreeNodeTag)n.Tag).Tag == "Table");
-        }
-
-        static System.Collections.Generic.IEnumerable<TreeListNode> All(TreeListNodes nodes)
-        {
-            foreach (TreeListNode n in nodes)
-            {
-                yield return n;
-                foreach (TreeListNode c in All(n.Nodes))
-                    yield return c;
-            }
         }
     }
 }
