@@ -167,9 +167,8 @@ namespace WinAutoCode.BULayer
                 {
                     try
                     {
-                        // The format string "HH:ss" puts seconds where minutes would go, e.g.
-                        // 14:05:30 gives "14:30". An unparsable date leaves PubDate null.
-                        itemContent.PubDate = Convert.ToDateTime(mPubDate.Result("$1")).ToString("yyyy-MM-dd HH:ss");
+                        // 14:05:30 gives "14:05". An unparsable date leaves PubDate null.
+                        itemContent.PubDate = Convert.ToDateTime(mPubDate.Result("$1")).ToString("yyyy-MM-dd HH:mm");
                     }
                     catch (Exception)
                     {

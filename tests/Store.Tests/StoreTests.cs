@@ -182,7 +182,7 @@ namespace Store.Tests
             string aDb = NewStore(true);
             HttpListener aListener = new HttpListener();
             string aUrl = Serve(aListener, "<?xml version=\"1.0\" encoding=\"utf-8\"?><rss version=\"2.0\"><channel><title>T</title>" +
-                "<item><title>第一篇</title><link>http://127.0.0.1/1</link><author>张三</author><pubDate>Mon, 06 Jan 2025 12:00:00 GMT</pubDate></item>" +
+                "<item><title>第一篇</title><link>http://127.0.0.1/1</link><author>张三</author><pubDate>Mon, 06 Jan 2025 12:05:30 GMT</pubDate></item>" +
                 "<item><title><![CDATA[Second]]></title><link>http://127.0.0.1/2</link><author>Li</author><pubDate>Sun, 05 Jan 2025 12:00:00 GMT</pubDate></item></channel></rss>");
             using (frmMain aMain = Ui.Open())
             {
@@ -204,7 +204,7 @@ namespace Store.Tests
 
                 Assert.Empty(Ui.Dismiss(() => aGroups.FocusedNode = aFeed));
                 Assert.Equal(2, aItems.Nodes.Count);
-                Assert.Matches("^第一篇 +2025-01-06 [0-9:]+ +张三$", aItems.Nodes[0].Text);
+                Assert.Matches("^第一篇 +2025-01-06 [0-9]{2}:05 +张三$", aItems.Nodes[0].Text);
                 Assert.StartsWith("Second ", aItems.Nodes[1].Text);
                 Assert.Contains("第一篇", File.ReadAllText(aCache));
 
