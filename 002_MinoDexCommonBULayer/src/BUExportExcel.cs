@@ -216,8 +216,8 @@ namespace MinoDex.Common.BULayer
             int ii = 0;
             int jj = 0;
             int DtRows = myDt.Rows.Count;
-            // The first column holds the row number under the "序号" title. Skipped columns leave
-            // null at the end of each row.
+            // The first column holds the row number (under the "序号" title when FillTitle wrote
+            // one). Skipped columns leave null at the end of each row.
             int DtCols = myDt.Columns.Count + 1;
             //将新数据填充到OBJECT数组中
             object[,] objData = new object[DtRows, DtCols];

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Text;
-using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
@@ -52,15 +51,10 @@ namespace WinAutoCode
         }
 
         /// <summary>
-        /// 执行编辑器中的 SQL; 单独一行的 GO 分隔批次
+        /// 执行编辑器中的 SQL
         /// </summary>
         public void ExcuteSql()
         {
-            if (Glob.Solution.ID.Length == 0)
-            {
-                MessageBox.Show("请先打开方案", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                return;
-            }
             if (this.txtEditor.Text.Trim().Length == 0)
                 return;
             // 上一次的结果页去掉, 只留消息页
@@ -75,31 +69,26 @@ namespace WinAutoCode
             try
             {
                 aBaseDBCon.Open();
-                foreach (string aBatch in Regex.Split(this.txtEditor.Text, @"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
+                IDataReader aReader = aBaseDBCon.Fill(this.txtEditor.Text, "Result");
+                try
                 {
-                    if (aBatch.Trim().Length == 0)
-                        continue;
-                    IDataReader aReader = aBaseDBCon.Fill(aBatch, "Result");
-                    try
+                    do
                     {
-                        do
+                        if (aReader.FieldCount > 0)
                         {
-                            if (aReader.FieldCount > 0)
-                            {
-                                DataTable aTable = ReadTable(aReader);
-                                AddResult(aTable);
-                                aMessage.AppendLine("(" + aTable.Rows.Count + " 行受影响)");
-                            }
-                        } while (aReader.NextResult());
-                    }
-                    finally
-                    {
-                        aReader.Close();
-                    }
-                    // 没有结果集的语句 (INSERT、UPDATE、DELETE) 影响的行数
-                    if (aReader.RecordsAffected >= 0)
-                        aMessage.AppendLine("(" + aReader.RecordsAffected + " 行受影响)");
+                            DataTable aTable = ReadTable(aReader);
+                            AddResult(aTable);
+                            aMessage.AppendLine("(" + aTable.Rows.Count + " 行受影响)");
+                        }
+                    } while (aReader.NextResult());
                 }
+                finally
+                {
+                    aReader.Close();
+                }
+                // 没有结果集的语句 (INSERT、UPDATE、DELETE) 影响的行数
+                if (aReader.RecordsAffected >= 0)
+                    aMessage.AppendLine("(" + aReader.RecordsAffected + " 行受影响)");
                 aMessage.AppendLine("命令已成功完成。");
             }
             catch (Exception Er)

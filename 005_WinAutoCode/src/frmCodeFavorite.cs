@@ -124,9 +124,9 @@ namespace WinAutoCode
         }
 
         /// <summary>
-        /// 添加分组: 根分组 (ParentID 为 -1), 或选中分组的子分组
+        /// 添加分组 (根分组, ParentID 为 -1)
         /// </summary>
-        private void AddGroup(FavoriteTag aParent)
+        private void btnAddGroup_Click(object sender, EventArgs e)
         {
             if (!CheckTitle())
                 return;
@@ -134,8 +134,8 @@ namespace WinAutoCode
             {
                 GroupManager aGroup = new GroupManager();
                 aGroup.FullName = txtTitle.Text.Trim();
-                aGroup.Category = aParent == null ? aGroup.FullName : aParent.Category;
-                aGroup.ParentID = aParent == null ? -1 : int.Parse(aParent.ID);
+                aGroup.Category = aGroup.FullName;
+                aGroup.ParentID = -1;
                 aGroup.Add(null);
                 BindTree();
             }
@@ -143,20 +143,6 @@ namespace WinAutoCode
             {
                 MessageBox.Show("添加分组失败:" + ex.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
-        }
-
-        private void btnAddGroup_Click(object sender, EventArgs e)
-        {
-            AddGroup(null);
-        }
-
-        private void btnAddSubGroup_Click(object sender, EventArgs e)
-        {
-            FavoriteTag aTag = FocusedTag("Group");
-            if (aTag == null)
-                MessageBox.Show("请先选择分组", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
-            else
-                AddGroup(aTag);
         }
 
         private void btnRenameGroup_Click(object sender, EventArgs e)
@@ -299,7 +285,6 @@ namespace WinAutoCode
         private DevExpress.XtraEditors.LabelControl lblGroup;
         private ComboBox cboGroup;
         private DevExpress.XtraEditors.SimpleButton btnAddGroup;
-        private DevExpress.XtraEditors.SimpleButton btnAddSubGroup;
         private DevExpress.XtraEditors.SimpleButton btnRenameGroup;
         private DevExpress.XtraEditors.SimpleButton btnDelGroup;
         private DevExpress.XtraEditors.SimpleButton btnAddCode;
@@ -371,7 +356,6 @@ namespace WinAutoCode
             this.cboGroup.Size = new System.Drawing.Size(150, 21);
             this.panelTool.Controls.Add(this.cboGroup);
             this.btnAddGroup = NewButton("btnAddGroup", "添加分组", this.btnAddGroup_Click);
-            this.btnAddSubGroup = NewButton("btnAddSubGroup", "添加子分组", this.btnAddSubGroup_Click);
             this.btnRenameGroup = NewButton("btnRenameGroup", "重命名分组", this.btnRenameGroup_Click);
             this.btnDelGroup = NewButton("btnDelGroup", "删除分组", this.btnDelGroup_Click);
             this.btnAddCode = NewButton("btnAddCode", "添加代码", this.btnAddCode_Click);

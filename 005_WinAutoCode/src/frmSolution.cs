@@ -63,14 +63,14 @@ namespace WinAutoCode
             mySolution = new SolutionManager();
             mySolution.getSolution(ID);
             ShowSolution();
+            this.Text = "方案管理";
         }
 
         /// <summary>
-        /// 把方案显示到界面; 已有方案的标题为 方案管理
+        /// 把方案显示到界面
         /// </summary>
         private void ShowSolution()
         {
-            this.Text = mySolution.ID.Length > 0 ? "方案管理" : "新建方案";
             this.btnDelete.Enabled = mySolution.ID.Length > 0;
             this.txtFullName.Text = mySolution.FullName;
             this.txtRemark.Text = mySolution.Remark;

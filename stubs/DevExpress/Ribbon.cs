@@ -460,9 +460,6 @@ namespace DevExpress.XtraBars.Ribbon
         private readonly GalleryItemGroup group;
         internal GalleryItemCollection(GalleryItemGroup group) { this.group = group; }
 
-        public int Count { get { return list.Count; } }
-        public GalleryItem this[int index] { get { return list[index]; } }
-
         public void Add(GalleryItem item)
         {
             item.Group = group;

@@ -83,8 +83,6 @@ namespace Microsoft.Office.Interop.Excel
             }
         }
 
-        public int Count { get { return myBooks.Count; } }
-
         private Workbook Keep(Workbook paramBook)
         {
             paramBook.Owner = myBooks;

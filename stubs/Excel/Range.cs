@@ -10,10 +10,7 @@ namespace Microsoft.Office.Interop.Excel
     /// <summary>插入单元格时的移动方向 (取值与 Excel 相同)</summary>
     public enum XlDirection
     {
-        xlDown = -4121,
-        xlToLeft = -4159,
-        xlToRight = -4161,
-        xlUp = -4162
+        xlDown = -4121
     }
 
     internal enum RangeKind { Block, Cells, Rows }
@@ -61,27 +58,10 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         /// <summary>
-        /// 区域的值. 赋二维数组时按位置写入 (数组外的单元格不动); 赋单个值时整个区域取该值.
-        /// 读出时单个单元格给值, 多个单元格给 object[,] (下标从 1 开始).
+        /// 区域的值 (只写). 赋二维数组时按位置写入 (数组外的单元格不动); 赋单个值时整个区域取该值.
         /// </summary>
         public object Value2
         {
-            get
-            {
-                if (Row1 == Row2 && Col1 == Col2)
-                {
-                    return Owner.Sheet.Cells[Row1, Col1].Value;
-                }
-                object[,] aValues = (object[,])Array.CreateInstance(typeof(object), new int[] { Row2 - Row1 + 1, Col2 - Col1 + 1 }, new int[] { 1, 1 });
-                for (int r = Row1; r <= Row2; r++)
-                {
-                    for (int c = Col1; c <= Col2; c++)
-                    {
-                        aValues[r - Row1 + 1, c - Col1 + 1] = Owner.Sheet.Cells[r, c].Value;
-                    }
-                }
-                return aValues;
-            }
             set
             {
                 Array aArray = value as Array;
@@ -112,13 +92,11 @@ namespace Microsoft.Office.Interop.Excel
 
         public object ShrinkToFit
         {
-            get { return Cells.Style.ShrinkToFit; }
             set { Cells.Style.ShrinkToFit = Convert.ToBoolean(value); }
         }
 
         public object WrapText
         {
-            get { return Cells.Style.WrapText; }
             set { Cells.Style.WrapText = Convert.ToBoolean(value); }
         }
 
@@ -175,7 +153,6 @@ namespace Microsoft.Office.Interop.Excel
 
         public object Bold
         {
-            get { return myRange.Cells.Style.Font.Bold; }
             set { myRange.Cells.Style.Font.Bold = Convert.ToBoolean(value); }
         }
     }
@@ -194,16 +171,6 @@ namespace Microsoft.Office.Interop.Excel
 
         public object Weight
         {
-            get
-            {
-                switch (myRange.Cells.Style.Border.Top.Style)
-                {
-                    case ExcelBorderStyle.Hair: return 1;
-                    case ExcelBorderStyle.Medium: return -4138;
-                    case ExcelBorderStyle.Thick: return 4;
-                    default: return 2;
-                }
-            }
             set
             {
                 switch (Convert.ToInt32(value))
@@ -218,7 +185,6 @@ namespace Microsoft.Office.Interop.Excel
 
         public object LineStyle
         {
-            get { return myRange.Cells.Style.Border.Top.Style == ExcelBorderStyle.None ? -4142 : 1; }
             set
             {
                 if (Convert.ToInt32(value) == -4142)

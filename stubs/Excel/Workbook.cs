@@ -40,7 +40,7 @@ namespace Microsoft.Office.Interop.Excel
     }
 
     /// <summary>
-    /// 工作表集合, 下标从 1 开始, 也可以用工作表名
+    /// 工作表集合, 下标从 1 开始
     /// </summary>
     public class Sheets
     {
@@ -58,15 +58,6 @@ namespace Microsoft.Office.Interop.Excel
             get
             {
                 ExcelWorksheets aSheets = myBook.Package.Workbook.Worksheets;
-                if (Index is string)
-                {
-                    ExcelWorksheet aNamed = aSheets[(string)Index];
-                    if (aNamed == null)
-                    {
-                        throw new ArgumentException("没有名为 " + Index + " 的工作表");
-                    }
-                    return new Worksheet(myBook, aNamed);
-                }
                 int aIndex = Convert.ToInt32(Index);
                 if (aIndex < 1 || aIndex > aSheets.Count)
                 {

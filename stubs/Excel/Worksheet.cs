@@ -23,7 +23,6 @@ namespace Microsoft.Office.Interop.Excel
         public string Name
         {
             get { return Sheet.Name; }
-            set { Sheet.Name = value; }
         }
 
         /// <summary>在工作簿中的位置, 从 1 开始</summary>

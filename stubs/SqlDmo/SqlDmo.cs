@@ -40,12 +40,11 @@ namespace SQLDMO
             myConnection = null;
         }
 
-        internal void Execute(string sql, params object[] values)
+        internal void Execute(string sql)
         {
             if (myConnection == null) throw new InvalidOperationException("[SQL-DMO]This object has not been connected to a server.");
             using (SqlCommand cmd = new SqlCommand(sql, myConnection))
             {
-                for (int i = 0; i < values.Length; i++) cmd.Parameters.AddWithValue("@p" + i, values[i]);
                 cmd.ExecuteNonQuery();
             }
         }
@@ -97,13 +96,13 @@ namespace SQLDMO
     public class Database
     {
         readonly SQLServerClass myServer;
-        public string Name;
-        internal Database(SQLServerClass server, string name) { myServer = server; Name = name; }
+        readonly string myName;
+        internal Database(SQLServerClass server, string name) { myServer = server; myName = name; }
 
         /// <summary>在服务器上删除数据库</summary>
         public void Remove()
         {
-            myServer.Execute("DROP DATABASE " + SQLServerClass.Name(Name));
+            myServer.Execute("DROP DATABASE " + SQLServerClass.Name(myName));
         }
     }
 

@@ -1,6 +1,6 @@
-// Stand-in for Microsoft SQL Server: the catalog views (sys.*, INFORMATION_SCHEMA.*) that the
-// project queries, filled as SQLite temp tables from the current database when a statement names
-// them. The list is in CATALOG.md.
+// Stand-in for Microsoft SQL Server: the catalog views (sys.*) that the project queries (006 BUDBCenter
+// and DBList, the SMO and SQL-DMO stand-ins), filled as SQLite temp tables from the current database
+// when a statement names them, and OBJECT_ID. The list is in CATALOG.md.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,20 +18,13 @@ namespace SqlServerStandIn
             { "sys_types", "name " + N + ", system_type_id tinyint, user_type_id int, schema_id int, principal_id int, max_length smallint, precision tinyint, scale tinyint, collation_name " + N + ", is_nullable bit, is_user_defined bit, is_assembly_type bit, default_object_id int, rule_object_id int, is_table_type bit" },
             { "sys_identity_columns", "object_id int, name " + N + ", column_id int, system_type_id tinyint, user_type_id int, max_length smallint, precision tinyint, scale tinyint, is_nullable bit, is_identity bit, seed_value bigint, increment_value bigint, last_value bigint" },
             { "sys_default_constraints", "object_id int, name " + N + ", principal_id int, schema_id int, parent_object_id int, type " + N + ", type_desc " + N + ", create_date datetime, modify_date datetime, is_ms_shipped bit, parent_column_id int, definition nvarchar(4000), is_system_named bit" },
-            { "sys_key_constraints", "object_id int, name " + N + ", principal_id int, schema_id int, parent_object_id int, type " + N + ", type_desc " + N + ", create_date datetime, modify_date datetime, is_ms_shipped bit, unique_index_id int, is_system_named bit" },
             { "sys_indexes", "object_id int, name " + N + ", index_id int, type tinyint, type_desc " + N + ", is_unique bit, data_space_id int, is_primary_key bit, is_unique_constraint bit, is_disabled bit" },
             { "sys_index_columns", "object_id int, index_id int, index_column_id int, column_id int, key_ordinal tinyint, partition_ordinal tinyint, is_descending_key bit, is_included_column bit" },
             { "sys_extended_properties", "class tinyint, class_desc " + N + ", major_id int, minor_id int, name " + N + ", value nvarchar(4000)" },
             { "sys_sql_modules", "object_id int, definition nvarchar(-1), uses_ansi_nulls bit, uses_quoted_identifier bit, is_schema_bound bit" },
             { "sys_system_sql_modules", "object_id int, definition nvarchar(-1)" },
-            { "sys_schemas", "name " + N + ", schema_id int, principal_id int" },
             { "sys_databases", "name " + N + ", database_id int, create_date datetime, compatibility_level tinyint, state tinyint, state_desc " + N },
-            { "is_tables", "TABLE_CATALOG " + N + ", TABLE_SCHEMA " + N + ", TABLE_NAME " + N + ", TABLE_TYPE " + N },
-            { "is_views", "TABLE_CATALOG " + N + ", TABLE_SCHEMA " + N + ", TABLE_NAME " + N + ", VIEW_DEFINITION nvarchar(4000), CHECK_OPTION " + N + ", IS_UPDATABLE " + N },
-            { "is_columns", "TABLE_CATALOG " + N + ", TABLE_SCHEMA " + N + ", TABLE_NAME " + N + ", COLUMN_NAME " + N + ", ORDINAL_POSITION int, COLUMN_DEFAULT nvarchar(4000), IS_NULLABLE " + N + ", DATA_TYPE " + N + ", CHARACTER_MAXIMUM_LENGTH int, CHARACTER_OCTET_LENGTH int, NUMERIC_PRECISION tinyint, NUMERIC_SCALE int, DATETIME_PRECISION smallint" },
         };
-
-        static readonly string[] ObjectLike = { "sys_all_objects", "sys_tables", "sys_views", "sys_procedures" };
 
         // name, system_type_id, max_length, precision, scale
         static readonly object[][] TypeRows =
@@ -60,7 +53,6 @@ namespace SqlServerStandIn
                 case "IF": return "SQL_INLINE_TABLE_VALUED_FUNCTION";
                 case "PK": return "PRIMARY_KEY_CONSTRAINT";
                 case "D": return "DEFAULT_CONSTRAINT";
-                case "TR": return "SQL_TRIGGER";
             }
             return t;
         }
@@ -84,8 +76,8 @@ namespace SqlServerStandIn
         public static void Materialize(SqlSession s, HashSet<string> wanted)
         {
             foreach (string w in wanted)
-                if (!Shapes.ContainsKey(w) && !ObjectLike.Contains(w, StringComparer.OrdinalIgnoreCase) && w != "sys_all_columns")
-                    throw new TSqlException(208, 16, "Invalid object name '" + w.Replace("sys_", "sys.").Replace("is_", "INFORMATION_SCHEMA.") + "'.");
+                if (!Shapes.ContainsKey(w) && w != "sys_all_objects")
+                    throw new TSqlException(208, 16, "Invalid object name '" + w.Replace("sys_", "sys.") + "'.");
 
             // 表和视图
             List<object[]> master = s.Rows("SELECT name, type FROM sqlite_master WHERE type IN ('table','view') AND name NOT LIKE 'sqlite_%' AND name NOT LIKE '__tds_%' ORDER BY name");
@@ -138,15 +130,9 @@ namespace SqlServerStandIn
                 switch (w.ToLowerInvariant())
                 {
                     case "sys_objects": Fill(s, w, objRows); break;
-                    case "sys_all_objects": case "sys_tables": case "sys_views": case "sys_procedures":
-                        {
-                            string[] types = w == "sys_tables" ? new[] { "U" } : w == "sys_views" ? new[] { "V" } : w == "sys_procedures" ? new[] { "P" } : null;
-                            Shapes[w] = Shapes["sys_objects"];
-                            Fill(s, w, objRows.Where(r => types == null || types.Contains((string)r[5])).ToList());
-                            break;
-                        }
-                    case "sys_schemas":
-                        Fill(s, w, new List<object[]> { new object[] { "dbo", 1, 1 }, new object[] { "guest", 2, 2 }, new object[] { "INFORMATION_SCHEMA", 3, 3 }, new object[] { "sys", 4, 4 } });
+                    case "sys_all_objects":
+                        Shapes[w] = Shapes["sys_objects"];
+                        Fill(s, w, objRows);
                         break;
                     case "sys_types":
                         Fill(s, w, TypeRows.Select(t => new object[] { t[0], t[1], t[1], 4, null, t[2], t[3], t[4], null, 1, 0, 0, 0, 0, 0 }).ToList());
@@ -181,9 +167,8 @@ namespace SqlServerStandIn
                             Fill(s, w, rows);
                             break;
                         }
-                    case "sys_columns": case "sys_all_columns": case "sys_identity_columns": case "sys_default_constraints": case "is_columns":
+                    case "sys_columns": case "sys_identity_columns": case "sys_default_constraints":
                         {
-                            if (w == "sys_all_columns") Shapes[w] = Shapes["sys_columns"];
                             List<object[]> rows = new List<object[]>();
                             foreach (object[] m in master)
                             {
@@ -197,33 +182,24 @@ namespace SqlServerStandIn
                                     string bt; int tid, ml, pr, sc;
                                     TypeFacts(c.Type, out bt, out tid, out ml, out pr, out sc);
                                     long did = c.Default != null && (string)m[1] == "table" ? idOfChild(c.DefaultName, "D", tb) : 0;
-                                    if (w == "sys_columns" || w == "sys_all_columns")
+                                    if (w == "sys_columns")
                                         rows.Add(new object[] { oid, c.Name, cid, tid, tid, ml, pr, sc, IsCharType(bt) ? "Chinese_PRC_CI_AS" : null, !c.NotNull, 1, 0, c.Identity, 0, 0, 0, 0, did, 0 });
                                     else if (w == "sys_identity_columns" && c.Identity)
                                         rows.Add(new object[] { oid, c.Name, cid, tid, tid, ml, pr, sc, 0, 1, c.Seed, c.Incr, seq == null || seq is DBNull || Convert.ToInt64(seq) < c.Seed ? null : seq });
                                     else if (w == "sys_default_constraints" && did != 0)
                                         rows.Add(new object[] { did, c.DefaultName, null, 1, oid, "D", "DEFAULT_CONSTRAINT", null, null, 0, cid, c.Default, 0 });
-                                    else if (w == "is_columns")
-                                    {
-                                        bool ch = IsCharType(bt);
-                                        object cml = ch ? (object)(ml == -1 ? -1 : bt == "ntext" ? 1073741823 : bt == "text" ? 2147483647 : bt.StartsWith("n") ? ml / 2 : ml) : null;
-                                        rows.Add(new object[] { s.Database, "dbo", tb, c.Name, cid, c.Default, c.NotNull ? "NO" : "YES", bt, cml, ch ? (object)ml : null,
-                                            ch || bt == "datetime" ? null : (object)pr, ch || bt == "datetime" ? null : (object)sc, bt == "datetime" ? (object)3 : null });
-                                    }
                                 }
                             }
                             Fill(s, w, rows);
                             break;
                         }
-                    case "sys_key_constraints": case "sys_indexes": case "sys_index_columns":
+                    case "sys_indexes": case "sys_index_columns":
                         {
                             List<object[]> rows = new List<object[]>();
                             foreach (KeyValuePair<string, List<string>> pk in pks)
                             {
                                 long tid = idOf(pk.Key, "U");
-                                long kid = idOfChild(pkNames[pk.Key], "PK", pk.Key);
-                                if (w == "sys_key_constraints") rows.Add(new object[] { kid, pkNames[pk.Key], null, 1, tid, "PK", "PRIMARY_KEY_CONSTRAINT", null, null, 0, 1, 0 });
-                                else if (w == "sys_indexes") rows.Add(new object[] { tid, pkNames[pk.Key], 1, 1, "CLUSTERED", 1, 1, 1, 0, 0 });
+                                if (w == "sys_indexes") rows.Add(new object[] { tid, pkNames[pk.Key], 1, 1, "CLUSTERED", 1, 1, 1, 0, 0 });
                                 else
                                     for (int k = 0; k < pk.Value.Count; k++)
                                     {
@@ -234,12 +210,6 @@ namespace SqlServerStandIn
                             Fill(s, w, rows);
                             break;
                         }
-                    case "is_tables":
-                        Fill(s, w, master.Select(m => new object[] { s.Database, "dbo", m[0], (string)m[1] == "table" ? "BASE TABLE" : "VIEW" }).ToList());
-                        break;
-                    case "is_views":
-                        Fill(s, w, objs.Where(o => o.Type == "V").Select(o => new object[] { s.Database, "dbo", o.Name, o.Definition, "NONE", "NO" }).ToList());
-                        break;
                 }
             }
         }

@@ -11,7 +11,6 @@ namespace SqlServerStandIn
     public class SqlEngine
     {
         public readonly string Folder;
-        public readonly string Login;
         readonly Dictionary<string, int> myGen = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
         public readonly object Lock = new object();
 
@@ -20,10 +19,9 @@ namespace SqlServerStandIn
             SqlFunctions.Register();
         }
 
-        public SqlEngine(string folder, string login)
+        public SqlEngine(string folder)
         {
             Folder = Path.GetFullPath(folder);
-            Login = login;
             Directory.CreateDirectory(Folder);
             if (FindDatabase("master") == null) CreateFile("master");
         }

@@ -1,5 +1,5 @@
 // Stand-in for Microsoft SQL Server: SQL Server's built-in functions that SQLite lacks
-// (CONVERT styles, DATEDIFF, DATEADD, DATEPART, NEWID, ISNUMERIC), registered as SQLite functions.
+// (CONVERT styles, DATEDIFF, DATEADD, date subtraction, object names), registered as SQLite functions.
 using System;
 using System.Globalization;
 using Mono.Data.Sqlite;
@@ -38,56 +38,26 @@ namespace SqlServerStandIn
 
         public static string Format(DateTime d) { return d.ToString(DateFormat, CultureInfo.InvariantCulture); }
 
-        /// <summary>CONVERT(char, x, style) 的日期样式</summary>
+        /// <summary>CONVERT(char, x, style) 的日期样式 (项目用到的 12, 111, 120)</summary>
         public static string Style(DateTime d, int style)
         {
             string f;
             switch (style)
             {
-                case 1: f = "MM/dd/yy"; break;
-                case 101: f = "MM/dd/yyyy"; break;
-                case 2: f = "yy.MM.dd"; break;
-                case 102: f = "yyyy.MM.dd"; break;
-                case 3: f = "dd/MM/yy"; break;
-                case 103: f = "dd/MM/yyyy"; break;
-                case 4: f = "dd.MM.yy"; break;
-                case 104: f = "dd.MM.yyyy"; break;
-                case 5: f = "dd-MM-yy"; break;
-                case 105: f = "dd-MM-yyyy"; break;
-                case 8: case 108: f = "HH:mm:ss"; break;
-                case 10: f = "MM-dd-yy"; break;
-                case 110: f = "MM-dd-yyyy"; break;
-                case 11: f = "yy/MM/dd"; break;
-                case 111: f = "yyyy/MM/dd"; break;
                 case 12: f = "yyMMdd"; break;
-                case 112: f = "yyyyMMdd"; break;
-                case 20: case 120: f = "yyyy-MM-dd HH:mm:ss"; break;
-                case 21: case 121: f = "yyyy-MM-dd HH:mm:ss.fff"; break;
-                case 23: f = "yyyy-MM-dd"; break;
-                case 126: f = "yyyy-MM-ddTHH:mm:ss.fff"; break;
-                default: f = "MMM d yyyy h:mmtt"; break;
+                case 111: f = "yyyy/MM/dd"; break;
+                case 120: f = "yyyy-MM-dd HH:mm:ss"; break;
+                default: throw new TSqlException(281, 16, style + " is not a valid style number when converting from datetime to a character string.");
             }
             return d.ToString(f, CultureInfo.InvariantCulture);
         }
 
-        static long Part(string part, DateTime a, DateTime b)
+        /// <summary>DATEDIFF/DATEADD 的日期部分: 项目只用 MINUTE</summary>
+        static void CheckPart(object part, string fn)
         {
-            switch (part.ToLowerInvariant())
-            {
-                case "year": case "yy": case "yyyy": return b.Year - a.Year;
-                case "quarter": case "qq": case "q": return (b.Year - a.Year) * 4 + (b.Month - 1) / 3 - (a.Month - 1) / 3;
-                case "month": case "mm": case "m": return (b.Year - a.Year) * 12 + b.Month - a.Month;
-                case "day": case "dd": case "d": case "dayofyear": case "dy": case "y": return (long)(b.Date - a.Date).TotalDays;
-                case "week": case "wk": case "ww": return (long)Math.Floor((b.Date.AddDays(-(int)b.DayOfWeek) - a.Date.AddDays(-(int)a.DayOfWeek)).TotalDays / 7);
-                case "hour": case "hh": return (long)(Trunc(b, TimeSpan.TicksPerHour) - Trunc(a, TimeSpan.TicksPerHour)) / TimeSpan.TicksPerHour;
-                case "minute": case "mi": case "n": return (long)(Trunc(b, TimeSpan.TicksPerMinute) - Trunc(a, TimeSpan.TicksPerMinute)) / TimeSpan.TicksPerMinute;
-                case "second": case "ss": case "s": return (long)(Trunc(b, TimeSpan.TicksPerSecond) - Trunc(a, TimeSpan.TicksPerSecond)) / TimeSpan.TicksPerSecond;
-                case "millisecond": case "ms": return (long)(b - a).TotalMilliseconds;
-            }
-            throw new TSqlException(155, 15, "'" + part + "' is not a recognized datediff option.");
+            if (!string.Equals(Convert.ToString(part), "minute", StringComparison.OrdinalIgnoreCase))
+                throw new TSqlException(155, 15, "'" + part + "' is not a recognized " + fn + " option.");
         }
-
-        static long Trunc(DateTime d, long unit) { return d.Ticks - d.Ticks % unit; }
 
         [SqliteFunction(Name = "T_DATEDIFF", Arguments = 3, FuncType = FunctionType.Scalar)]
         public class DateDiff : SqliteFunction
@@ -96,7 +66,9 @@ namespace SqlServerStandIn
             {
                 object x = Date(a[1]), y = Date(a[2]);
                 if (x is DBNull || y is DBNull) return DBNull.Value;
-                return Part(a[0].ToString(), (DateTime)x, (DateTime)y);
+                CheckPart(a[0], "datediff");
+                // 跨过的分钟边界数
+                return ((DateTime)y).Ticks / TimeSpan.TicksPerMinute - ((DateTime)x).Ticks / TimeSpan.TicksPerMinute;
             }
         }
 
@@ -107,58 +79,9 @@ namespace SqlServerStandIn
             {
                 object x = Date(a[2]);
                 if (x is DBNull || a[1] == null || a[1] is DBNull) return DBNull.Value;
-                DateTime d = (DateTime)x;
-                double n = Convert.ToDouble(a[1], CultureInfo.InvariantCulture);
-                int k = (int)n;
-                switch (a[0].ToString().ToLowerInvariant())
-                {
-                    case "year": case "yy": case "yyyy": d = d.AddYears(k); break;
-                    case "quarter": case "qq": case "q": d = d.AddMonths(3 * k); break;
-                    case "month": case "mm": case "m": d = d.AddMonths(k); break;
-                    case "day": case "dd": case "d": case "dayofyear": case "dy": case "y": d = d.AddDays(k); break;
-                    case "week": case "wk": case "ww": d = d.AddDays(7 * k); break;
-                    case "hour": case "hh": d = d.AddHours(k); break;
-                    case "minute": case "mi": case "n": d = d.AddMinutes(k); break;
-                    case "second": case "ss": case "s": d = d.AddSeconds(k); break;
-                    case "millisecond": case "ms": d = d.AddMilliseconds(k); break;
-                    default: throw new TSqlException(155, 15, "'" + a[0] + "' is not a recognized dateadd option.");
-                }
+                CheckPart(a[0], "dateadd");
+                DateTime d = ((DateTime)x).AddMinutes((int)Convert.ToDouble(a[1], CultureInfo.InvariantCulture));
                 return Format(d);
-            }
-        }
-
-        [SqliteFunction(Name = "T_DATEPART", Arguments = 2, FuncType = FunctionType.Scalar)]
-        public class DatePart : SqliteFunction
-        {
-            public override object Invoke(object[] a)
-            {
-                object x = Date(a[1]);
-                if (x is DBNull) return DBNull.Value;
-                DateTime d = (DateTime)x;
-                switch (a[0].ToString().ToLowerInvariant())
-                {
-                    case "year": case "yy": case "yyyy": return (long)d.Year;
-                    case "quarter": case "qq": case "q": return (long)((d.Month - 1) / 3 + 1);
-                    case "month": case "mm": case "m": return (long)d.Month;
-                    case "day": case "dd": case "d": return (long)d.Day;
-                    case "dayofyear": case "dy": case "y": return (long)d.DayOfYear;
-                    case "weekday": case "dw": return (long)d.DayOfWeek + 1;
-                    case "hour": case "hh": return (long)d.Hour;
-                    case "minute": case "mi": case "n": return (long)d.Minute;
-                    case "second": case "ss": case "s": return (long)d.Second;
-                    case "millisecond": case "ms": return (long)d.Millisecond;
-                }
-                throw new TSqlException(155, 15, "'" + a[0] + "' is not a recognized datepart option.");
-            }
-        }
-
-        [SqliteFunction(Name = "T_TODATE", Arguments = 1, FuncType = FunctionType.Scalar)]
-        public class ToDate : SqliteFunction
-        {
-            public override object Invoke(object[] a)
-            {
-                object x = Date(a[0]);
-                return x is DBNull ? x : Format((DateTime)x);
             }
         }
 
@@ -193,23 +116,6 @@ namespace SqlServerStandIn
                 object x = Date(a[0]), y = Date(a[1]);
                 if (x is DBNull || y is DBNull) return DBNull.Value;
                 return ((DateTime)x - (DateTime)y).TotalDays;
-            }
-        }
-
-        [SqliteFunction(Name = "T_NEWID", Arguments = 0, FuncType = FunctionType.Scalar)]
-        public class NewId : SqliteFunction
-        {
-            public override object Invoke(object[] a) { return Guid.NewGuid().ToString().ToUpperInvariant(); }
-        }
-
-        [SqliteFunction(Name = "T_ISNUMERIC", Arguments = 1, FuncType = FunctionType.Scalar)]
-        public class IsNumeric : SqliteFunction
-        {
-            public override object Invoke(object[] a)
-            {
-                double d;
-                if (a[0] is long || a[0] is double) return 1L;
-                return a[0] != null && double.TryParse(a[0].ToString(), NumberStyles.Any, CultureInfo.InvariantCulture, out d) ? 1L : 0L;
             }
         }
 

@@ -15,16 +15,12 @@ namespace SqlServerStandIn
         public Dictionary<string, string> Types = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         public IResultSink Sink;
         public string Sql;
-        public bool Returned;
-        public int Return;
-        public long RowCount;
     }
 
     public partial class SqlSession : IDisposable
     {
         readonly SqlEngine myEngine;
         public string Database;
-        public string Login;
         public SqlEngine Engine { get { return myEngine; } }
         SqliteConnection myConn;
         string myConnDb;
@@ -33,11 +29,10 @@ namespace SqlServerStandIn
         long myTranId;
         static long ourTranId;
 
-        public SqlSession(SqlEngine engine, string database, string login)
+        public SqlSession(SqlEngine engine, string database)
         {
             myEngine = engine;
             Database = database;
-            Login = login;
         }
 
         public void Dispose()
@@ -202,11 +197,7 @@ namespace SqlServerStandIn
             scope.Sink = sink;
             scope.Sql = sql;
             List<Node> nodes = new BatchParser(sql).Parse();
-            foreach (Node n in nodes)
-            {
-                Exec(n, scope);
-                if (scope.Returned) break;
-            }
+            foreach (Node n in nodes) Exec(n, scope);
         }
 
         public int ExecuteRpc(string proc, List<RpcParam> prms, IResultSink sink)
@@ -240,22 +231,15 @@ namespace SqlServerStandIn
 
         void Exec(Node n, Scope sc)
         {
-            if (sc.Returned) return;
             if (n is BlockNode)
             {
-                foreach (Node x in ((BlockNode)n).Items) { Exec(x, sc); if (sc.Returned) return; }
+                foreach (Node x in ((BlockNode)n).Items) Exec(x, sc);
             }
             else if (n is IfNode)
             {
                 IfNode f = (IfNode)n;
                 if (Cond(f.Cond, sc)) { if (f.Then != null) Exec(f.Then, sc); }
                 else if (f.Else != null) Exec(f.Else, sc);
-            }
-            else if (n is WhileNode)
-            {
-                WhileNode w = (WhileNode)n;
-                int guard = 0;
-                while (Cond(w.Cond, sc) && !sc.Returned && guard++ < 1000000) Exec(w.Body, sc);
             }
             else Statement((StmtNode)n, sc);
         }
@@ -286,8 +270,6 @@ namespace SqlServerStandIn
             if (rw.Catalog.Count > 0) Catalog.Materialize(this, rw.Catalog);
             SqliteCommand cmd = C.CreateCommand();
             cmd.CommandText = sql;
-            sc.Vars["@__ROWCOUNT"] = sc.RowCount;
-            sc.Vars["@__TRANCOUNT"] = (long)myTranCount;
             foreach (string v in rw.Vars)
             {
                 object val;

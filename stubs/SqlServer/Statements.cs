@@ -1,5 +1,5 @@
-// Stand-in for Microsoft SQL Server: the statements of a batch (queries, DML, variables, EXEC,
-// transactions, USE, database files, views, procedures and functions).
+// Stand-in for Microsoft SQL Server: the statements of a batch (queries, DML, EXEC of procedures,
+// BACKUP/RESTORE of database files) and the stored procedures called by name.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -35,67 +35,23 @@ namespace SqlServerStandIn
             switch (w)
             {
                 case "SELECT": Select(t, sc); return;
-                case "WITH":
-                    {
-                        bool dml = false; int d = 0;
-                        foreach (Tok x in t) { if (x.IsOp("(")) d++; else if (x.IsOp(")")) d--; else if (d == 0 && (x.Is("INSERT") || x.Is("UPDATE") || x.Is("DELETE"))) dml = true; }
-                        if (dml) Dml(t, sc); else Select(t, sc);
-                        return;
-                    }
                 case "INSERT": case "UPDATE": case "DELETE": Dml(t, sc); return;
-                case "DECLARE": Declare(t, sc); return;
-                case "SET": Set(t, sc); return;
                 case "CREATE": Create(t, n, sc); return;
                 case "ALTER": Alter(t, n, sc); return;
                 case "DROP": Drop(t, sc); return;
                 case "EXEC": case "EXECUTE": ExecStmt(t, sc); return;
-                case "BEGIN": BeginTran(sc.Sink); return;
-                case "COMMIT": CommitTran(sc.Sink); return;
-                case "ROLLBACK": RollbackTran(sc.Sink); return;
-                case "SAVE": case "GRANT": case "DENY": case "REVOKE": return;
-                case "RETURN":
-                    if (t.Count > 1) { object v = Eval(t.GetRange(1, t.Count - 1), sc); sc.Return = v is DBNull ? 0 : Convert.ToInt32(v); }
-                    sc.Returned = true; return;
-                case "PRINT": sc.Sink.Info(Convert.ToString(Eval(t.GetRange(1, t.Count - 1), sc))); return;
-                case "USE": Use(t[1].Text, sc.Sink); return;
-                case "TRUNCATE":
-                    { int i = 2; string name = ObjName(t, ref i); sc.RowCount = Run("DELETE FROM " + Rewriter.Q(name)); return; }
                 case "BACKUP": BackupRestore(t, sc, true); return;
                 case "RESTORE": BackupRestore(t, sc, false); return;
-                case "RAISERROR":
-                    {
-                        int a = t.Count > 1 && t[1].IsOp("(") ? 2 : 1;
-                        List<List<Tok>> args = Rewriter.SplitCommas(t, a, a == 2 ? Rewriter.Match(t, 1) : t.Count);
-                        object msg = Eval(args[0], sc);
-                        int sev = args.Count > 1 ? Convert.ToInt32(Eval(args[1], sc)) : 16;
-                        if (sev <= 10) { sc.Sink.Info(Convert.ToString(msg)); return; }
-                        throw new TSqlException(50000, (byte)Math.Min(sev, 18), Convert.ToString(msg));
-                    }
             }
             if (t[0].IsOp("(")) { Select(t, sc); return; }
             Syntax(t[0]);
-        }
-
-        public void Use(string name, IResultSink sink)
-        {
-            string real = myEngine.FindDatabase(name);
-            if (real == null) throw new TSqlException(911, 16, "Database '" + name + "' does not exist. Make sure that the name is entered correctly.");
-            string old = Database;
-            Database = real;
-            sink.Env(1, real, old);
-            sink.Info("Changed database context to '" + real + "'.");
         }
 
         static int SelectListStart(List<Tok> t, int i)
         {
             i++;
             if (i < t.Count && (t[i].Is("DISTINCT") || t[i].Is("ALL"))) i++;
-            if (i < t.Count && t[i].Is("TOP"))
-            {
-                i++;
-                if (t[i].IsOp("(")) i = Rewriter.Match(t, i) + 1; else i++;
-                if (i < t.Count && t[i].Is("PERCENT")) i++;
-            }
+            if (i < t.Count && t[i].Is("TOP")) i += 2;
             return i;
         }
 
@@ -107,7 +63,7 @@ namespace SqlServerStandIn
                 AssignSelect(t, s, sc);
                 return;
             }
-            // FOR XML
+            // FOR XML PATH, ELEMENTS, ROOT('x') (004 BaseDBCon.ExecuteXml)
             int d = 0, forAt = -1;
             for (int k = 0; k < t.Count; k++)
             {
@@ -124,18 +80,16 @@ namespace SqlServerStandIn
             }
             ResultSet rs = Query(rw.Rewrite(t), rw, sc);
             sc.Sink.Result(rs);
-            sc.RowCount = rs.Rows.Count;
             sc.Sink.Done(rs.Rows.Count, true, 0xC1);
         }
 
         ResultSet ForXml(ResultSet src, List<Tok> t, int forAt)
         {
-            string rowName = "row", root = null;
-            for (int k = forAt + 2; k < t.Count; k++)
+            string root = null;
+            if (!(forAt + 2 < t.Count && t[forAt + 2].Is("PATH"))) Syntax(forAt + 2 < t.Count ? t[forAt + 2] : t[forAt + 1]);
+            for (int k = forAt + 3; k < t.Count; k++)
             {
-                if ((t[k].Is("PATH") || t[k].Is("RAW")) && k + 2 < t.Count && t[k + 1].IsOp("(")) rowName = t[k + 2].Text;
                 if (t[k].Is("ROOT")) root = k + 2 < t.Count && t[k + 1].IsOp("(") && t[k + 2].Kind == TK.Str ? t[k + 2].Text : "root";
-                if (t[k].Is("AUTO")) rowName = "row";
             }
             StringBuilder sb = new StringBuilder();
             XmlWriterSettings xs = new XmlWriterSettings { OmitXmlDeclaration = true, ConformanceLevel = ConformanceLevel.Fragment };
@@ -144,7 +98,7 @@ namespace SqlServerStandIn
                 if (root != null) x.WriteStartElement(root);
                 foreach (object[] r in src.Rows)
                 {
-                    x.WriteStartElement(rowName);
+                    x.WriteStartElement("row");
                     for (int c = 0; c < src.Names.Count; c++)
                     {
                         if (r[c] is DBNull) continue;
@@ -185,7 +139,6 @@ namespace SqlServerStandIn
             nt.AddRange(t.GetRange(end, t.Count - end));
             Rewriter rw = NewRewriter(sc);
             ResultSet rs = Query(rw.Rewrite(nt), rw, sc);
-            sc.RowCount = rs.Rows.Count;
             if (rs.Rows.Count == 0) return;
             object[] last = rs.Rows[rs.Rows.Count - 1];
             for (int k = 0; k < vars.Count; k++) if (vars[k] != null) SetVar(sc, vars[k], last[k], null);
@@ -202,73 +155,25 @@ namespace SqlServerStandIn
             Rewriter rw = NewRewriter(sc);
             string sql = rw.Rewrite(nt);
             int n = NonQuery(sql, rw, sc);
-            sc.RowCount = n;
             sc.Sink.Done(n, true, t[0].Is("INSERT") ? 0xC3 : t[0].Is("DELETE") ? 0xC4 : 0xC5);
-        }
-
-        void Declare(List<Tok> t, Scope sc)
-        {
-            foreach (List<Tok> item in Rewriter.SplitCommas(t, 1, t.Count))
-            {
-                if (item.Count < 2 || item[0].Kind != TK.Var) Syntax(item.Count > 0 ? item[0] : t[0]);
-                int eq = item.FindIndex(x => x.IsOp("="));
-                int te = eq < 0 ? item.Count : eq;
-                int ts = item[1].Is("AS") ? 2 : 1;
-                if (item[ts].Is("TABLE")) throw new TSqlException(50000, 16, "table variables are not supported by this server");
-                string type = string.Join("", item.GetRange(ts, te - ts).Select(x => x.Text)).ToLowerInvariant();
-                object v = eq < 0 ? DBNull.Value : Eval(item.GetRange(eq + 1, item.Count - eq - 1), sc);
-                SetVar(sc, item[0].Text, v, type);
-            }
-        }
-
-        void Set(List<Tok> t, Scope sc)
-        {
-            if (t.Count > 2 && t[1].Kind == TK.Var)
-            {
-                string op = t[2].Text;
-                object v = Eval(t.GetRange(3, t.Count - 3), sc);
-                if (op == "+=" || op == "-=")
-                {
-                    object old = sc.Vars.ContainsKey(t[1].Text) ? sc.Vars[t[1].Text] : DBNull.Value;
-                    if (old is string || v is string) v = Convert.ToString(old) + Convert.ToString(v);
-                    else v = Convert.ToDouble(old) + (op == "+=" ? 1 : -1) * Convert.ToDouble(v);
-                }
-                SetVar(sc, t[1].Text, v, null);
-                return;
-            }
-            // SET NOCOUNT / ANSI_NULLS / QUOTED_IDENTIFIER / IDENTITY_INSERT / TRANSACTION ISOLATION LEVEL ...
         }
 
         void ExecStmt(List<Tok> t, Scope sc)
         {
             int i = 1;
-            string retVar = null;
-            if (t.Count > 2 && t[1].Kind == TK.Var && t[2].IsOp("=")) { retVar = t[1].Text; i = 3; }
-            if (t[i].IsOp("("))
-            {
-                int j = Rewriter.Match(t, i);
-                string dyn = Convert.ToString(Eval(t.GetRange(i + 1, j - i - 1), sc));
-                ExecuteBatch(dyn, new Scope(), sc.Sink);
-                return;
-            }
+            if (i >= t.Count || !t[i].IsName) Syntax(i < t.Count ? t[i] : t[0]);
             string name = ObjName(t, ref i);
             List<ProcArg> args = new List<ProcArg>();
-            List<string> outVars = new List<string>();
             if (i < t.Count)
                 foreach (List<Tok> a in Rewriter.SplitCommas(t, i, t.Count))
                 {
                     ProcArg pa = new ProcArg();
                     List<Tok> e = a;
                     if (e.Count > 2 && e[0].Kind == TK.Var && e[1].IsOp("=")) { pa.Name = e[0].Text; e = e.GetRange(2, e.Count - 2); }
-                    if (e.Count > 1 && (e[e.Count - 1].Is("OUTPUT") || e[e.Count - 1].Is("OUT"))) { pa.Output = true; e = e.GetRange(0, e.Count - 1); }
-                    if (e.Count == 1 && e[0].Is("DEFAULT")) continue;
                     pa.Value = e.Count == 1 && e[0].Kind == TK.Word && !e[0].Is("NULL") ? e[0].Text : Eval(e, sc);
-                    outVars.Add(pa.Output && e.Count == 1 && e[0].Kind == TK.Var ? e[0].Text : null);
                     args.Add(pa);
                 }
-            int status = CallProc(name, args, sc.Sink);
-            for (int k = 0; k < args.Count; k++) if (outVars[k] != null) SetVar(sc, outVars[k], args[k].Value, null);
-            if (retVar != null) SetVar(sc, retVar, status, null);
+            CallProc(name, args, sc.Sink);
         }
 
         static string Arg(List<ProcArg> args, string name, int pos)
@@ -283,40 +188,9 @@ namespace SqlServerStandIn
             string ln = name.ToLowerInvariant();
             switch (ln)
             {
-                case "sp_executesql":
-                    {
-                        Scope sc = new Scope();
-                        for (int i = 2; i < args.Count; i++) SetVar(sc, args[i].Name, args[i].Value, null);
-                        DeclTypes(sc, args.Count > 1 ? Convert.ToString(args[1].Value) : "");
-                        ExecuteBatch(Convert.ToString(args[0].Value), sc, sink);
-                        for (int i = 2; i < args.Count; i++) if (args[i].Output) args[i].Value = sc.Vars[args[i].Name];
-                        return 0;
-                    }
                 case "sp_addextendedproperty": case "sp_updateextendedproperty": case "sp_dropextendedproperty":
                     ExtendedProperty(ln, args);
                     return 0;
-                case "sp_rename":
-                    {
-                        string obj = Arg(args, "@objname", 0), nn = Arg(args, "@newname", 1), type = Arg(args, "@objtype", 2);
-                        List<Tok> ot = Lexer.Lex(obj);
-                        List<string> parts = ot.Where(x => x.IsName).Select(x => x.Text).ToList();
-                        if (string.Equals(type, "COLUMN", StringComparison.OrdinalIgnoreCase))
-                        {
-                            string tb = parts[parts.Count - 2], col = parts[parts.Count - 1];
-                            Run("ALTER TABLE " + Rewriter.Q(tb) + " RENAME COLUMN " + Rewriter.Q(col) + " TO " + Rewriter.Q(nn));
-                            Run("UPDATE __tds_meta SET col = @p0 WHERE tbl = @p1 AND col = @p2", nn, tb, col);
-                        }
-                        else
-                        {
-                            string tb = parts[parts.Count - 1];
-                            Run("ALTER TABLE " + Rewriter.Q(tb) + " RENAME TO " + Rewriter.Q(nn));
-                            Run("UPDATE __tds_meta SET tbl = @p0 WHERE tbl = @p1", nn, tb);
-                            Run("UPDATE __tds_objects SET name = @p0 WHERE name = @p1 AND type = 'U'", nn, tb);
-                            Run("UPDATE __tds_objects SET parent = @p0 WHERE parent = @p1", nn, tb);
-                            Run("UPDATE sqlite_sequence SET name = @p0 WHERE name = @p1", nn, tb);
-                        }
-                        return 0;
-                    }
             }
             List<object[]> def = Rows("SELECT definition FROM __tds_objects WHERE name = @p0 AND type = 'P'", name);
             if (def.Count == 0) throw new TSqlException(2812, 16, "Could not find stored procedure '" + name + "'.");
@@ -395,7 +269,7 @@ namespace SqlServerStandIn
                 if (a == null && k < args.Count && string.IsNullOrEmpty(args[k].Name)) a = args[k];
                 if (a != null && a.Output) a.Value = sc.Vars[ps[k].Name];
             }
-            return sc.Return;
+            return 0; // 不支持 RETURN 语句: 过程的返回状态为 0
         }
 
         void ExtendedProperty(string proc, List<ProcArg> args)
@@ -425,7 +299,7 @@ namespace SqlServerStandIn
 
         public bool ObjectExists(string name)
         {
-            return Rows("SELECT 1 FROM sqlite_master WHERE name = @p0 COLLATE NOCASE AND type IN ('table','view') UNION ALL SELECT 1 FROM __tds_objects WHERE name = @p0 AND type IN ('P','FN','TF','IF','TR')", name).Any();
+            return Rows("SELECT 1 FROM sqlite_master WHERE name = @p0 COLLATE NOCASE AND type IN ('table','view') UNION ALL SELECT 1 FROM __tds_objects WHERE name = @p0 AND type IN ('P','FN','TF','IF')", name).Any();
         }
 
         void BackupRestore(List<Tok> t, Scope sc, bool backup)

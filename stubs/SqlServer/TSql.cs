@@ -85,7 +85,7 @@ namespace SqlServerStandIn
                 else
                 {
                     string two = i + 1 < n ? s.Substring(i, 2) : "";
-                    if (two == "<>" || two == "!=" || two == ">=" || two == "<=" || two == "+=" || two == "-=" || two == "!<" || two == "!>") { t.Text = two; i += 2; }
+                    if (two == "<>" || two == "!=" || two == ">=" || two == "<=") { t.Text = two; i += 2; }
                     else { t.Text = c.ToString(); i++; }
                     t.Kind = TK.Op;
                 }
@@ -101,7 +101,6 @@ namespace SqlServerStandIn
     public class StmtNode : Node { public List<Tok> Toks; public int Start, End; }
     public class BlockNode : Node { public List<Node> Items = new List<Node>(); }
     public class IfNode : Node { public List<Tok> Cond; public Node Then, Else; }
-    public class WhileNode : Node { public List<Tok> Cond; public Node Body; }
 
     public class BatchParser
     {
@@ -110,8 +109,7 @@ namespace SqlServerStandIn
         int i;
         static readonly HashSet<string> Starts = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
         {
-            "SELECT","INSERT","UPDATE","DELETE","CREATE","ALTER","DROP","IF","ELSE","BEGIN","END","DECLARE","SET","EXEC","EXECUTE",
-            "RETURN","PRINT","USE","TRUNCATE","COMMIT","ROLLBACK","SAVE","BACKUP","RESTORE","WHILE","GRANT","RAISERROR","GO","WITH","DENY","REVOKE"
+            "SELECT","INSERT","UPDATE","DELETE","CREATE","ALTER","DROP","IF","ELSE","BEGIN","END","EXEC","EXECUTE","BACKUP","RESTORE","GO"
         };
 
         public BatchParser(string sql) { mySql = sql; t = Lexer.Lex(sql); }
@@ -135,10 +133,9 @@ namespace SqlServerStandIn
             if (i >= t.Count) return null;
             Tok a = t[i];
             if (a.Is("GO")) { i++; return null; }
-            if (a.Is("BEGIN") && !(P(1) != null && (P(1).Is("TRAN") || P(1).Is("TRANSACTION") || P(1).Is("DISTRIBUTED"))))
+            if (a.Is("BEGIN"))
             {
                 i++;
-                if (P(0) != null && (P(0).Is("TRY"))) i++;
                 BlockNode b = new BlockNode();
                 while (i < t.Count && !t[i].Is("END"))
                 {
@@ -147,15 +144,13 @@ namespace SqlServerStandIn
                     while (i < t.Count && t[i].IsOp(";")) i++;
                 }
                 i++; // END
-                if (P(0) != null && (P(0).Is("TRY"))) i++;
                 return b;
             }
-            if (a.Is("IF") || a.Is("WHILE"))
+            if (a.Is("IF"))
             {
                 i++;
                 List<Tok> cond = Collect(true);
                 Node body = ParseNode();
-                if (a.Is("WHILE")) return new WhileNode { Cond = cond, Body = body };
                 IfNode f = new IfNode { Cond = cond, Then = body };
                 int save = i;
                 while (i < t.Count && t[i].IsOp(";")) i++;
@@ -164,7 +159,7 @@ namespace SqlServerStandIn
                 return f;
             }
             if ((a.Is("CREATE") || a.Is("ALTER")) && P(1) != null &&
-                (P(1).Is("PROCEDURE") || P(1).Is("PROC") || P(1).Is("FUNCTION") || P(1).Is("VIEW") || P(1).Is("TRIGGER")))
+                (P(1).Is("PROCEDURE") || P(1).Is("PROC") || P(1).Is("FUNCTION") || P(1).Is("VIEW")))
             {
                 StmtNode s = new StmtNode { Toks = t.GetRange(i, t.Count - i), Start = a.Pos, End = mySql.Length };
                 int k = t.Count;
@@ -186,14 +181,14 @@ namespace SqlServerStandIn
             List<Tok> r = new List<Tok>();
             int depth = 0, caseDepth = 0;
             Tok first = cond ? null : t[i];
-            bool seenSet = false, seenValues = false, seenSelect = false;
+            bool seenValues = false, seenSelect = false;
             while (i < t.Count)
             {
                 Tok x = t[i];
                 if (depth == 0 && caseDepth == 0 && r.Count > 0 || (cond && depth == 0 && caseDepth == 0))
                 {
                     if (x.IsOp(";")) { if (!cond) i++; break; }
-                    if (x.Kind == TK.Word && Starts.Contains(x.Text) && !(cond && r.Count == 0 && x.Is("SELECT")) && IsBoundary(x, first, r, seenSet, seenValues, seenSelect, cond)) break;
+                    if (x.Kind == TK.Word && Starts.Contains(x.Text) && !(cond && r.Count == 0 && x.Is("SELECT")) && IsBoundary(x, first, r, seenValues, seenSelect)) break;
                 }
                 if (x.IsOp("(")) depth++;
                 else if (x.IsOp(")")) depth--;
@@ -201,7 +196,6 @@ namespace SqlServerStandIn
                 else if (x.Is("END") && caseDepth > 0) caseDepth--;
                 if (depth == 0)
                 {
-                    if (x.Is("SET")) seenSet = true;
                     if (x.Is("VALUES")) seenValues = true;
                     if (x.Is("SELECT") && r.Count > 0) seenSelect = true;
                 }
@@ -210,7 +204,7 @@ namespace SqlServerStandIn
             return r;
         }
 
-        bool IsBoundary(Tok x, Tok first, List<Tok> r, bool seenSet, bool seenValues, bool seenSelect, bool cond)
+        bool IsBoundary(Tok x, Tok first, List<Tok> r, bool seenValues, bool seenSelect)
         {
             Tok prev = r.Count > 0 ? r[r.Count - 1] : null;
             Tok next = P(1);
@@ -220,25 +214,11 @@ namespace SqlServerStandIn
                 case "SELECT":
                     if (prev != null && (prev.Is("UNION") || prev.Is("ALL") || prev.Is("EXCEPT") || prev.Is("INTERSECT"))) return false;
                     if (f == "INSERT" && !seenValues && !seenSelect) return false;
-                    if (f == "WITH" && !seenSelect) return false;
-                    if (f == "DECLARE" && prev != null && prev.Is("FOR")) return false;
                     return true;
-                case "SET":
-                    return !(f == "UPDATE" && !seenSet);
-                case "INSERT": case "UPDATE": case "DELETE":
-                    return !(prev != null && (prev.Is("ON") || prev.Is("FOR") || prev.Is("AFTER") || prev.Is("OF") || prev.IsOp(",")));
                 case "DROP":
                     return !(f == "ALTER");
                 case "ALTER":
                     return !(f == "ALTER" && next != null && next.Is("COLUMN"));
-                case "IF":
-                    return !(next != null && next.Is("EXISTS") && prev != null && prev.Kind == TK.Word);
-                case "EXEC": case "EXECUTE":
-                    return f != "INSERT";
-                case "WITH":
-                    return next != null && next.IsName && P(2) != null && (P(2).Is("AS") || P(2).IsOp("("));
-                case "END":
-                    return true;
                 default:
                     return true;
             }
@@ -326,13 +306,8 @@ namespace SqlServerStandIn
                 if (x.Kind == TK.Num) { sb.Append(' ').Append(x.Text); i++; continue; }
                 if (x.Kind == TK.Var)
                 {
-                    string u = x.Text.ToUpperInvariant();
-                    if (u == "@@IDENTITY") sb.Append(" last_insert_rowid()");
-                    else if (u == "@@ERROR") sb.Append(" 0");
-                    else if (u == "@@VERSION") sb.Append(" 'Microsoft SQL Server 2012 (stand-in)'");
-                    else if (u == "@@SERVERNAME") sb.Append(" 'SQLSTANDIN'");
-                    else if (u == "@@SPID") sb.Append(" 51");
-                    else { Vars.Add(x.Text); sb.Append(' ').Append(u.StartsWith("@@") ? "@__" + x.Text.Substring(2) : x.Text); if (u.StartsWith("@@")) Vars.Add("@__" + x.Text.Substring(2)); }
+                    // 没有 @@ 全局变量: 未声明的变量由 SqlSession.Command 报 137 错
+                    Vars.Add(x.Text); sb.Append(' ').Append(x.Text);
                     i++; continue;
                 }
                 if (x.Kind == TK.Op)
@@ -346,19 +321,14 @@ namespace SqlServerStandIn
                 if (nx != null && nx.IsOp(".") && x.IsName)
                 {
                     string q = x.Text.ToLowerInvariant();
-                    if ((q == "sys" || q == "information_schema") && i + 2 < b && t[i + 2].IsName)
+                    if (q == "sys" && i + 2 < b && t[i + 2].IsName)
                     {
-                        string v = (q == "sys" ? "sys_" : "is_") + t[i + 2].Text.ToLowerInvariant();
+                        string v = "sys_" + t[i + 2].Text.ToLowerInvariant();
                         Catalog.Add(v);
                         sb.Append(' ').Append(v);
                         i += 3; continue;
                     }
-                    if (q == "dbo" || q == "guest") { i += 2; continue; }
-                    // 数据库名.dbo.x 或 数据库名..x
-                    if (i + 2 < b && (t[i + 2].IsOp(".") || (t[i + 2].IsName && t[i + 2].Text.Equals("dbo", StringComparison.OrdinalIgnoreCase) && i + 3 < b && t[i + 3].IsOp("."))))
-                    {
-                        i += t[i + 2].IsOp(".") ? 3 : 4; continue;
-                    }
+                    if (q == "dbo") { i += 2; continue; }
                     sb.Append(' ').Append(x.Kind == TK.Ident ? Q(x.Text) : x.Text).Append('.');
                     i += 2;
                     if (i < b && t[i].IsOp("*")) { sb.Append('*'); i++; }
@@ -372,14 +342,7 @@ namespace SqlServerStandIn
                     sb.Append(" SELECT");
                     i++;
                     if (i < b && (t[i].Is("DISTINCT") || t[i].Is("ALL"))) { sb.Append(' ').Append(t[i].Text); i++; }
-                    if (i < b && t[i].Is("TOP"))
-                    {
-                        i++;
-                        if (t[i].IsOp("(")) { int j = Match(t, i); limit = Range(t, i + 1, j); i = j + 1; }
-                        else { limit = t[i].Text; i++; }
-                        if (i < b && t[i].Is("PERCENT")) { i++; limit = null; }
-                        if (i < b && t[i].Is("WITH") && i + 1 < b && t[i + 1].Is("TIES")) i += 2;
-                    }
+                    if (i < b && t[i].Is("TOP")) { limit = t[i + 1].Text; i += 2; }
                     // 选择列表: alias = expr
                     int end = ListEnd(t, i, b);
                     List<List<Tok>> items = SplitCommas(t, i, end);
@@ -394,11 +357,6 @@ namespace SqlServerStandIn
                     i = end; continue;
                 }
                 if (w == "DELETE" && nx != null && !nx.Is("FROM") && nx.IsName) { sb.Append(" DELETE FROM"); i++; continue; }
-                if (w == "WITH" && nx != null && nx.IsOp("(") && i + 2 < b && (t[i + 2].Is("NOLOCK") || t[i + 2].Is("ROWLOCK") || t[i + 2].Is("UPDLOCK") || t[i + 2].Is("READPAST") || t[i + 2].Is("HOLDLOCK") || t[i + 2].Is("TABLOCK") || t[i + 2].Is("INDEX")))
-                {
-                    i = Match(t, i + 1) + 1; continue;
-                }
-                if (w == "CURRENT_TIMESTAMP") { sb.Append(" " + Now); i++; continue; }
                 if (nx != null && nx.IsOp("("))
                 {
                     int j = Match(t, i + 1);
@@ -430,7 +388,7 @@ namespace SqlServerStandIn
         }
 
         static readonly HashSet<string> StrFuncs = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
-        { "SUBSTRING", "LEFT", "RIGHT", "LTRIM", "RTRIM", "UPPER", "LOWER", "REPLACE", "STR", "NEWID", "DB_NAME", "SCHEMA_NAME", "OBJECT_NAME", "REPLICATE", "SPACE", "TYPE_NAME" };
+        { "DB_NAME", "SCHEMA_NAME" };
 
         bool StringOperand(List<Tok> t, int j, bool before, int a, int b)
         {
@@ -450,7 +408,7 @@ namespace SqlServerStandIn
                     {
                         for (int m = k; m <= j; m++) if (t[m].Kind == TK.Word && (t[m].U.Contains("CHAR") || t[m].U.Contains("TEXT"))) return true;
                     }
-                    if (f == "ISNULL" || f == "COALESCE") return StringOperand(t, j - 1, true, a, b);
+                    if (f == "ISNULL") return StringOperand(t, j - 1, true, a, b);
                 }
                 return false;
             }
@@ -516,23 +474,11 @@ namespace SqlServerStandIn
             int len = -1;
             int p = type.IndexOf('(');
             if (p > 0) { int.TryParse(type.Substring(p + 1).TrimEnd(')'), out len); }
-            switch (bt)
-            {
-                case "int": case "bigint": case "smallint": case "tinyint": case "bit":
-                    return "CAST(" + expr + " AS INTEGER)";
-                case "float": case "real":
-                    return "CAST(" + expr + " AS REAL)";
-                case "decimal": case "numeric": case "money": case "smallmoney":
-                    return "CAST(" + expr + " AS REAL)";
-                case "datetime": case "date": case "smalldatetime": case "datetime2":
-                    return "T_TODATE(" + expr + ")";
-                default:
-                    {
-                        string s = "T_TOSTR(" + expr + "," + (style ?? "0") + ")";
-                        if (p < 0 && (bt.Contains("char"))) len = 30;
-                        return len > 0 ? "substr(" + s + ",1," + len + ")" : s;
-                    }
-            }
+            if (bt == "int") return "CAST(" + expr + " AS INTEGER)";
+            if (bt != "nvarchar" && bt != "varchar") throw new TSqlException(50000, 16, "conversion to " + bt + " is not supported by this server");
+            string s = "T_TOSTR(" + expr + "," + (style ?? "0") + ")";
+            if (p < 0) len = 30;
+            return len > 0 ? "substr(" + s + ",1," + len + ")" : s;
         }
 
         string Function(string w, List<Tok> t, int a, int b)
@@ -540,23 +486,10 @@ namespace SqlServerStandIn
             List<List<Tok>> args = a < b ? SplitCommas(t, a, b) : new List<List<Tok>>();
             switch (w)
             {
-                case "GETDATE": case "SYSDATETIME": return Now;
-                case "GETUTCDATE": return "strftime('%Y-%m-%d %H:%M:%f','now')";
+                case "GETDATE": return Now;
                 case "ISNULL": return "ifnull(" + Arg(args, 0) + "," + Arg(args, 1) + ")";
-                case "LEN": return "length(rtrim(" + Arg(args, 0) + "))";
-                case "DATALENGTH": return "length(" + Arg(args, 0) + ")";
-                case "SUBSTRING": return "substr(" + Arg(args, 0) + "," + Arg(args, 1) + "," + Arg(args, 2) + ")";
-                case "LEFT": return "substr(" + Arg(args, 0) + ",1," + Arg(args, 1) + ")";
-                case "RIGHT": return "substr(" + Arg(args, 0) + ",-(" + Arg(args, 1) + "))";
-                case "CHARINDEX": return "instr(" + Arg(args, 1) + "," + Arg(args, 0) + ")";
-                case "NEWID": return "T_NEWID()";
-                case "SCOPE_IDENTITY": return "last_insert_rowid()";
-                case "YEAR": return "CAST(strftime('%Y'," + Arg(args, 0) + ") AS INTEGER)";
-                case "MONTH": return "CAST(strftime('%m'," + Arg(args, 0) + ") AS INTEGER)";
-                case "DAY": return "CAST(strftime('%d'," + Arg(args, 0) + ") AS INTEGER)";
                 case "DATEDIFF": return "T_DATEDIFF('" + args[0][0].Text + "'," + Arg(args, 1) + "," + Arg(args, 2) + ")";
                 case "DATEADD": return "T_DATEADD('" + args[0][0].Text + "'," + Arg(args, 1) + "," + Arg(args, 2) + ")";
-                case "DATEPART": return "T_DATEPART('" + args[0][0].Text + "'," + Arg(args, 1) + ")";
                 case "CONVERT":
                     return CastTo(Arg(args, 1), TypeOf(args[0]), args.Count > 2 ? Arg(args, 2) : null);
                 case "CAST":
@@ -576,33 +509,9 @@ namespace SqlServerStandIn
                 case "OBJECT_ID":
                     Catalog.Add("sys_objects");
                     return "(SELECT object_id FROM sys_objects WHERE name = T_OBJNAME(" + Arg(args, 0) + ") AND parent_object_id = 0)";
-                case "OBJECT_NAME":
-                    Catalog.Add("sys_objects");
-                    return "(SELECT name FROM sys_objects WHERE object_id = " + Arg(args, 0) + ")";
-                case "OBJECT_DEFINITION":
-                    Catalog.Add("sys_sql_modules");
-                    return "(SELECT definition FROM sys_sql_modules WHERE object_id = " + Arg(args, 0) + ")";
-                case "TYPE_NAME":
-                    Catalog.Add("sys_types");
-                    return "(SELECT name FROM sys_types WHERE user_type_id = " + Arg(args, 0) + ")";
-                case "COLUMNPROPERTY":
-                    Catalog.Add("sys_columns");
-                    return "(SELECT CASE lower(" + Arg(args, 2) + ") WHEN 'isidentity' THEN is_identity WHEN 'allowsnull' THEN is_nullable WHEN 'precision' THEN (CASE WHEN precision > 0 OR max_length = -1 THEN precision WHEN system_type_id IN (231, 239) THEN max_length / 2 ELSE max_length END) WHEN 'scale' THEN scale ELSE NULL END FROM sys_columns WHERE object_id = " + Arg(args, 0) + " AND name = " + Arg(args, 1) + ")";
-                case "OBJECTPROPERTY":
-                    Catalog.Add("sys_objects");
-                    return "(SELECT CASE lower(" + Arg(args, 1) + ") WHEN 'isusertable' THEN type = 'U' WHEN 'isview' THEN type = 'V' WHEN 'isprocedure' THEN type = 'P' " +
-                        "WHEN 'istablefunction' THEN type IN ('TF','IF') WHEN 'isscalarfunction' THEN type = 'FN' WHEN 'ismsshipped' THEN 0 ELSE NULL END FROM sys_objects WHERE object_id = " + Arg(args, 0) + ")";
-                case "SCHEMA_NAME": return "'dbo'";
-                case "SCHEMA_ID": return "1";
+                // 替身里的对象都建在 dbo 架构 (目录视图中 schema_id 为 1), 别的编号没有架构
+                case "SCHEMA_NAME": return "(CASE WHEN " + Arg(args, 0) + " = 1 THEN 'dbo' END)";
                 case "DB_NAME": return Lit(mySession.Database);
-                case "DB_ID": return "1";
-                case "USER_NAME": case "CURRENT_USER": return "'dbo'";
-                case "SUSER_SNAME": case "SUSER_NAME": return Lit(mySession.Login);
-                case "ISNUMERIC": return "T_ISNUMERIC(" + Arg(args, 0) + ")";
-                case "LOWER": case "UPPER": case "LTRIM": case "RTRIM": case "REPLACE": case "ABS": case "ROUND": case "COALESCE":
-                case "COUNT": case "SUM": case "MAX": case "MIN": case "AVG": case "EXISTS": case "IN": case "VALUES": case "ROW_NUMBER":
-                case "NULLIF":
-                    return null;
             }
             return null;
         }

@@ -1,5 +1,5 @@
-// Stand-in for Microsoft SQL Server: CREATE/ALTER/DROP of tables, views, procedures, functions,
-// indexes and databases, kept in SQLite with the SQL Server facts (types, identity, defaults,
+// Stand-in for Microsoft SQL Server: CREATE/ALTER/DROP of tables, views, procedures, functions
+// and databases, kept in SQLite with the SQL Server facts (types, identity, defaults,
 // key names, definitions) in the tables __tds_objects and __tds_meta.
 using System;
 using System.Collections.Generic;
@@ -12,7 +12,7 @@ namespace SqlServerStandIn
     public class ColDef
     {
         public string Name, Type, Default, DefaultName;
-        public bool NotNull, Identity, Unique;
+        public bool NotNull, Identity;
         public long Seed = 1, Incr = 1;
     }
 
@@ -26,7 +26,7 @@ namespace SqlServerStandIn
             string def = sc.Sql.Substring(n.Start, n.End - n.Start).Trim();
             if (k.Is("TABLE")) { CreateTable(t, sc); return; }
             if (k.Is("VIEW")) { View(t, def, sc, false); return; }
-            if (k.Is("PROCEDURE") || k.Is("PROC") || k.Is("FUNCTION") || k.Is("TRIGGER")) { Module(t, def, false); return; }
+            if (k.Is("PROCEDURE") || k.Is("PROC") || k.Is("FUNCTION")) { Module(t, def, false); return; }
             if (k.Is("DATABASE"))
             {
                 string name = t[2].Text;
@@ -40,20 +40,6 @@ namespace SqlServerStandIn
                 sc.Sink.Done(0, false, 0);
                 return;
             }
-            int i = 1;
-            bool unique = false;
-            while (i < t.Count && (t[i].Is("UNIQUE") || t[i].Is("CLUSTERED") || t[i].Is("NONCLUSTERED"))) { if (t[i].Is("UNIQUE")) unique = true; i++; }
-            if (i < t.Count && t[i].Is("INDEX"))
-            {
-                string iname = t[i + 1].Text;
-                i += 3;
-                string tb = ObjName(t, ref i);
-                int j = Rewriter.Match(t, i);
-                string cols = string.Join(",", Rewriter.SplitCommas(t, i + 1, j).Select(c => Rewriter.Q(c[0].Text) + (c.Count > 1 && c[1].Is("DESC") ? " DESC" : "")));
-                Run("CREATE " + (unique ? "UNIQUE " : "") + "INDEX " + Rewriter.Q(iname) + " ON " + Rewriter.Q(tb) + " (" + cols + ")");
-                sc.Sink.Done(0, false, 0);
-                return;
-            }
             Syntax(k);
         }
 
@@ -63,15 +49,13 @@ namespace SqlServerStandIn
             string def = sc.Sql.Substring(n.Start, n.End - n.Start).Trim();
             if (k.Is("TABLE")) { AlterTable(t, sc); return; }
             if (k.Is("VIEW")) { View(t, def, sc, true); return; }
-            if (k.Is("PROCEDURE") || k.Is("PROC") || k.Is("FUNCTION") || k.Is("TRIGGER")) { Module(t, def, true); return; }
-            if (k.Is("DATABASE")) return;
+            if (k.Is("PROCEDURE") || k.Is("PROC") || k.Is("FUNCTION")) { Module(t, def, true); return; }
             Syntax(k);
         }
 
         static string ModuleType(List<Tok> t)
         {
             if (t[1].Is("PROCEDURE") || t[1].Is("PROC")) return "P";
-            if (t[1].Is("TRIGGER")) return "TR";
             int r = t.FindIndex(x => x.Is("RETURNS"));
             if (r >= 0 && r + 1 < t.Count && t[r + 1].Is("TABLE")) return "IF";
             if (r >= 0 && r + 2 < t.Count && t[r + 1].Kind == TK.Var && t[r + 2].Is("TABLE")) return "TF";
@@ -85,14 +69,12 @@ namespace SqlServerStandIn
             string type = ModuleType(t);
             if (alter)
             {
-                if (Run("UPDATE __tds_objects SET definition = @p0, modify_date = @p1, type = @p2 WHERE name = @p3 AND type IN ('P','FN','TF','IF','TR')", def, NowText(), type, name) == 0)
+                if (Run("UPDATE __tds_objects SET definition = @p0, modify_date = @p1, type = @p2 WHERE name = @p3 AND type IN ('P','FN','TF','IF')", def, NowText(), type, name) == 0)
                     throw new TSqlException(208, 16, "Invalid object name '" + name + "'.");
                 return;
             }
             if (ObjectExists(name)) throw new TSqlException(2714, 16, "There is already an object named '" + name + "' in the database.");
-            string parent = "";
-            if (type == "TR") { int on = t.FindIndex(x => x.Is("ON")); int j = on + 1; parent = ObjName(t, ref j); }
-            Run("INSERT INTO __tds_objects(name, type, parent, definition, create_date, modify_date) VALUES (@p0, @p1, @p2, @p3, @p4, @p4)", name, type, parent, def, NowText());
+            Run("INSERT INTO __tds_objects(name, type, parent, definition, create_date, modify_date) VALUES (@p0, @p1, '', @p2, @p3, @p3)", name, type, def, NowText());
         }
 
         void View(List<Tok> t, string def, Scope sc, bool alter)
@@ -183,18 +165,7 @@ namespace SqlServerStandIn
                     pk = new List<string> { c.Name }; pkName = cname; c.NotNull = true; k += 2;
                     while (k < p.Count && (p[k].Is("CLUSTERED") || p[k].Is("NONCLUSTERED") || p[k].Is("ASC") || p[k].Is("DESC"))) k++;
                 }
-                else if (x.Is("UNIQUE")) { c.Unique = true; k++; while (k < p.Count && (p[k].Is("CLUSTERED") || p[k].Is("NONCLUSTERED"))) k++; }
                 else if (x.Is("DEFAULT")) { k++; c.Default = DefaultText(p, ref k, sql); c.DefaultName = cname ?? "DF_" + table + "_" + c.Name; }
-                else if (x.Is("COLLATE") || x.Is("ROWGUIDCOL")) k += x.Is("COLLATE") ? 2 : 1;
-                else if (x.Is("REFERENCES"))
-                {
-                    k++;
-                    ObjName(p, ref k);
-                    if (k < p.Count && p[k].IsOp("(")) k = Rewriter.Match(p, k) + 1;
-                    while (k + 2 < p.Count && p[k].Is("ON") && (p[k + 1].Is("DELETE") || p[k + 1].Is("UPDATE"))) { k += 3; if (k < p.Count && (p[k].Is("NULL") || p[k].Is("DEFAULT") || p[k].Is("ACTION"))) k++; }
-                }
-                else if (x.Is("CHECK")) { k = Rewriter.Match(p, k + 1) + 1; }
-                else if (x.Is("FOREIGN")) { k += 2; }
                 else Syntax(x);
             }
             return c;
@@ -209,50 +180,32 @@ namespace SqlServerStandIn
             return r;
         }
 
-        /// <summary>表约束 (CONSTRAINT x PRIMARY KEY/UNIQUE/FOREIGN KEY/CHECK/DEFAULT .. FOR ..)</summary>
-        bool TableConstraint(List<Tok> d, List<ColDef> cols, ref List<string> pk, ref string pkName, List<List<string>> uniques, string sql, string table)
+        /// <summary>表约束 [CONSTRAINT x] PRIMARY KEY [CLUSTERED] (列, ..)</summary>
+        static void TableConstraint(List<Tok> d, ref List<string> pk, ref string pkName)
         {
             int k = 0;
             string cname = null;
-            if (d[0].Is("CONSTRAINT")) { cname = d[1].Text; k = 2; }
-            if (k >= d.Count) return false;
-            if (d[k].Is("PRIMARY")) { k += 2; pk = KeyCols(d, ref k); pkName = cname; return true; }
-            if (d[k].Is("UNIQUE")) { k++; uniques.Add(KeyCols(d, ref k)); return true; }
-            if (d[k].Is("FOREIGN") || d[k].Is("CHECK")) return true;
-            if (d[k].Is("DEFAULT"))
-            {
-                k++;
-                string def = DefaultText(d, ref k, sql);
-                if (k + 1 < d.Count && d[k].Is("FOR"))
-                {
-                    ColDef c = cols.FirstOrDefault(x => x.Name.Equals(d[k + 1].Text, StringComparison.OrdinalIgnoreCase));
-                    if (c == null) throw new TSqlException(1752, 16, "Column '" + d[k + 1].Text + "' in table '" + table + "' is invalid for creating a default constraint.");
-                    c.Default = def; c.DefaultName = cname ?? "DF_" + table + "_" + c.Name;
-                }
-                return true;
-            }
-            return cname != null;
+            if (d[0].Is("CONSTRAINT") && d.Count > 1) { cname = d[1].Text; k = 2; }
+            if (k >= d.Count || !d[k].Is("PRIMARY")) Syntax(k < d.Count ? d[k] : d[d.Count - 1]);
+            k += 2; pk = KeyCols(d, ref k); pkName = cname;
         }
 
         void CreateTable(List<Tok> t, Scope sc)
         {
             int i = 2;
             string name = ObjName(t, ref i);
-            if (name.StartsWith("#")) name = name.TrimStart('#');
             if (ObjectExists(name)) throw new TSqlException(2714, 16, "There is already an object named '" + name + "' in the database.");
             if (i >= t.Count || !t[i].IsOp("(")) Syntax(i < t.Count ? t[i] : t[t.Count - 1]);
             int j = Rewriter.Match(t, i);
             List<ColDef> cols = new List<ColDef>();
             List<string> pk = null; string pkName = null;
-            List<List<string>> uniques = new List<List<string>>();
             foreach (List<Tok> d in Rewriter.SplitCommas(t, i + 1, j))
             {
                 if (d.Count == 0) continue;
-                if (d[0].Is("CONSTRAINT") || d[0].Is("PRIMARY") || d[0].Is("UNIQUE") || d[0].Is("FOREIGN") || d[0].Is("CHECK"))
-                    TableConstraint(d, cols, ref pk, ref pkName, uniques, sc.Sql, name);
+                if (d[0].Is("CONSTRAINT") || d[0].Is("PRIMARY")) TableConstraint(d, ref pk, ref pkName);
                 else cols.Add(ParseColumn(d, sc.Sql, name, ref pk, ref pkName));
             }
-            BuildTable(name, cols, pk, pkName, uniques, false);
+            BuildTable(name, cols, pk, pkName, false);
             sc.Sink.Done(0, false, 0);
         }
 
@@ -263,15 +216,15 @@ namespace SqlServerStandIn
         }
 
         /// <summary>按列定义建表 (新建或重建), 并记下 SQL Server 的列信息</summary>
-        void BuildTable(string name, List<ColDef> cols, List<string> pk, string pkName, List<List<string>> uniques, bool rebuild)
+        void BuildTable(string name, List<ColDef> cols, List<string> pk, string pkName, bool rebuild)
         {
             if (cols.Count == 0) throw new TSqlException(102, 15, "Incorrect syntax near ')'.");
             string target = rebuild ? "__tds_rebuild" : name;
-            if (!rebuild) { BuildTableCore(name, target, cols, pk, pkName, uniques, false); return; }
+            if (!rebuild) { BuildTableCore(name, target, cols, pk, pkName, false); return; }
             Run("SAVEPOINT tds_rebuild");
             try
             {
-                BuildTableCore(name, target, cols, pk, pkName, uniques, true);
+                BuildTableCore(name, target, cols, pk, pkName, true);
                 Run("RELEASE tds_rebuild");
             }
             catch (Exception)
@@ -282,7 +235,7 @@ namespace SqlServerStandIn
             }
         }
 
-        void BuildTableCore(string name, string target, List<ColDef> cols, List<string> pk, string pkName, List<List<string>> uniques, bool rebuild)
+        void BuildTableCore(string name, string target, List<ColDef> cols, List<string> pk, string pkName, bool rebuild)
         {
             ColDef idc = cols.FirstOrDefault(c => c.Identity);
             bool idPk = idc != null && pk != null && pk.Count == 1 && pk[0].Equals(idc.Name, StringComparison.OrdinalIgnoreCase);
@@ -295,7 +248,6 @@ namespace SqlServerStandIn
                 if (c.Identity && idPk) { sb.Append("INTEGER PRIMARY KEY AUTOINCREMENT"); continue; }
                 sb.Append(c.Type.Replace("(max)", "(-1)").Replace(" ", "_"));
                 if (c.NotNull && !c.Identity) sb.Append(" NOT NULL");
-                if (c.Unique) sb.Append(" UNIQUE");
                 if (c.Default != null)
                 {
                     Rewriter rw = new Rewriter(this);
@@ -304,7 +256,6 @@ namespace SqlServerStandIn
                 if (IsText(c.Type)) sb.Append(" COLLATE NOCASE");
             }
             if (pk != null && !idPk) sb.Append(", PRIMARY KEY (" + string.Join(",", pk.Select(Rewriter.Q)) + ")");
-            foreach (List<string> u in uniques) sb.Append(", UNIQUE (" + string.Join(",", u.Select(Rewriter.Q)) + ")");
             sb.Append(')');
             Run(sb.ToString());
             if (rebuild)
@@ -385,24 +336,17 @@ namespace SqlServerStandIn
             if (!TableExists(name)) throw new TSqlException(4902, 16, "Cannot find the object \"" + name + "\" because it does not exist or you do not have permissions.");
             List<string> pk; string pkName;
             List<ColDef> cols = LoadColumns(name, out pk, out pkName);
-            List<List<string>> uniques = new List<List<string>>();
             if (i >= t.Count) Syntax(t[t.Count - 1]);
             Tok op = t[i];
-            if (op.Is("WITH") || op.Is("CHECK") || op.Is("NOCHECK")) { while (i < t.Count && !t[i].Is("ADD") && !t[i].Is("DROP")) i++; op = i < t.Count ? t[i] : op; }
             if (op.Is("ADD"))
             {
-                foreach (List<Tok> d in Rewriter.SplitCommas(t, i + 1, t.Count))
+                foreach (List<Tok> cd in Rewriter.SplitCommas(t, i + 1, t.Count))
                 {
-                    if (d.Count == 0) continue;
-                    if (d[0].Is("CONSTRAINT") || d[0].Is("PRIMARY") || d[0].Is("UNIQUE") || d[0].Is("FOREIGN") || d[0].Is("CHECK") || d[0].Is("DEFAULT"))
-                        TableConstraint(d, cols, ref pk, ref pkName, uniques, sc.Sql, name);
-                    else
-                    {
-                        List<Tok> cd = d[0].Is("COLUMN") ? d.GetRange(1, d.Count - 1) : d;
-                        if (cols.Any(c => c.Name.Equals(cd[0].Text, StringComparison.OrdinalIgnoreCase)))
-                            throw new TSqlException(2705, 16, "Column names in each table must be unique. Column name '" + cd[0].Text + "' in table '" + name + "' is specified more than once.");
-                        cols.Add(ParseColumn(cd, sc.Sql, name, ref pk, ref pkName));
-                    }
+                    if (cd.Count == 0) continue;
+                    if (cd[0].Is("CONSTRAINT") || cd[0].Is("PRIMARY")) Syntax(cd[0]);
+                    if (cols.Any(c => c.Name.Equals(cd[0].Text, StringComparison.OrdinalIgnoreCase)))
+                        throw new TSqlException(2705, 16, "Column names in each table must be unique. Column name '" + cd[0].Text + "' in table '" + name + "' is specified more than once.");
+                    cols.Add(ParseColumn(cd, sc.Sql, name, ref pk, ref pkName));
                 }
             }
             else if (op.Is("ALTER") && i + 1 < t.Count && t[i + 1].Is("COLUMN"))
@@ -416,18 +360,10 @@ namespace SqlServerStandIn
             }
             else if (op.Is("DROP"))
             {
+                if (i + 1 >= t.Count || !t[i + 1].Is("COLUMN")) Syntax(i + 1 < t.Count ? t[i + 1] : op);
                 foreach (List<Tok> d in Rewriter.SplitCommas(t, i + 1, t.Count))
                 {
                     if (d.Count == 0) continue;
-                    if (d[0].Is("CONSTRAINT"))
-                    {
-                        string cn = d[1].Text;
-                        ColDef c = cols.FirstOrDefault(x => cn.Equals(x.DefaultName, StringComparison.OrdinalIgnoreCase));
-                        if (c != null) { c.Default = null; c.DefaultName = null; }
-                        else if (cn.Equals(pkName, StringComparison.OrdinalIgnoreCase)) { pk = null; pkName = null; }
-                        else throw new TSqlException(3728, 16, "'" + cn + "' is not a constraint.");
-                        continue;
-                    }
                     string cnm = d[0].Is("COLUMN") ? d[1].Text : d[0].Text;
                     ColDef col = cols.FirstOrDefault(x => x.Name.Equals(cnm, StringComparison.OrdinalIgnoreCase));
                     if (col == null) throw new TSqlException(4924, 16, "ALTER TABLE DROP COLUMN failed because column '" + cnm + "' does not exist in table '" + name + "'.");
@@ -438,7 +374,7 @@ namespace SqlServerStandIn
                 }
             }
             else Syntax(op);
-            BuildTable(name, cols, pk, pkName, uniques, true);
+            BuildTable(name, cols, pk, pkName, true);
             sc.Sink.Done(0, false, 0);
         }
 
@@ -446,8 +382,6 @@ namespace SqlServerStandIn
         {
             Tok k = t[1];
             int i = 2;
-            bool ifExists = false;
-            if (i + 1 < t.Count && t[i].Is("IF") && t[i + 1].Is("EXISTS")) { ifExists = true; i += 2; }
             string kind = k.U == "PROC" ? "PROCEDURE" : k.U;
             while (i < t.Count)
             {
@@ -456,7 +390,7 @@ namespace SqlServerStandIn
                 switch (kind)
                 {
                     case "TABLE":
-                        if (!TableExists(name)) { if (ifExists) break; throw new TSqlException(3701, 11, "Cannot drop the table '" + name + "', because it does not exist or you do not have permission."); }
+                        if (!TableExists(name)) throw new TSqlException(3701, 11, "Cannot drop the table '" + name + "', because it does not exist or you do not have permission.");
                         Run("DROP TABLE " + Rewriter.Q(name));
                         Run("DELETE FROM __tds_meta WHERE tbl = @p0", name);
                         Run("DELETE FROM __tds_objects WHERE (name = @p0 AND type = 'U') OR parent = @p0", name);
@@ -464,28 +398,23 @@ namespace SqlServerStandIn
                         break;
                     case "VIEW":
                         if (!Rows("SELECT 1 FROM sqlite_master WHERE type = 'view' AND name = @p0 COLLATE NOCASE", name).Any())
-                        { if (ifExists) break; throw new TSqlException(3701, 11, "Cannot drop the view '" + name + "', because it does not exist or you do not have permission."); }
+                            throw new TSqlException(3701, 11, "Cannot drop the view '" + name + "', because it does not exist or you do not have permission.");
                         Run("DROP VIEW " + Rewriter.Q(name));
                         Run("DELETE FROM __tds_objects WHERE name = @p0 AND type = 'V'", name);
                         Run("DELETE FROM __tds_meta WHERE tbl = @p0", name);
                         break;
-                    case "PROCEDURE": case "FUNCTION": case "TRIGGER":
+                    case "PROCEDURE": case "FUNCTION":
                         {
-                            string types = kind == "PROCEDURE" ? "'P'" : kind == "TRIGGER" ? "'TR'" : "'FN','TF','IF'";
-                            if (Run("DELETE FROM __tds_objects WHERE name = @p0 AND type IN (" + types + ")", name) == 0 && !ifExists)
+                            string types = kind == "PROCEDURE" ? "'P'" : "'FN','TF','IF'";
+                            if (Run("DELETE FROM __tds_objects WHERE name = @p0 AND type IN (" + types + ")", name) == 0)
                                 throw new TSqlException(3701, 11, "Cannot drop the " + kind.ToLowerInvariant() + " '" + name + "', because it does not exist or you do not have permission.");
                             Run("DELETE FROM __tds_meta WHERE tbl = @p0", name);
                             break;
                         }
                     case "DATABASE":
-                        if (ifExists && myEngine.FindDatabase(name) == null) break;
                         if (string.Equals(name, Database, StringComparison.OrdinalIgnoreCase))
                             throw new TSqlException(3702, 16, "Cannot drop database \"" + name + "\" because it is currently in use.");
                         myEngine.DropDatabase(name);
-                        break;
-                    case "INDEX":
-                        if (i < t.Count && t[i].Is("ON")) { i++; ObjName(t, ref i); }
-                        Run("DROP INDEX IF EXISTS " + Rewriter.Q(name));
                         break;
                     default: Syntax(k); break;
                 }

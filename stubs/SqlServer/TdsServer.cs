@@ -19,17 +19,15 @@ namespace SqlServerStandIn
         readonly List<TdsSession> mySessions = new List<TdsSession>();
         public SqlEngine Engine;
         public int Port;
-        public string Address;
         public string User;
         public string Password;
 
         public static TdsServer Start(string address, int port, string dataFolder, string user, string password)
         {
             TdsServer aServer = new TdsServer();
-            aServer.Engine = new SqlEngine(dataFolder, user);
+            aServer.Engine = new SqlEngine(dataFolder);
             aServer.User = user;
             aServer.Password = password;
-            aServer.Address = address;
             aServer.myListener = new TcpListener(IPAddress.Parse(address), port);
             aServer.myListener.Start();
             aServer.Port = ((IPEndPoint)aServer.myListener.LocalEndpoint).Port;
@@ -100,7 +98,6 @@ namespace SqlServerStandIn
         void Result(ResultSet rs);
         void Done(long count, bool hasCount, int curCmd);
         void Info(string message);
-        void Env(int type, string newValue, string oldValue);
         void TranBegin(long id);
         void TranEnd(bool commit, long id);
     }
@@ -242,7 +239,6 @@ namespace SqlServerStandIn
         public void Result(ResultSet rs) { TdsTypes.WriteResult(myOut, rs); }
         public void Done(long count, bool hasCount, int curCmd) { B(myInProc ? 0xFF : 0xFD); U16(0x01 | (hasCount ? 0x10 : 0)); U16(curCmd); U64(count); }
         public void Info(string message) { WriteError(0, 0, 1, message, true); }
-        public void Env(int type, string newValue, string oldValue) { WriteEnvString(type, newValue, oldValue); }
         public void TranBegin(long id)
         {
             byte[] d = BitConverter.GetBytes(id);
@@ -330,7 +326,7 @@ namespace SqlServerStandIn
                 return false;
             }
             myLoginDatabase = real;
-            mySql = new SqlSession(myServer.Engine, real, user);
+            mySql = new SqlSession(myServer.Engine, real);
             if (reqPacket >= 512 && reqPacket <= 32767) myPacketSize = reqPacket;
             WriteEnvString(1, real, "master");
             WriteError(5701, 0, 2, "Changed database context to '" + real + "'.", true);

@@ -45,7 +45,7 @@ namespace ICSharpCode.TextEditor
             set { textBox.Text = value ?? string.Empty; gutter.Invalidate(); }
         }
 
-        /// <summary>读写文件时用的编码</summary>
+        /// <summary>编码设置 (只保存; 控件不读写文件)</summary>
         public Encoding Encoding { get; set; }
 
         public bool ShowEOLMarkers { get; set; }
@@ -66,98 +66,84 @@ namespace ICSharpCode.TextEditor
         /// <summary>当前的高亮方式名</summary>
         internal string HighlightingName { get; private set; }
 
-        /// <summary>设置高亮方式 ("C#", "HTML" 等); 未知的名称按 "Default" 处理. 文字以纯文本显示</summary>
+        /// <summary>设置高亮方式 (调用方传 "C#", "HTML", "TSQL"); 只记下名称, 文字以纯文本显示</summary>
         public void SetHighlighting(string name)
         {
-            HighlightingName = HighlightingManager.IsKnown(name) ? name : "Default";
-        }
-
-        /// <summary>左侧的行号栏</summary>
-        private class LineNumberGutter : Control
-        {
-            private readonly TextBox box;
-            private readonly Timer timer = new Timer();
-            private int shownFirst = -1;
-
-            public LineNumberGutter(TextBox box)
-            {
-                this.box = box;
-                // 文本框没有滚动事件, 定时检查首个可见行是否变化
-                timer.Interval = 250;
-                timer.Tick += delegate { if (Visible && box.IsHandleCreated && FirstVisibleLine() != shownFirst) Invalidate(); };
-                timer.Start();
-                Width = 40;
-                BackColor = Color.FromArgb(240, 240, 240);
-                SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint, true);
-                box.KeyUp += delegate { Invalidate(); };
-                box.MouseWheel += delegate { Invalidate(); };
-                box.MouseUp += delegate { Invalidate(); };
-                box.Resize += delegate { Invalidate(); };
-            }
-
-            /// <summary>首行的纵坐标 (滚动后为负)</summary>
-            private int FirstLineTop()
-            {
-                return box.TextLength == 0 ? 1 : box.GetPositionFromCharIndex(0).Y;
-            }
-
-            private int LineHeight()
-            {
-                if (box.Lines.Length > 1)
-                {
-                    int h = box.GetPositionFromCharIndex(box.GetFirstCharIndexFromLine(1)).Y - FirstLineTop();
-                    if (h > 0) return h;
-                }
-                return Math.Max(1, box.Font.Height);
-            }
-
-            private int FirstVisibleLine()
-            {
-                int top = FirstLineTop();
-                return top >= 0 ? 0 : (-top) / LineHeight();
-            }
-
-            protected override void Dispose(bool disposing)
-            {
-                if (disposing) timer.Dispose();
-                base.Dispose(disposing);
-            }
-
-            protected override void OnPaint(PaintEventArgs e)
-            {
-                base.OnPaint(e);
-                int lineHeight = LineHeight();
-                int first = FirstVisibleLine();
-                shownFirst = first;
-                int lines = Math.Max(1, box.Lines.Length);
-                using (Brush b = new SolidBrush(Color.Gray))
-                {
-                    for (int i = first, y = FirstLineTop() + first * lineHeight; i < lines && y < Height; i++, y += lineHeight)
-                    {
-                        string s = (i + 1).ToString();
-                        SizeF size = e.Graphics.MeasureString(s, box.Font);
-                        e.Graphics.DrawString(s, box.Font, b, Width - size.Width - 4, y);
-                    }
-                }
-            }
+            HighlightingName = name;
         }
     }
 }
 
+// 调用方 (005 frmCodeCreator) using 这个命名空间
 namespace ICSharpCode.TextEditor.Document
 {
-    /// <summary>已知的高亮方式名</summary>
-    public static class HighlightingManager
+    /// <summary>编辑控件左侧的行号栏</summary>
+    internal class LineNumberGutter : Control
     {
-        private static readonly string[] known = { "Default", "C#", "HTML", "XML", "VBNET", "TSQL", "JavaScript" };
+        private readonly TextBox box;
+        private readonly Timer timer = new Timer();
+        private int shownFirst = -1;
 
-        /// <summary>名称是否是已知的高亮方式</summary>
-        public static bool IsKnown(string name)
+        public LineNumberGutter(TextBox box)
         {
-            foreach (string k in known)
-                if (string.Equals(k, name, StringComparison.OrdinalIgnoreCase))
-                    return true;
-            return false;
+            this.box = box;
+            // 文本框没有滚动事件, 定时检查首个可见行是否变化
+            timer.Interval = 250;
+            timer.Tick += delegate { if (Visible && box.IsHandleCreated && FirstVisibleLine() != shownFirst) Invalidate(); };
+            timer.Start();
+            Width = 40;
+            BackColor = Color.FromArgb(240, 240, 240);
+            SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint, true);
+            box.KeyUp += delegate { Invalidate(); };
+            box.MouseWheel += delegate { Invalidate(); };
+            box.MouseUp += delegate { Invalidate(); };
+            box.Resize += delegate { Invalidate(); };
+        }
+
+        /// <summary>首行的纵坐标 (滚动后为负)</summary>
+        private int FirstLineTop()
+        {
+            return box.TextLength == 0 ? 1 : box.GetPositionFromCharIndex(0).Y;
+        }
+
+        private int LineHeight()
+        {
+            if (box.Lines.Length > 1)
+            {
+                int h = box.GetPositionFromCharIndex(box.GetFirstCharIndexFromLine(1)).Y - FirstLineTop();
+                if (h > 0) return h;
+            }
+            return Math.Max(1, box.Font.Height);
+        }
+
+        private int FirstVisibleLine()
+        {
+            int top = FirstLineTop();
+            return top >= 0 ? 0 : (-top) / LineHeight();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) timer.Dispose();
+            base.Dispose(disposing);
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            int lineHeight = LineHeight();
+            int first = FirstVisibleLine();
+            shownFirst = first;
+            int lines = Math.Max(1, box.Lines.Length);
+            using (Brush b = new SolidBrush(Color.Gray))
+            {
+                for (int i = first, y = FirstLineTop() + first * lineHeight; i < lines && y < Height; i++, y += lineHeight)
+                {
+                    string s = (i + 1).ToString();
+                    SizeF size = e.Graphics.MeasureString(s, box.Font);
+                    e.Graphics.DrawString(s, box.Font, b, Width - size.Width - 4, y);
+                }
+            }
         }
     }
 }

@@ -1,9 +1,7 @@
 using System;
 using System.Data;
-using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
@@ -23,6 +21,7 @@ namespace App.Tests
     {
         readonly string myDb = "B" + Guid.NewGuid().ToString("N").Substring(0, 8);
         readonly frmMain myMain;
+        readonly SolutionManager mySolution;
 
         public BrowseTests()
         {
@@ -39,8 +38,8 @@ namespace App.Tests
             {
                 TestServer.Execute(myDb, aSql);
             }
-            myMain = OpenSolution(TestServer.Password);
-            Ui.Pump(() => Tree("treeView").Nodes.Count > 0);
+            myMain = Ui.Open();
+            mySolution = Ui.OpenSolution(myMain, myDb);
         }
 
         public void Dispose()
@@ -49,59 +48,22 @@ namespace App.Tests
             File.Delete(AppDomain.CurrentDomain.BaseDirectory + "Solution.xml");
         }
 
-        /// <summary>
-        /// 新建方案, 打开主窗体, 从打开方案菜单选中它
-        /// </summary>
-        frmMain OpenSolution(string password)
-        {
-            SolutionManager aSolution = new SolutionManager();
-            aSolution.FullName = myDb + password;
-            aSolution.DBType = "SQLSERVER";
-            aSolution.DBServer = "127.0.0.1," + TestServer.Port;
-            aSolution.DataBase = myDb;
-            aSolution.DBUser = TestServer.User;
-            aSolution.DBPwd = password;
-            aSolution.Add(null);
-            frmMain aMain = Ui.Open();
-            Ui.Get<BarSubItem>(aMain, "menuSolution").ItemLinks.Cast<BarItemLink>().Single(l => aSolution.ID.Equals(l.Item.Tag)).Item.PerformClick();
-            return aMain;
-        }
-
         TreeList Tree(string name)
         {
             return Ui.Get<TreeList>(myMain, name);
         }
 
-        TreeListNode Node(TreeListNodes nodes, string text)
-        {
-            return nodes.Cast<TreeListNode>().Single(n => n.Text == text);
-        }
-
-        /// <summary>
-        /// 在树上选中结点, 用菜单键 (WM_CONTEXTMENU) 打开右键菜单并点其中一项
-        /// </summary>
-        void MenuClick(string tree, TreeListNode node, string item)
-        {
-            Tree(tree).FocusedNode = node;
-            Message aMessage = Message.Create(Tree(tree).Handle, 0x007B, Tree(tree).Handle, (IntPtr)(-1));
-            typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Tree(tree), new object[] { aMessage });
-            ContextMenuStrip aMenu = Ui.Get<ContextMenuStrip>(myMain, "contextMenuStrip1");
-            Assert.Same(Tree(tree), aMenu.SourceControl);
-            Ui.Get<ToolStripMenuItem>(myMain, item).PerformClick();
-            aMenu.Close();
-        }
-
         [Fact]
         public void OpenSolution_FillsTheFourTrees()
         {
-            Assert.Equal("当前方案:" + myDb + TestServer.Password, Ui.Get<BarStaticItem>(myMain, "txtSolution").Caption);
+            Assert.Equal("当前方案:" + mySolution.FullName, Ui.Get<BarStaticItem>(myMain, "txtSolution").Caption);
             TreeListNode aDataBase = Tree("treeList1").Nodes[0];
             Assert.Equal(new[] { "Customer", "Orders" }, aDataBase.Nodes.Cast<TreeListNode>().Select(n => n.Text));
             Assert.All(aDataBase.Nodes.Cast<TreeListNode>(), n => Assert.Equal("字段", n.Nodes[0].Text));
             TreeListNode aFunctions = Tree("treeFunction").Nodes[0];
             Assert.Equal("函数列表", aFunctions.Text);
-            Assert.Equal("fOrders", Node(aFunctions.Nodes, "表值函数").Nodes[0].Text);
-            Assert.Equal("fTwice", Node(aFunctions.Nodes, "标量值函数").Nodes[0].Text);
+            Assert.Equal("fOrders", Ui.Node(aFunctions.Nodes, "表值函数").Nodes[0].Text);
+            Assert.Equal("fTwice", Ui.Node(aFunctions.Nodes, "标量值函数").Nodes[0].Text);
             Assert.Equal("pOrders", Tree("treeSP").Nodes[0].Nodes[0].Text);
             Assert.Equal("vOrders", Tree("treeView").Nodes[0].Nodes[0].Text);
         }
@@ -109,7 +71,7 @@ namespace App.Tests
         [Fact]
         public void ExpandTable_ListsColumnsWithKeyImage()
         {
-            TreeListNode aOrders = Node(Tree("treeList1").Nodes[0].Nodes, "Orders");
+            TreeListNode aOrders = Ui.Node(Tree("treeList1").Nodes[0].Nodes, "Orders");
             aOrders.Expanded = true;
             Ui.Pump(() => aOrders.Nodes[0].Nodes.Count == 3);
             Assert.Equal(new[] { "ID", "Title", "Amount" }, aOrders.Nodes[0].Nodes.Cast<TreeListNode>().Select(n => n.Text));
@@ -119,7 +81,7 @@ namespace App.Tests
         [Fact]
         public void FocusTable_WritesSchemaHtmlAndShowsStructureWindow()
         {
-            Tree("treeList1").FocusedNode = Node(Tree("treeList1").Nodes[0].Nodes, "Orders");
+            Tree("treeList1").FocusedNode = Ui.Node(Tree("treeList1").Nodes[0].Nodes, "Orders");
             string aFile = AppDomain.CurrentDomain.BaseDirectory + "Schema.html";
             string aHtml = File.ReadAllText(aFile);
             Assert.Contains("表「Orders」的文档", aHtml);
@@ -131,7 +93,7 @@ namespace App.Tests
             Assert.Same(aWindow, myMain.SchemaExplorer);
             Assert.Equal(aFile, Ui.Get<System.Windows.Forms.ToolStripStatusLabel>(aWindow, "lblUrl").Text);
             // 另一张表显示在同一个窗口里
-            Tree("treeList1").FocusedNode = Node(Tree("treeList1").Nodes[0].Nodes, "Customer");
+            Tree("treeList1").FocusedNode = Ui.Node(Tree("treeList1").Nodes[0].Nodes, "Customer");
             Assert.Same(aWindow, myMain.MdiChildren.OfType<WebExplorer>().Single());
             Assert.Contains("CustID", File.ReadAllText(aFile));
         }
@@ -139,13 +101,13 @@ namespace App.Tests
         [Fact]
         public void SearchBox_FillsSearchTreeWithTablesAndLoadedColumns()
         {
-            TreeListNode aOrders = Node(Tree("treeList1").Nodes[0].Nodes, "Orders");
+            TreeListNode aOrders = Ui.Node(Tree("treeList1").Nodes[0].Nodes, "Orders");
             aOrders.Expanded = true;
             Ui.Pump(() => aOrders.Nodes[0].Nodes.Count == 3);
             TextEdit aSearch = Ui.Get<TextEdit>(myMain, "txtSearch");
             aSearch.Text = "ord,CUST";
             Ui.Pump(() => Tree("treeSearch").Nodes.Count == 2);
-            Assert.Equal(3, Node(Tree("treeSearch").Nodes, "Orders").Nodes[0].Nodes.Count);
+            Assert.Equal(3, Ui.Node(Tree("treeSearch").Nodes, "Orders").Nodes[0].Nodes.Count);
             aSearch.Text = ",";
             Ui.Pump(() => Tree("treeSearch").Nodes.Count == 0);
         }
@@ -154,18 +116,18 @@ namespace App.Tests
         public void ScriptMenu_OpensScriptsInOneQueryWindow()
         {
             TreeListNode aTables = Tree("treeList1").Nodes[0];
-            MenuClick("treeList1", Node(aTables.Nodes, "Orders"), "btnCreateScript_Create");
+            Ui.MenuClick(myMain, "treeList1", Ui.Node(aTables.Nodes, "Orders"), "btnCreateScript_Create");
             FrmSqlCode aQuery = (FrmSqlCode)myMain.MdiChildren.Single(f => f is FrmSqlCode);
             Assert.StartsWith("CREATE TABLE [dbo].[Orders](", aQuery.txtEditor.Text);
             Assert.Contains("[ID] [int] IDENTITY(1,1) NOT NULL", aQuery.txtEditor.Text);
             foreach (string aItem in new[] { "btnCreateScript_Select", "btnCreateScript_Insert", "btnCreateScript_Update", "btnCreateScript_Delete" })
             {
-                MenuClick("treeList1", Node(aTables.Nodes, "Customer"), aItem);
+                Ui.MenuClick(myMain, "treeList1", Ui.Node(aTables.Nodes, "Customer"), aItem);
             }
-            MenuClick("treeSP", Tree("treeSP").Nodes[0].Nodes[0], "btnCreateScript_Create");
-            MenuClick("treeView", Tree("treeView").Nodes[0].Nodes[0], "btnCreateScript_Create");
-            MenuClick("treeFunction", Node(Tree("treeFunction").Nodes[0].Nodes, "标量值函数").Nodes[0], "btnCreateScript_Create");
-            Assert.Single(myMain.MdiChildren.Where(f => f is FrmSqlCode));
+            Ui.MenuClick(myMain, "treeSP", Tree("treeSP").Nodes[0].Nodes[0], "btnCreateScript_Create");
+            Ui.MenuClick(myMain, "treeView", Tree("treeView").Nodes[0].Nodes[0], "btnCreateScript_Create");
+            Ui.MenuClick(myMain, "treeFunction", Ui.Node(Tree("treeFunction").Nodes[0].Nodes, "标量值函数").Nodes[0], "btnCreateScript_Create");
+            Assert.Single(myMain.MdiChildren, f => f is FrmSqlCode);
             string aText = aQuery.txtEditor.Text;
             Assert.Contains("\r\n\r\n SELECT * FROM Customer", aText);
             Assert.Contains("INSERT INTO [dbo].[Customer]\r\n           ([CustID]\r\n           ,[Name])", aText);
@@ -179,10 +141,12 @@ namespace App.Tests
         [Fact]
         public void DeleteAndRefresh_ReloadTheTrees()
         {
-            Assert.Equal(new[] { "删除成功" }, Ui.Dismiss(() => MenuClick("treeList1", Node(Tree("treeList1").Nodes[0].Nodes, "Customer"), "btnDelete")));
+            Assert.Equal(new[] { "删除成功" }, Ui.Dismiss(() => Ui.MenuClick(myMain, "treeList1", Ui.Node(Tree("treeList1").Nodes[0].Nodes, "Customer"), "btnDelete")));
             Ui.Pump(() => Tree("treeList1").Nodes[0].Nodes.Count == 1);
-            Assert.Equal(new[] { "删除成功" }, Ui.Dismiss(() => MenuClick("treeView", Tree("treeView").Nodes[0].Nodes[0], "btnDelete")));
+            Assert.Equal(new[] { "删除成功" }, Ui.Dismiss(() => Ui.MenuClick(myMain, "treeView", Tree("treeView").Nodes[0].Nodes[0], "btnDelete")));
             Ui.Pump(() => Tree("treeView").Nodes[0].Nodes.Count == 0);
+            Assert.Equal(new[] { "删除成功" }, Ui.Dismiss(() => Ui.MenuClick(myMain, "treeSP", Tree("treeSP").Nodes[0].Nodes[0], "btnDelete")));
+            Ui.Pump(() => Tree("treeSP").Nodes[0].Nodes.Count == 0);
             TestServer.Execute(myDb, "CREATE TABLE Added (ID int NOT NULL PRIMARY KEY)");
             Ui.Get<BarItem>(myMain, "btnRefresh").PerformClick();
             Ui.Pump(() => Tree("treeList1").Nodes[0].Nodes.Count == 2);
@@ -192,7 +156,7 @@ namespace App.Tests
         public void GetColumns_TakesQuotedAndUnquotedIdsAndIgnoresOtherNodes()
         {
             DBEntity aEntity = Glob.getDBEntity();
-            string aId = ((TreeNodeTag)Node(Tree("treeList1").Nodes[0].Nodes, "Orders").Tag).ID;
+            string aId = ((TreeNodeTag)Ui.Node(Tree("treeList1").Nodes[0].Nodes, "Orders").Tag).ID;
             BaseDBCon aCon = new BaseDBCon(BUDBCenter.getConnectString(aEntity));
             aCon.Open();
             try
@@ -214,14 +178,11 @@ namespace App.Tests
         [Fact]
         public void WrongLogin_ShowsLoginError()
         {
-            frmMain aWrong = null;
-            var aTexts = Ui.Dismiss(() =>
+            using (frmMain aWrong = Ui.Open())
             {
-                aWrong = OpenSolution("wrong");
-                Ui.Pump(() => Ui.Messages.Count > 0);
-            });
-            aWrong.Dispose();
-            Assert.StartsWith("加载表结构错误:数据库连接出错! \r\nLogin failed for user 'sa'.", aTexts.Single());
+                Ui.OpenSolution(aWrong, myDb, "wrong");
+            }
+            Assert.StartsWith("加载表结构错误:数据库连接出错! \r\nLogin failed for user 'sa'.", Ui.Messages.Single());
         }
     }
 }

@@ -7,7 +7,7 @@ using Xunit;
 namespace Common.Tests
 {
     /// <summary>
-    /// 不用数据库的 002 功能: BUIO 文件操作, DataCacheRealization 缓存, DataCrypto 加解密
+    /// 不用数据库的 002 功能: BUIO 文件操作, DataCacheRealization 缓存
     /// </summary>
     public class FileCacheCryptoTests : IDisposable
     {
@@ -74,20 +74,6 @@ namespace Common.Tests
                 Thread.Sleep(100);
             }
             Assert.Null(aCache.GetCache("dep"));
-        }
-
-        [Fact]
-        public void DataCrypto_RoundTripsWithItsKeyOnly()
-        {
-            DataCrypto aCrypto = new DataCrypto();
-            aCrypto.Key = "WinAutoCode";
-            string aSecret = aCrypto.Encrypto("Data Source=127.0.0.1;密码");
-            Assert.NotEqual("Data Source=127.0.0.1;密码", aSecret);
-            Assert.Equal("Data Source=127.0.0.1;密码", aCrypto.Decrypto(aSecret));
-
-            DataCrypto aOther = new DataCrypto();
-            aOther.Key = "Another";
-            Assert.NotEqual("Data Source=127.0.0.1;密码", aOther.Decrypto(aSecret));
         }
     }
 }

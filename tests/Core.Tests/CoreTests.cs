@@ -49,11 +49,7 @@ namespace Core.Tests
             Assert.Equal("Black", new XmlRead(myConfig).GetXml("Skin"));
             Assert.Equal("SQLSERVER", XmlRead.myXml.GetXml("DataBaseType"));
             Assert.Equal(string.Empty, XmlRead.myXml.GetXml("None"));
-        }
-
-        [Fact]
-        public void XmlRead_DefaultPathIsAppConfigInBaseDirectory()
-        {
+            // 未设路径时读程序目录下的 App.config
             XmlRead.myXml.Path = string.Empty;
             Assert.StartsWith(AppDomain.CurrentDomain.BaseDirectory, XmlRead.myXml.Path);
             Assert.EndsWith("App.config", XmlRead.myXml.Path);

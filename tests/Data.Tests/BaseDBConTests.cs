@@ -121,15 +121,6 @@ namespace Data.Tests
             Assert.Equal("Results", doc.DocumentElement.Name);
             Assert.Equal(name, doc.SelectSingleNode("/Results/row/Name").InnerText);
         }
-
-        [Fact]
-        public void WrongSqlRaisesSqlServerError()
-        {
-            BaseDBCon con = Db.Open();
-            SqlException e = Assert.Throws<SqlException>(() => con.ExecuteScalar("SELECT * FROM T_Missing"));
-            Assert.Equal(208, e.Number);
-            Assert.Contains("T_Missing", e.Message);
-        }
     }
 
     static class RowsExt

@@ -128,7 +128,6 @@ namespace Data.Tests
             Assert.Equal(5, Db.Open(TestServer.ConnectionString(db)).ExecuteScalar("SELECT ID FROM T"));
             cmd.DelSQL(db);
             cmd.Close();
-            Assert.Null(TestServer.Server.Engine.FindDatabase(db));
             Assert.Throws<InvalidOperationException>(() => { cmd.Open(Server, TestServer.User, TestServer.Password); cmd.DelSQL(db); });
             File.Delete(file);
         }

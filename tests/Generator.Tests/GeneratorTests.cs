@@ -1,10 +1,11 @@
 using System;
 using System.CodeDom.Compiler;
 using System.Data;
-using System.Data.SqlClient;
 using System.IO;
-using System.Reflection;
+using System.Linq;
 using System.Windows.Forms;
+using App.Tests;
+using DevExpress.XtraTreeList;
 using Microsoft.CSharp;
 using MinoDex.SubstrateLayer.DALayer;
 using WinAutoCode;
@@ -20,100 +21,57 @@ namespace Generator.Tests
     {
         private readonly string mySaveDir = Path.Combine(Path.GetTempPath(), "gen8_" + Guid.NewGuid().ToString("N")) + "/";
         private frmMain myMain;
-        private frmCodeCreator myForm;
 
         /// <summary>
-        /// 每个测试一个库: 表 T_Goods (主键+标识, 创建/修改/有效列, nvarchar, money, 字段说明), 一个方案打开它
+        /// 每个测试一个库: 表 T_Goods (主键+标识, 创建/修改/有效列, nvarchar, money, 字段说明);
+        /// 主窗体从 打开方案 菜单打开指向它的方案, 返回 T_Goods 的 生成代码 窗体
         /// </summary>
-        private string OpenTable(string paramDb)
+        private frmCodeCreator OpenTable(string paramDb)
         {
-            string aConn = TestServer.ConnectionString(paramDb);
-            BaseDBCon aCon = new BaseDBCon(aConn);
-            aCon.Open();
-            aCon.ExecuteNonQuery("CREATE TABLE T_Goods (ID int IDENTITY(1,1) NOT NULL PRIMARY KEY, Name nvarchar(50) NOT NULL, Price money NULL, "
+            TestServer.Execute(paramDb, "CREATE TABLE T_Goods (ID int IDENTITY(1,1) NOT NULL PRIMARY KEY, Name nvarchar(50) NOT NULL, Price money NULL, "
                 + "CreateDate datetime NULL, CreateStaff nvarchar(50) NULL, ModifyDate datetime NULL, ModifyStaff nvarchar(50) NULL, Enabled int NULL)");
             string[] aNames = { "ID", "Name", "Price", "CreateDate", "CreateStaff", "ModifyDate", "ModifyStaff", "Enabled" };
             string[] aRemarks = { "编号", "名称", "价格", "创建时间", "创建人", "修改时间", "修改人", "有效" };
             for (int i = 0; i < aNames.Length; i++)
             {
-                aCon.ExecuteNonQuery("EXEC sp_addextendedproperty @name = N'MS_Description', @value = N'" + aRemarks[i]
+                TestServer.Execute(paramDb, "EXEC sp_addextendedproperty @name = N'MS_Description', @value = N'" + aRemarks[i]
                     + "', @level0type = N'SCHEMA', @level0name = N'dbo', @level1type = N'TABLE', @level1name = N'T_Goods', @level2type = N'COLUMN', @level2name = N'" + aNames[i] + "'");
             }
-            aCon.Close();
-
-            SqlConnectionStringBuilder aBuilder = new SqlConnectionStringBuilder(aConn);
-            SolutionManager aSolution = new SolutionManager();
-            aSolution.FullName = "Gen_" + paramDb;
-            aSolution.DBType = "SQLSERVER";
-            aSolution.DBServer = aBuilder.DataSource;
-            aSolution.DataBase = paramDb;
-            aSolution.DBUser = aBuilder.UserID;
-            aSolution.DBPwd = aBuilder.Password;
-            aSolution.NameSpace = "Demo";
-            aSolution.SaveDir = mySaveDir;
-            aSolution.CreateBUDir = "1";
-            aSolution.CreateUIDir = "1";
-            aSolution.SchemaClassName = "Schema";
-            aSolution.DataClassName = "Data";
-            aSolution.ManagerClassName = "Manager";
-            aSolution.SearchClassName = "Search";
-            aSolution.EditClassName = "Edit";
-            aSolution.ClassDelFiled = "T_";
-            Assert.NotEqual("", aSolution.Add(null));
             // 程序从程序目录读 Schema.config (基目录 + 文件名); xunit 的基目录末尾没有分隔符
             string aBase = AppDomain.CurrentDomain.BaseDirectory;
             if (!File.Exists(aBase + "Schema.config"))
             {
                 File.Copy(Path.Combine(aBase, "Schema.config"), aBase + "Schema.config");
             }
-            return aSolution.ID;
+            myMain = Ui.Open();
+            Ui.OpenSolution(myMain, paramDb, TestServer.Password, aSolution =>
+            {
+                aSolution.NameSpace = "Demo";
+                aSolution.SaveDir = mySaveDir;
+                aSolution.CreateBUDir = "1";
+                aSolution.CreateUIDir = "1";
+                aSolution.SchemaClassName = "Schema";
+                aSolution.DataClassName = "Data";
+                aSolution.ManagerClassName = "Manager";
+                aSolution.SearchClassName = "Search";
+                aSolution.EditClassName = "Edit";
+                aSolution.ClassDelFiled = "T_";
+            });
+            return Show();
         }
 
         /// <summary>
-        /// 主窗体: 从 打开方案 菜单打开方案, 在表树上选中 T_Goods, 右键菜单 生成代码
+        /// 表树上 T_Goods 的右键菜单 生成代码
         /// </summary>
-        private frmCodeCreator Show(string paramSolutionId)
+        private frmCodeCreator Show()
         {
-            if (myMain == null)
-            {
-                Glob.Solution = new SolutionManager();
-                myMain = new frmMain();
-                myMain.Show();
-                Application.DoEvents();
-                foreach (DevExpress.XtraBars.BarItemLink aLink in ((DevExpress.XtraBars.BarSubItem)Field(myMain, "menuSolution")).ItemLinks)
-                {
-                    if (paramSolutionId.Equals(aLink.Item.Tag))
-                    {
-                        aLink.Item.PerformClick();
-                    }
-                }
-            }
-            DevExpress.XtraTreeList.TreeList aTree = (DevExpress.XtraTreeList.TreeList)Field(myMain, "treeList1");
-            DevExpress.XtraTreeList.TreeList aLast = (DevExpress.XtraTreeList.TreeList)Field(myMain, "treeView");
-            for (DateTime aEnd = DateTime.Now.AddSeconds(15); aLast.Nodes.Count == 0 && DateTime.Now < aEnd; System.Threading.Thread.Sleep(20))
-            {
-                Application.DoEvents();
-            }
-            aTree.FocusedNode = aTree.Nodes[0].Nodes[0];
-            ContextMenuStrip aMenu = (ContextMenuStrip)Field(myMain, "contextMenuStrip1");
-            // 右键点击时 Mono 才记下菜单的来源控件; Show(控件, 位置) 不记, 这里代替右键点击记下它
-            typeof(ContextMenuStrip).GetMethod("SetSourceControl", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(aMenu, new object[] { aTree });
-            aMenu.Show(aTree, new System.Drawing.Point(5, 5));
-            aMenu.Close();
-            ((ToolStripMenuItem)Field(myMain, "生成代码ToolStripMenuItem")).PerformClick();
-            Application.DoEvents();
-            myForm = (frmCodeCreator)Array.Find(myMain.MdiChildren, f => f is frmCodeCreator);
-            return myForm;
-        }
-
-        private static object Field(object paramObj, string paramName)
-        {
-            return paramObj.GetType().GetField(paramName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(paramObj);
+            Ui.MenuClick(myMain, "treeList1", Ui.Get<TreeList>(myMain, "treeList1").Nodes[0].Nodes[0], "生成代码ToolStripMenuItem");
+            return (frmCodeCreator)myMain.MdiChildren.Single(f => f is frmCodeCreator);
         }
 
         private static DataTable Grid(frmCodeCreator paramForm)
         {
-            return (DataTable)((DevExpress.XtraGrid.GridControl)Field(paramForm, "gridControl1")).DataSource;
+            return (DataTable)Ui.Get<DevExpress.XtraGrid.GridControl>(paramForm, "gridControl1").DataSource;
         }
 
         /// <summary>
@@ -121,25 +79,7 @@ namespace Generator.Tests
         /// </summary>
         private static void Click(frmCodeCreator paramForm, string paramButton)
         {
-            string aMessages = "";
-            Timer aTimer = new Timer();
-            aTimer.Interval = 200;
-            aTimer.Tick += delegate
-            {
-                foreach (Form aBox in new System.Collections.ArrayList(Application.OpenForms))
-                {
-                    if (aBox.GetType().Name == "MessageBoxForm")
-                    {
-                        aMessages += Field(aBox, "msgbox_text");
-                        aBox.DialogResult = DialogResult.Cancel;
-                    }
-                }
-            };
-            aTimer.Start();
-            ((DevExpress.XtraEditors.SimpleButton)Field(paramForm, paramButton)).PerformClick();
-            Application.DoEvents();
-            aTimer.Dispose();
-            Assert.Equal("", aMessages);
+            Assert.Empty(Ui.Dismiss(() => Ui.Get<Button>(paramForm, paramButton).PerformClick()));
         }
 
         private static DataRow Row(DataTable paramTable, string paramColumn)
@@ -167,9 +107,9 @@ namespace Generator.Tests
         [Fact]
         public void Grid_ListsColumnsWithKeyTypeLengthAndDescription()
         {
-            frmCodeCreator aForm = Show(OpenTable("Gen8Grid"));
+            frmCodeCreator aForm = OpenTable("Gen8Grid");
             // 表格按列名 (gridColumn2 字段名, 4 主键, 5 类型, 7 长度, 10 字段说明) 显示每个字段一行
-            DataGridView aGrid = (DataGridView)Field(aForm, "gridControl1");
+            DataGridView aGrid = Ui.Get<DataGridView>(aForm, "gridControl1");
             Assert.Equal(8, aGrid.Rows.Count);
             string aShown = "";
             foreach (DataGridViewRow aRow in aGrid.Rows)
@@ -182,13 +122,13 @@ namespace Generator.Tests
             }
             Assert.StartsWith("ID|√|int|10|编号|\nName||nvarchar|50|名称|\nPrice||money|19|价格|\n", aShown);
             Assert.Equal("", Row(Grid(aForm), "Price")["DBType"].ToString());
-            Assert.Equal("Goods", ((Control)Field(aForm, "txtClassName")).Text);
+            Assert.Equal("Goods", Ui.Get<Control>(aForm, "txtClassName").Text);
         }
 
         [Fact]
         public void AutoMatch_SetsRolesAndHidesThem()
         {
-            frmCodeCreator aForm = Show(OpenTable("Gen8Auto"));
+            frmCodeCreator aForm = OpenTable("Gen8Auto");
             Click(aForm, "btnSelect");
             DataTable aTable = Grid(aForm);
             string[] aColumns = { "ID", "CreateDate", "CreateStaff", "ModifyDate", "ModifyStaff", "Enabled" };
@@ -208,7 +148,7 @@ namespace Generator.Tests
         /// </summary>
         private frmCodeCreator Generate(string paramDb)
         {
-            frmCodeCreator aForm = Show(OpenTable(paramDb));
+            frmCodeCreator aForm = OpenTable(paramDb);
             Click(aForm, "btnSelect");
             Row(Grid(aForm), "Name")["SearchType"] = "LIKE";
             Row(Grid(aForm), "Name")["IsNull"] = "1";
@@ -247,10 +187,10 @@ namespace Generator.Tests
             Assert.Contains("DataField=\"Price\"", Read("UILayer/Goods/UIGoodsSearch.aspx"));
             Assert.DoesNotContain("DataField=\"ModifyDate\"", Read("UILayer/Goods/UIGoodsSearch.aspx"));
             Assert.Contains("GoodsQueryData(this.txtName.Text.Trim(),this.txtPriceStart.Text.Trim(),this.txtPriceEnd.Text.Trim())", Read("UILayer/Goods/UIGoodsSearch.aspx.cs"));
-            Assert.Contains("public class Goods", ((Control)Field(aForm, "txtSchema")).Text);
-            Assert.Contains("GoodsManager", ((Control)Field(aForm, "txtManager")).Text);
-            Assert.Contains("btnSearth", ((Control)Field(aForm, "txtSearchHtml")).Text);
-            Assert.Equal(1, ((DevExpress.XtraTab.XtraTabControl)Field(aForm, "xtraTabControl1")).SelectedTabPageIndex);
+            Assert.Contains("public class Goods", Ui.Get<Control>(aForm, "txtSchema").Text);
+            Assert.Contains("GoodsManager", Ui.Get<Control>(aForm, "txtManager").Text);
+            Assert.Contains("btnSearth", Ui.Get<Control>(aForm, "txtSearchHtml").Text);
+            Assert.Equal(1, Ui.Get<DevExpress.XtraTab.XtraTabControl>(aForm, "xtraTabControl1").SelectedTabPageIndex);
         }
 
         [Fact]
@@ -281,7 +221,7 @@ namespace Generator.Tests
         {
             frmCodeCreator aForm = Generate("Gen8Reopen");
             aForm.Close();
-            frmCodeCreator aReopened = Show(null);
+            frmCodeCreator aReopened = Show();
             Assert.NotSame(aForm, aReopened);
             DataTable aTable = Grid(aReopened);
             Assert.Equal("PrimaryKey", Row(aTable, "ID")["DBType"].ToString());

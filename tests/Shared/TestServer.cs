@@ -58,4 +58,14 @@ public static class TestServer
             using (SqlCommand cmd = new SqlCommand(sql, c)) cmd.ExecuteNonQuery();
         }
     }
+
+    /// <summary>在指定库上取一个值 (测试核对用)</summary>
+    public static object Scalar(string database, string sql)
+    {
+        using (SqlConnection c = new SqlConnection(ConnectionString(database)))
+        {
+            c.Open();
+            using (SqlCommand cmd = new SqlCommand(sql, c)) return cmd.ExecuteScalar();
+        }
+    }
 }

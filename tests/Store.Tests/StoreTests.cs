@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -35,15 +34,6 @@ namespace Store.Tests
             return aDb;
         }
 
-        static object Scalar(string aDb, string aSql)
-        {
-            using (SqlConnection c = new SqlConnection(TestServer.ConnectionString(aDb)))
-            {
-                c.Open();
-                return new SqlCommand(aSql, c).ExecuteScalar();
-            }
-        }
-
         static T Child<T>(frmMain aMain, string aMenu)
         {
             Ui.Call(aMain, aMenu, null, null);
@@ -53,20 +43,6 @@ namespace Store.Tests
         static void Click(object aForm, string aButton)
         {
             Assert.Empty(Ui.Dismiss(() => Ui.Call(aForm, aButton, null, EventArgs.Empty)));
-        }
-
-        static List<TreeListNode> Nodes(TreeListNode aParent, TreeList aTree)
-        {
-            List<TreeListNode> aList = new List<TreeListNode>();
-            int aCount = aParent == null ? aTree.Nodes.Count : aParent.Nodes.Count;
-            for (int i = 0; i < aCount; i++)
-                aList.Add(aParent == null ? aTree.Nodes[i] : aParent.Nodes[i]);
-            return aList;
-        }
-
-        static TreeListNode Node(TreeListNode aParent, TreeList aTree, string aText)
-        {
-            return Nodes(aParent, aTree).Single(n => ((FavoriteTag)n.Tag).Text == aText);
         }
 
         [Fact]
@@ -81,7 +57,7 @@ namespace Store.Tests
                 Ui.Get<DevExpress.XtraEditors.TextEdit>(aForm, "txtTitle").Text = "C#";
                 aTexts = Ui.Dismiss(() => Ui.Call(aForm, "btnAddGroup_Click", null, EventArgs.Empty));
                 Assert.Contains("注册码错误!", aTexts.Single());
-                Assert.Equal(0, Convert.ToInt32(Scalar(aDb, "SELECT COUNT(*) FROM [Group]")));
+                Assert.Equal(0, Convert.ToInt32(TestServer.Scalar(aDb, "SELECT COUNT(*) FROM [Group]")));
             }
         }
 
@@ -96,9 +72,9 @@ namespace Store.Tests
                 frmCodeFavorite aForm = null;
                 Assert.Empty(Ui.Dismiss(() => aForm = Child<frmCodeFavorite>(aMain, "btnQCode_ItemClick")));
                 TreeList aTree = Ui.Get<TreeList>(aForm, "treeCode");
-                TreeListNode aRoot = Node(null, aTree, "C#");
-                Assert.Equal("Code", ((FavoriteTag)Node(Node(aRoot, aTree, "Linq"), aTree, "Query").Tag).Type);
-                aTree.FocusedNode = Node(aRoot, aTree, "Hello");
+                TreeListNode aRoot = Ui.Node(aTree.Nodes, "C#");
+                Assert.Equal("Code", ((FavoriteTag)Ui.Node(Ui.Node(aRoot.Nodes, "Linq").Nodes, "Query").Tag).Type);
+                aTree.FocusedNode = Ui.Node(aRoot.Nodes, "Hello");
                 Assert.Equal("Console.WriteLine();", Ui.Get<ICSharpCode.TextEditor.TextEditorControl>(aForm, "txtContent").Text);
             }
         }
@@ -116,21 +92,21 @@ namespace Store.Tests
                 ICSharpCode.TextEditor.TextEditorControl aContent = Ui.Get<ICSharpCode.TextEditor.TextEditorControl>(aForm, "txtContent");
                 aTitle.Text = "Javascript";
                 Click(aForm, "btnAddGroup_Click");
-                aTree.FocusedNode = Node(null, aTree, "Javascript");
+                aTree.FocusedNode = Ui.Node(aTree.Nodes, "Javascript");
                 aTitle.Text = "alert";
                 aContent.Text = "alert(1);";
                 Click(aForm, "btnAddCode_Click");
-                Assert.Equal("alert(1);", Scalar(aDb, "SELECT Content FROM Code WHERE Title = 'alert' AND GroupID = (SELECT ID FROM [Group] WHERE FullName = 'Javascript')"));
+                Assert.Equal("alert(1);", TestServer.Scalar(aDb, "SELECT Content FROM Code WHERE Title = 'alert' AND GroupID = (SELECT ID FROM [Group] WHERE FullName = 'Javascript')"));
 
-                aTree.FocusedNode = Node(Node(null, aTree, "Javascript"), aTree, "alert");
+                aTree.FocusedNode = Ui.Node(Ui.Node(aTree.Nodes, "Javascript").Nodes, "alert");
                 aContent.Text = "alert(2);";
                 Click(aForm, "btnSaveCode_Click");
-                Assert.Equal("alert(2);", Scalar(aDb, "SELECT Content FROM Code"));
+                Assert.Equal("alert(2);", TestServer.Scalar(aDb, "SELECT Content FROM Code"));
 
-                aTree.FocusedNode = Node(Node(null, aTree, "Javascript"), aTree, "alert");
+                aTree.FocusedNode = Ui.Node(Ui.Node(aTree.Nodes, "Javascript").Nodes, "alert");
                 Click(aForm, "btnDelCode_Click");
-                Assert.Equal(0, Convert.ToInt32(Scalar(aDb, "SELECT COUNT(*) FROM Code")));
-                Assert.Empty(Nodes(Node(null, aTree, "Javascript"), aTree));
+                Assert.Equal(0, Convert.ToInt32(TestServer.Scalar(aDb, "SELECT COUNT(*) FROM Code")));
+                Assert.Empty(Ui.Node(aTree.Nodes, "Javascript").Nodes);
             }
         }
 
@@ -146,44 +122,55 @@ namespace Store.Tests
         }
 
         /// <summary>
-        /// 在 127.0.0.1 的空闲端口上提供一段订阅, 返回地址
+        /// 在 127.0.0.1 的一个空闲端口上提供一段订阅 (端口被占用时换一个再试); aUrl 为订阅地址
         /// </summary>
-        static string Serve(HttpListener aListener, string aBody)
+        static HttpListener Serve(string aBody, out string aUrl)
         {
-            System.Net.Sockets.TcpListener aFree = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
-            aFree.Start();
-            int aPort = ((IPEndPoint)aFree.LocalEndpoint).Port;
-            aFree.Stop();
-            aListener.Prefixes.Add("http://127.0.0.1:" + aPort + "/");
-            aListener.Start();
-            new Thread(() =>
+            Random aRandom = new Random();
+            for (int i = 0; ; i++)
             {
+                int aPort = aRandom.Next(20000, 60000);
+                HttpListener aListener = new HttpListener();
+                aListener.Prefixes.Add("http://127.0.0.1:" + aPort + "/");
                 try
                 {
-                    while (aListener.IsListening)
-                    {
-                        HttpListenerContext aContext = aListener.GetContext();
-                        byte[] aBytes = Encoding.UTF8.GetBytes(aBody);
-                        aContext.Response.ContentType = "text/xml; charset=utf-8";
-                        aContext.Response.OutputStream.Write(aBytes, 0, aBytes.Length);
-                        aContext.Response.Close();
-                    }
+                    aListener.Start();
                 }
-                catch (Exception)
+                catch (Exception) when (i < 20)
                 {
+                    aListener.Close();
+                    continue;
                 }
-            }) { IsBackground = true }.Start();
-            return "http://127.0.0.1:" + aPort + "/feed.xml";
+                new Thread(() =>
+                {
+                    try
+                    {
+                        while (aListener.IsListening)
+                        {
+                            HttpListenerContext aContext = aListener.GetContext();
+                            byte[] aBytes = Encoding.UTF8.GetBytes(aBody);
+                            aContext.Response.ContentType = "text/xml; charset=utf-8";
+                            aContext.Response.OutputStream.Write(aBytes, 0, aBytes.Length);
+                            aContext.Response.Close();
+                        }
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }) { IsBackground = true }.Start();
+                aUrl = "http://127.0.0.1:" + aPort + "/feed.xml";
+                return aListener;
+            }
         }
 
         [Fact]
         public void Rss_AddFeed_ListsItemsAndKeepsThem()
         {
             string aDb = NewStore(true);
-            HttpListener aListener = new HttpListener();
-            string aUrl = Serve(aListener, "<?xml version=\"1.0\" encoding=\"utf-8\"?><rss version=\"2.0\"><channel><title>T</title>" +
+            string aUrl;
+            using (HttpListener aListener = Serve("<?xml version=\"1.0\" encoding=\"utf-8\"?><rss version=\"2.0\"><channel><title>T</title>" +
                 "<item><title>第一篇</title><link>http://127.0.0.1/1</link><author>张三</author><pubDate>Mon, 06 Jan 2025 12:05:30 GMT</pubDate></item>" +
-                "<item><title><![CDATA[Second]]></title><link>http://127.0.0.1/2</link><author>Li</author><pubDate>Sun, 05 Jan 2025 12:00:00 GMT</pubDate></item></channel></rss>");
+                "<item><title><![CDATA[Second]]></title><link>http://127.0.0.1/2</link><author>Li</author><pubDate>Sun, 05 Jan 2025 12:00:00 GMT</pubDate></item></channel></rss>", out aUrl))
             using (frmMain aMain = Ui.Open())
             {
                 frmRss aForm = null;
@@ -192,11 +179,11 @@ namespace Store.Tests
                 TreeList aItems = Ui.Get<TreeList>(aForm, "treeRss");
                 Ui.Get<DevExpress.XtraEditors.TextEdit>(aForm, "txtName").Text = "技术";
                 Click(aForm, "btnAddGroup_Click");
-                aGroups.FocusedNode = Node(null, aGroups, "技术");
+                aGroups.FocusedNode = Ui.Node(aGroups.Nodes, "技术");
                 Ui.Get<DevExpress.XtraEditors.TextEdit>(aForm, "txtName").Text = "博客";
                 Ui.Get<DevExpress.XtraEditors.TextEdit>(aForm, "txtUrl").Text = aUrl;
                 Click(aForm, "btnAddRss_Click");
-                TreeListNode aFeed = Node(Node(null, aGroups, "技术"), aGroups, "博客");
+                TreeListNode aFeed = Ui.Node(Ui.Node(aGroups.Nodes, "技术").Nodes, "博客");
                 FavoriteTag aTag = (FavoriteTag)aFeed.Tag;
                 Assert.Equal(aUrl, aTag.Category);
                 string aCache = AppDomain.CurrentDomain.BaseDirectory + @"Rss\" + aTag.ID + ".xml";
@@ -210,8 +197,8 @@ namespace Store.Tests
 
                 // 订阅读不到时提示, 文章从 Rss\ID.xml 再次列出
                 aListener.Stop();
-                aGroups.FocusedNode = Node(null, aGroups, "技术");
-                List<string> aTexts = Ui.Dismiss(() => aGroups.FocusedNode = Node(Node(null, aGroups, "技术"), aGroups, "博客"));
+                aGroups.FocusedNode = Ui.Node(aGroups.Nodes, "技术");
+                List<string> aTexts = Ui.Dismiss(() => aGroups.FocusedNode = Ui.Node(Ui.Node(aGroups.Nodes, "技术").Nodes, "博客"));
                 Assert.StartsWith("无法读取订阅", aTexts.Single());
                 Assert.Equal(2, aItems.Nodes.Count);
                 Assert.Equal("http://127.0.0.1/1", aItems.Nodes[0].Tag);
@@ -233,10 +220,10 @@ namespace Store.Tests
                 List<string> aTexts = Ui.Dismiss(() => Ui.Call(aForm, "ImportOpml", aPath));
                 Assert.Equal("导入成功", aTexts.Single());
                 TreeList aGroups = Ui.Get<TreeList>(aForm, "treeGroup");
-                TreeListNode aNews = Node(null, aGroups, "新闻");
-                Assert.Equal("http://127.0.0.1/b.xml", ((FavoriteTag)Node(aNews, aGroups, "B").Tag).Category);
-                Assert.Equal("RSS", ((FavoriteTag)Node(aNews, aGroups, "A").Tag).Type);
-                Assert.Equal(3, Convert.ToInt32(Scalar(aDb, "SELECT COUNT(*) FROM RssGroup")));
+                TreeListNode aNews = Ui.Node(aGroups.Nodes, "新闻");
+                Assert.Equal("http://127.0.0.1/b.xml", ((FavoriteTag)Ui.Node(aNews.Nodes, "B").Tag).Category);
+                Assert.Equal("RSS", ((FavoriteTag)Ui.Node(aNews.Nodes, "A").Tag).Type);
+                Assert.Equal(3, Convert.ToInt32(TestServer.Scalar(aDb, "SELECT COUNT(*) FROM RssGroup")));
             }
             File.Delete(aPath);
         }
