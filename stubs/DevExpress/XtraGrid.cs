@@ -49,7 +49,12 @@ namespace DevExpress.XtraTab
             set
             {
                 if (value != null && TabPages.Contains(value))
+                {
+                    // Mono 在选中页前插入新页后, 选中序号不变, 显示的仍是原来的页: 换一下选中页让它重新显示
+                    if (SelectedTab == value && TabCount > 1)
+                        SelectedIndex = TabPages.IndexOf(value) == 0 ? 1 : 0;
                     SelectedTab = value;
+                }
                 else
                     pendingPage = value;
             }
