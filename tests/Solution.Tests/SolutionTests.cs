@@ -235,6 +235,8 @@ namespace Solution.Tests
             Assert.Contains("(2 行受影响)", Message(aForm));
             DataTable aResult = Grids(aForm).Single();
             Assert.Equal("乙", aResult.Rows[1]["Name"]);
+            // 结果页显示在前面
+            Assert.True(Ui.Get<DevExpress.XtraTab.XtraTabControl>(aForm, "tabResult").SelectedTabPage.Visible);
             Run(aForm, "SELECT Name FROM T_Q WHERE ID = 1; SELECT COUNT(*) FROM T_Q");
             List<DataTable> aGrids = Grids(aForm);
             Assert.Equal(2, aGrids.Count);
