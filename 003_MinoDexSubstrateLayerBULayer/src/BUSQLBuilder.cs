@@ -207,8 +207,6 @@ namespace MinoDex.SubstrateLayer.BULayer
                         this.strWhere += " OR (" + paramName + " = @" + paramName + " )";
                         break;
                 }
-
-                this.strWhere += " "+ myRelation.ToString() +" (" + paramName + " = @" + paramName + " )";
             }
 
             this.myParam.Add(paramName, paramValue);

@@ -960,6 +960,8 @@ namespace MinoDex.SubstrateLayer.DALayer
                 // last table and is renamed here. This throws if myDataSet already has a table
                 // called paramTableName.
                 myDataSet.Tables[myDataSet.Tables.Count - 1].TableName = paramTableName;
+                // The count (select count(1) as Total) is the result set before the page.
+                allPagingNum = Convert.ToInt32(myDataSet.Tables[myDataSet.Tables.Count - 2].Rows[0][0]);
             }
             catch (InvalidOperationException sqlex)
             {
@@ -1002,6 +1004,8 @@ namespace MinoDex.SubstrateLayer.DALayer
                 this.Fill(tempsql, myDataSet, paramTableName);
 
                 myDataSet.Tables[myDataSet.Tables.Count - 1].TableName = paramTableName;
+                // The count (select count(1) as Total) is the result set before the page.
+                allPagingNum = Convert.ToInt32(myDataSet.Tables[myDataSet.Tables.Count - 2].Rows[0][0]);
             }
             catch (InvalidOperationException sqlex)
             {

@@ -15,7 +15,7 @@ namespace WinAutoCode
     /// <summary>
     /// 查询窗口: 在当前方案的数据库上执行 SQL (F5), 每个结果集一个表格, 消息页显示影响的行数或错误
     /// </summary>
-    public class FrmSqlCode : DevExpress.XtraEditors.XtraForm, Iform
+    public class FrmSqlCode : DevExpress.XtraEditors.XtraForm
     {
         /// <summary>
         /// SQL 编辑器 (主窗体在这里追加脚本)
@@ -154,22 +154,6 @@ namespace WinAutoCode
             this.tabResult.TabPages.Insert(this.tabResult.TabPages.Count - 1, aPage);
             if (this.tabResult.TabPages.Count == 2)
                 this.tabResult.SelectedTabPage = aPage;
-        }
-
-        /// <summary>
-        /// 刷新: 重新执行查询
-        /// </summary>
-        void Iform.Refresh()
-        {
-            ExcuteSql();
-        }
-
-        /// <summary>
-        /// 功能区隐藏或显示后占满主窗体
-        /// </summary>
-        public void btnMaxClick()
-        {
-            this.WindowState = FormWindowState.Maximized;
         }
 
         private void InitializeComponent()

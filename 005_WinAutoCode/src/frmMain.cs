@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -966,8 +966,9 @@ namespace WinAutoCode
                         FatherNode.ImageIndex = treeList1.Nodes[0].Nodes[j].ImageIndex;
                         FatherNode.SelectImageIndex = treeList1.Nodes[0].Nodes[j].SelectImageIndex;
                         // A fresh TreeNodeTag is made for the copy, so marking one tree's tag as
-                        // "Binded" does not touch the other tree.
-                        FatherNode.Tag = new TreeNodeTag(myTag.Tag, myTag.Text, myTag.ID, myTag.Remark);
+                        // "Binded" does not touch the other tree. It keeps the original's Load flag,
+                        // since SearchColumn copies the columns already loaded.
+                        FatherNode.Tag = new TreeNodeTag(myTag.Tag, myTag.Text, myTag.ID, myTag.Remark) { Load = myTag.Load };
                         this.SearchColumn(FatherNode, treeList1.Nodes[0].Nodes[j]);
                     }
                 }

@@ -273,6 +273,16 @@ namespace WinAutoCode
         }
 
         /// <summary>
+        /// 已有字段保存时只改类型、长度、允许空和字段说明: 它的默认值、主键、标识不能编辑
+        /// </summary>
+        private void gridView1_ShowingEditor(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            DataRow aRow = this.gridView1.GetFocusedDataRow();
+            string aField = this.gridView1.FocusedColumn == null ? "" : this.gridView1.FocusedColumn.FieldName;
+            e.Cancel = aRow != null && aRow.RowState != DataRowState.Added && (aField == "默认值" || aField == "主键" || aField == "标识");
+        }
+
+        /// <summary>
         /// 刷新: 从数据库重读字段 (未保存的修改丢弃)
         /// </summary>
         void Iform.Refresh()
@@ -373,6 +383,7 @@ namespace WinAutoCode
             this.gridView1.GridControl = this.gridControl1;
             this.gridView1.Name = "gridView1";
             this.gridView1.OptionsView.ShowGroupPanel = false;
+            this.gridView1.ShowingEditor += new System.ComponentModel.CancelEventHandler(this.gridView1_ShowingEditor);
             this.NewColumn("字段名", 120, null);
             this.NewColumn("类型", 90, this.comboType);
             this.NewColumn("长度", 50, null);

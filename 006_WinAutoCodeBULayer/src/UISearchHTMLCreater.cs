@@ -72,7 +72,7 @@ namespace WinAutoCode.BULayer
         public void Create()
         {
             myCode.Append("<%@ Page Language=\"C#\" MasterPageFile=\"~/CommonManager.master\" AutoEventWireup=\"true\" CodeFile=\"UI"
-                + ClassName + ".aspx.cs\" Inherits=\"" + this.Namespace + ".UILayer.UI" + ClassName + "\" Title=\"\" %>\r\n");
+                + ClassName + mySolution.SearchClassName + ".aspx.cs\" Inherits=\"" + this.Namespace + ".UILayer.UI" + ClassName + "\" Title=\"\" %>\r\n");
             myCode.Append("<%@ MasterType VirtualPath=\"~/CommonManager.master\" %>\r\n");
             myCode.Append("<asp:Content ID=\"Content1\" ContentPlaceHolderID=\"ContentPlaceHolder1\" runat=\"Server\">\r\n");
             myCode.Append(@"
@@ -108,8 +108,7 @@ Rows[i].Fileds[1].Remark, Rows[i].Fileds[1].FieldName, HaveBottomRow);
             // command buttons. The file is saved only after all three are appended.
             CreateContent();
             CreateContentCmd();
-            // The file name is "UI" + ClassName + SearchClassName + ".aspx". The Page directive
-            // above refers to "UI" + ClassName + ".aspx.cs" with no SearchClassName.
+            // The file name is "UI" + ClassName + SearchClassName + ".aspx", its code file the same + ".cs".
             SaveFile(myCode, mySolution.SaveDir + mySolution.getUIDir(ClassName) + "UI" + ClassName + mySolution.SearchClassName + ".aspx");
         }
         public void CreateContent()

@@ -136,6 +136,7 @@ namespace DevExpress.XtraGrid
             CellParsing += OnLookUpParsing;
             CellFormatting += OnCheckFormatting;
             CellValueChanged += OnLookUpValueChanged;
+            CellBeginEdit += delegate (object sender, DataGridViewCellCancelEventArgs e) { e.Cancel = !CanShowEditor(); };
             CellMouseClick += delegate (object sender, DataGridViewCellMouseEventArgs e)
             {
                 if (e.Button == MouseButtons.Left && e.RowIndex >= 0) ToggleCheck(e.RowIndex, e.ColumnIndex);
@@ -226,7 +227,7 @@ namespace DevExpress.XtraGrid
         {
             if (rowIndex < 0 || columnIndex < 0 || columnIndex >= Columns.Count || rowIndex >= Rows.Count) return false;
             RepositoryItemCheckEdit check;
-            if (!checks.TryGetValue(Columns[columnIndex].Name, out check)) return false;
+            if (!checks.TryGetValue(Columns[columnIndex].Name, out check) || !CanShowEditor()) return false;
             DataGridViewCell cell = Rows[rowIndex].Cells[columnIndex];
             object value = SameValue(cell.Value, check.ValueChecked) ? check.ValueUnchecked : check.ValueChecked;
             DataRowView rowView = Rows[rowIndex].DataBoundItem as DataRowView;
@@ -237,6 +238,13 @@ namespace DevExpress.XtraGrid
                 cell.Value = value;
             InvalidateCell(cell);
             return true;
+        }
+
+        /// <summary>视图的 ShowingEditor 可以拒绝编辑当前单元格</summary>
+        private bool CanShowEditor()
+        {
+            GridView view = mainView as GridView;
+            return view == null || view.RaiseShowingEditor();
         }
 
         /// <summary>查找框列显示 DisplayMember</summary>
@@ -396,6 +404,33 @@ namespace DevExpress.XtraGrid.Views.Grid
         public GridColumnCollection Columns { get { return columns; } }
         public GridOptionsSelection OptionsSelection { get { return optionsSelection; } }
         public GridOptionsView OptionsView { get { return optionsView; } }
+
+        /// <summary>编辑当前单元格之前; Cancel 则不能编辑</summary>
+        public event CancelEventHandler ShowingEditor;
+
+        /// <summary>当前单元格所在的列</summary>
+        public GridColumn FocusedColumn
+        {
+            get
+            {
+                DataGridViewCell cell = GridControl == null ? null : GridControl.CurrentCell;
+                return cell == null ? null : columns.Find(c => c.FieldName == cell.OwningColumn.DataPropertyName);
+            }
+        }
+
+        /// <summary>当前行的数据行</summary>
+        public DataRow GetFocusedDataRow()
+        {
+            DataRowView row = GridControl == null || GridControl.CurrentRow == null ? null : GridControl.CurrentRow.DataBoundItem as DataRowView;
+            return row == null ? null : row.Row;
+        }
+
+        internal bool RaiseShowingEditor()
+        {
+            CancelEventArgs e = new CancelEventArgs();
+            if (ShowingEditor != null) ShowingEditor(this, e);
+            return !e.Cancel;
+        }
 
         public override void EndInit()
         {

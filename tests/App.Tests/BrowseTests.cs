@@ -107,7 +107,11 @@ namespace App.Tests
             TextEdit aSearch = Ui.Get<TextEdit>(myMain, "txtSearch");
             aSearch.Text = "ord,CUST";
             Ui.Pump(() => Tree("treeSearch").Nodes.Count == 2);
-            Assert.Equal(3, Ui.Node(Tree("treeSearch").Nodes, "Orders").Nodes[0].Nodes.Count);
+            TreeListNode aFound = Ui.Node(Tree("treeSearch").Nodes, "Orders");
+            Assert.Equal(3, aFound.Nodes[0].Nodes.Count);
+            aFound.Expanded = true;
+            Ui.Settle(Tree("treeSearch"));
+            Assert.Equal(3, aFound.Nodes[0].Nodes.Count);
             aSearch.Text = ",";
             Ui.Pump(() => Tree("treeSearch").Nodes.Count == 0);
         }

@@ -141,6 +141,12 @@ namespace App.Tests
 
                     Ui.Get<Control>(aForm, "txtPath").Text = aFile + ".none";
                     Assert.Equal(new[] { "更新文件出错!" }, Ui.Dismiss(() => Ui.Call(aForm, "btnUpdate_Click", null, EventArgs.Empty)));
+
+                    // 随程序发布的设置文件可以读入并保存
+                    File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WinAutoCode.exe.config"), aFile, true);
+                    Assert.Empty(Ui.Dismiss(() => Ui.Call(aForm, "btnSetPath_Click", null, EventArgs.Empty)));
+                    Assert.Equal(new[] { "更新成功" }, Ui.Dismiss(() => Ui.Call(aForm, "btnUpdate_Click", null, EventArgs.Empty)));
+                    Assert.Equal("UnENCRYPT", new XmlRead(aFile).GetXml("TYPE"));
                 }
             }
             finally

@@ -79,9 +79,8 @@ namespace Data.Tests
             for (int i = 0; i < 5; i++) Db.Item(name, "s" + i);
             BaseDBCon con = Db.Open();
             DataSet ds = new DataSet();
-            con.FillPageQuery("SELECT ROW_NUMBER() OVER (ORDER BY SortCode) AS ROWNUM, SortCode FROM T_Item WHERE Name = @Name", ds, "Page",
-                new Hashtable { { "@Name", name } }, "SortCode", 2, 2, PageQuery.OrderType.ASC);
-            Assert.Equal(5, ds.Tables[0].Rows[0]["Total"]);
+            Assert.Equal(5, con.FillPageQuery("SELECT ROW_NUMBER() OVER (ORDER BY SortCode) AS ROWNUM, SortCode FROM T_Item WHERE Name = @Name", ds, "Page",
+                new Hashtable { { "@Name", name } }, "SortCode", 2, 2, PageQuery.OrderType.ASC));
             Assert.Equal(new[] { "s2", "s3" }, new[] { ds.Tables["Page"].Rows[0]["SortCode"], ds.Tables["Page"].Rows[1]["SortCode"] });
         }
 

@@ -91,7 +91,9 @@ namespace Data.Tests
             sb = new BUSQLBuilder();
             sb.BeginDelete("T_Item");
             sb.SetWhere("ID", id);
+            sb.SetWhere("Name", "builder", SQLRelation.AND);
             Assert.Equal(1, sb.EndDelete(con));
+            Assert.EndsWith("WHERE (ID = @ID )  AND (Name = @Name )", con.myDbCommand.CommandText);
             Assert.Equal(0, Db.Scalar("SELECT COUNT(*) FROM T_Item WHERE ID = '" + id + "'"));
             con.Close();
         }

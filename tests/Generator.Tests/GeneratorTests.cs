@@ -185,6 +185,7 @@ namespace Generator.Tests
             Assert.DoesNotContain("txtCreateDate", aEditHtml);
             Assert.Contains("paramGoods.Price = Convert.ToDouble(this.txtPrice.Text);", Read("UILayer/Goods/UIGoodsEdit.aspx.cs"));
             Assert.Contains("DataField=\"Price\"", Read("UILayer/Goods/UIGoodsSearch.aspx"));
+            Assert.Contains("CodeFile=\"UIGoodsSearch.aspx.cs\"", Read("UILayer/Goods/UIGoodsSearch.aspx"));
             Assert.DoesNotContain("DataField=\"ModifyDate\"", Read("UILayer/Goods/UIGoodsSearch.aspx"));
             Assert.Contains("GoodsQueryData(this.txtName.Text.Trim(),this.txtPriceStart.Text.Trim(),this.txtPriceEnd.Text.Trim())", Read("UILayer/Goods/UIGoodsSearch.aspx.cs"));
             Assert.Contains("public class Goods", Ui.Get<Control>(aForm, "txtSchema").Text);

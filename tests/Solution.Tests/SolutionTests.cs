@@ -232,7 +232,11 @@ namespace Solution.Tests
             Press("btnSearch");
             FrmSqlCode aForm = Run(Child<FrmSqlCode>(), "CREATE TABLE T_Q (ID int NOT NULL, Name nvarchar(20) NULL)\r\n"
                 + "INSERT INTO T_Q (ID, Name) VALUES (1, N'甲')\r\nINSERT INTO T_Q (ID, Name) VALUES (2, N'乙')\r\nSELECT ID, Name FROM T_Q ORDER BY ID");
-            Assert.Contains("(2 行受影响)", Message(aForm));
+            string aMessage = Message(aForm);
+            Assert.Contains("(2 行受影响)", aMessage);
+            // 刷新 不再执行一遍窗口里的语句
+            Press("btnRefresh");
+            Assert.Equal(aMessage, Message(aForm));
             DataTable aResult = Grids(aForm).Single();
             Assert.Equal("乙", aResult.Rows[1]["Name"]);
             // 结果页显示在前面
@@ -302,6 +306,16 @@ namespace Solution.Tests
             aDesign.Rows[2].Delete();
             aDesign.Rows[3]["字段说明"] = "新说明";
             aDesign.Rows.Add("Price", "decimal", "18", "2", "√", "", "", "", "价格");
+            // 已有字段的 默认值、主键、标识 不能编辑, 新加的字段可以
+            GridControl aGrid = Ui.Get<GridControl>(aForm, "gridControl1");
+            aGrid.CurrentCell = aGrid.Rows[0].Cells["col主键"];
+            Ui.Call(aGrid, "OnKeyDown", new KeyEventArgs(Keys.Space));
+            Assert.Equal("√", aDesign.Rows[0]["主键"]);
+            aGrid.CurrentCell = aGrid.Rows[1].Cells["col默认值"];
+            Assert.False(aGrid.BeginEdit(false));
+            aGrid.CurrentCell = aGrid.Rows[3].Cells["col默认值"];
+            Assert.True(aGrid.BeginEdit(false));
+            aGrid.CancelEdit();
             Click(aForm, "btnSave");
             Assert.Equal("保存成功", Ui.Messages.Last());
             DataTable aColumns = Columns("T_Edit");
