@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
@@ -77,6 +78,18 @@ namespace DevExpress.XtraTab
             }
         }
 
+        /// <summary>Mono 移除选中页后, 剩下的选中页不显示: 重新选中它</summary>
+        protected override void OnControlRemoved(ControlEventArgs e)
+        {
+            base.OnControlRemoved(e);
+            if (SelectedTab != null && !SelectedTab.Visible)
+            {
+                int index = SelectedIndex;
+                SelectedIndex = -1;
+                SelectedIndex = index;
+            }
+        }
+
         void ISupportInitialize.BeginInit() { }
         void ISupportInitialize.EndInit() { }
     }
@@ -135,6 +148,7 @@ namespace DevExpress.XtraGrid
             CellFormatting += OnLookUpFormatting;
             CellParsing += OnLookUpParsing;
             CellFormatting += OnCheckFormatting;
+            CellPainting += OnCheckPainting;
             CellValueChanged += OnLookUpValueChanged;
             CellBeginEdit += delegate (object sender, DataGridViewCellCancelEventArgs e) { e.Cancel = !CanShowEditor(); };
             CellMouseClick += delegate (object sender, DataGridViewCellMouseEventArgs e)
@@ -213,13 +227,31 @@ namespace DevExpress.XtraGrid
             if (e.ColumnIndex < 0 || e.ColumnIndex >= Columns.Count) return;
             RepositoryItemCheckEdit check;
             if (!checks.TryGetValue(Columns[e.ColumnIndex].Name, out check)) return;
-            CheckState state = SameValue(e.Value, check.ValueChecked) ? CheckState.Checked
-                : SameValue(e.Value, check.ValueUnchecked) || !check.AllowGrayed ? CheckState.Unchecked : CheckState.Indeterminate;
+            CheckState state = CheckStateOf(check, e.Value);
             if (check.AllowGrayed)
                 e.Value = state;
             else
                 e.Value = state == CheckState.Checked;
             e.FormattingApplied = true;
+        }
+
+        private static CheckState CheckStateOf(RepositoryItemCheckEdit check, object value)
+        {
+            return SameValue(value, check.ValueChecked) ? CheckState.Checked
+                : SameValue(value, check.ValueUnchecked) || !check.AllowGrayed ? CheckState.Unchecked : CheckState.Indeterminate;
+        }
+
+        /// <summary>Mono 的复选框单元格不看格式化后的值: 按单元格的值自己画勾 (灰色只在 AllowGrayed 时)</summary>
+        private void OnCheckPainting(object sender, DataGridViewCellPaintingEventArgs e)
+        {
+            RepositoryItemCheckEdit check;
+            if (e.RowIndex < 0 || e.ColumnIndex < 0 || !checks.TryGetValue(Columns[e.ColumnIndex].Name, out check)) return;
+            CheckState state = CheckStateOf(check, e.Value);
+            e.PaintBackground(e.ClipBounds, (e.State & DataGridViewElementStates.Selected) != 0);
+            Rectangle box = new Rectangle(e.CellBounds.X + (e.CellBounds.Width - 13) / 2, e.CellBounds.Y + (e.CellBounds.Height - 13) / 2, 13, 13);
+            ControlPaint.DrawCheckBox(e.Graphics, box, state == CheckState.Unchecked ? ButtonState.Normal
+                : state == CheckState.Checked ? ButtonState.Checked : ButtonState.Checked | ButtonState.Inactive);
+            e.Handled = true;
         }
 
         /// <summary>切换复选框单元格: 勾选存 ValueChecked, 否则存 ValueUnchecked, 直接写入数据行</summary>
