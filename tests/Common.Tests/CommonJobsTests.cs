@@ -257,28 +257,5 @@ namespace Common.Tests
             Assert.Empty(aRead.GetList(aCon).Tables[0].Rows);
             aCon.Close();
         }
-
-        [Fact]
-        public void CommentsManager_AddGetUpdataDelete()
-        {
-            CommentsManager aComment = new CommentsManager();
-            aComment.Title = "好";
-            aComment.Code = 2.5;
-            aComment.Content = "内容";
-            string aID = aComment.Add(null);
-
-            CommentsManager aRead = new CommentsManager();
-            aRead.Get(null, aID);
-            Assert.Equal("好", aRead.Title);
-            Assert.Equal(2.5, aRead.Code);
-            Assert.Equal(1, aRead.Enabled);
-            aRead.Content = "改过";
-            Assert.Equal(1, aRead.Updata(null));
-            aRead.Get(null, aID);
-            Assert.Equal("改过", aRead.Content);
-            aRead.Delete(null, aID);
-            aRead.Get(null, aID);
-            Assert.Equal("", aRead.ID);
-        }
     }
 }

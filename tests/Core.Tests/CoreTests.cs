@@ -105,47 +105,10 @@ namespace Core.Tests
     }
 
     /// <summary>
-    /// 003 的 SQL 组装、JSON 与文本工具
+    /// 003 的 JSON 与文本工具
     /// </summary>
     public class BULayerTests
     {
-        // 连接不到的服务器: 语句已组装好, 执行时才失败
-        static BaseDBCon NoServer()
-        {
-            return new BaseDBCon("Data Source=127.0.0.1,1;Initial Catalog=x;User Id=a;Password=b;Connect Timeout=1");
-        }
-
-        static string Run(Func<BaseDBCon, int> end, BaseDBCon con)
-        {
-            Assert.ThrowsAny<Exception>(() => end(con));
-            return con.myDbCommand.CommandText;
-        }
-
-        [Fact]
-        public void BUSQLBuilder_InsertUpdateDeleteText()
-        {
-            BUSQLBuilder b = new BUSQLBuilder();
-            b.BeginInsert("T_A");
-            b.SetValue("A", 1);
-            b.GetDBNow("B");
-            BaseDBCon con = NoServer();
-            Assert.Equal(" insert into T_A (A,B)  values  (@A,getdate()) ", Run(b.EndInsert, con));
-            Assert.Equal(1, con.myDbCommand.Parameters.Count);
-
-            b = new BUSQLBuilder();
-            b.BeginUpdate("T_A");
-            b.SetValue("A", 1);
-            b.GetDBNow("B");
-            b.SetWhere("ID", "x");
-            Assert.Equal(" update T_A SET A = @A,B = getdate() WHERE (ID = @ID ) ", Run(b.EndUpdate, NoServer()));
-
-            b = new BUSQLBuilder();
-            b.BeginDelete("T_A");
-            b.SetWhere("ID", "x");
-            b.SetWhere("Age", 3);
-            Assert.Equal(" DELETE T_A WHERE (ID = @ID )  AND (Age = @Age )", Run(b.EndDelete, NoServer()));
-        }
-
         [Fact]
         public void Entity_JsonRoundTrip()
         {

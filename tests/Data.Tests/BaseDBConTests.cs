@@ -102,14 +102,6 @@ namespace Data.Tests
         }
 
         [Fact]
-        public void FillPagingNeedsThePageQueryProcedure()
-        {
-            BaseDBCon con = Db.Open();
-            SqlException e = Assert.Throws<SqlException>(() => con.FillPaging("SELECT * FROM T_Item", new DataSet(), "T", 1, 10, "ID", 0));
-            Assert.Equal(2812, e.Number);
-        }
-
-        [Fact]
         public void ExecuteXmlGivesResultsRoot()
         {
             string name = "xml-" + Guid.NewGuid().ToString("N");

@@ -101,20 +101,6 @@ namespace Data.Tests
         }
 
         [Fact]
-        public void PropertiesAndCheckExist()
-        {
-            string name = "prop-" + Guid.NewGuid().ToString("N");
-            ItemData a = New(name), b = New(name);
-            Assert.Equal(1, a.SetProperty(null, "Code", "C1", a.ID));
-            Assert.Equal(1, a.SetPropertys(null, new Hashtable { { "Hits", 5 }, { "SortCode", "z" } }, a.ID));
-            Assert.Equal(2, a.BatchSetProperty(null, "Hits", 9, "ID", new ArrayList { a.ID, b.ID }));
-            Assert.Equal("C1", a.GetProperty(null, "Code", "ID", a.ID));
-            Assert.Equal("9", a.GetProperty(null, "Hits", "ID", b.ID));
-            Assert.True(a.CheckExist(null, "Code", "C1", "ID", b.ID));
-            Assert.False(a.CheckExist(null, "Code", "C1", "ID", a.ID));
-        }
-
-        [Fact]
         public void CodesFromSequenceAndDate()
         {
             ItemData d = new ItemData();

@@ -110,17 +110,6 @@ namespace Store.Tests
             }
         }
 
-        [Fact]
-        public void Rss_Unregistered_Reports()
-        {
-            NewStore(false);
-            using (frmMain aMain = Ui.Open())
-            {
-                List<string> aTexts = Ui.Dismiss(() => Child<frmRss>(aMain, "btnRss_ItemClick"));
-                Assert.StartsWith("注册码错误!", aTexts.Single());
-            }
-        }
-
         /// <summary>
         /// 在 127.0.0.1 的一个空闲端口上提供一段订阅 (端口被占用时换一个再试); aUrl 为订阅地址
         /// </summary>

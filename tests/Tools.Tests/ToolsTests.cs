@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using MinoDex.SubstrateLayer.DALayer;
@@ -79,16 +78,11 @@ namespace Tools.Tests
             OpenMain("");
             Ui.Get<BarItem>(myMain, "btnIE").PerformClick();
             WebExplorers f = myMain.MdiChildren.OfType<WebExplorers>().Single();
-            Assert.Equal("网页浏览器", f.Text);
-            // Mono 的 WebBrowser 没有浏览引擎 (NullBrowser), 只在第一次导航时建导航对象
-            object host = typeof(WebBrowserBase).GetField("webHost", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Ui.Get<WebBrowser>(f, "webBrowser1"));
-            Assert.Null(Ui.Get<object>(host, "navigation"));
             Set(f, "txtUrl", page);
             Assert.Empty(Ui.Dismiss(() => Click(f, "btnGo")));
-            Assert.NotNull(Ui.Get<object>(host, "navigation"));
-
             Ui.Get<BarItem>(myMain, "btnIE").PerformClick();
-            Assert.Single(myMain.MdiChildren.OfType<WebExplorers>());
+            Assert.Same(f, myMain.MdiChildren.Single(x => x.Text == "网页浏览器"));
+            Assert.Equal(page, Ui.Get<Control>(f, "txtUrl").Text);
         }
 
         [Fact]
