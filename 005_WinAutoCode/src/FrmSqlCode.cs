@@ -29,17 +29,7 @@ namespace WinAutoCode
         public FrmSqlCode()
         {
             InitializeComponent();
-            // 与 frmCodeCreator.InitEditor 相同的编辑器设置
-            txtEditor.Encoding = Encoding.Default;
-            txtEditor.ShowInvalidLines = false;
-            txtEditor.ShowLineNumbers = true;
-            txtEditor.ShowSpaces = false;
-            txtEditor.ShowTabs = false;
-            txtEditor.ShowVRuler = false;
-            txtEditor.ShowEOLMarkers = false;
-            txtEditor.ShowHRuler = false;
-            txtEditor.IsIconBarVisible = false;
-            txtEditor.SetHighlighting("TSQL");
+            frmCodeCreator.InitEditor(txtEditor, "TSQL");
         }
 
         /// <summary>

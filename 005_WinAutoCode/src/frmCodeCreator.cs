@@ -33,7 +33,7 @@ namespace WinAutoCode
             this.Text = this.Text + "--" + TableName;
             TableId = paramId;
         }
-        public void InitEditor(ICSharpCode.TextEditor.TextEditorControl txtEditor,string Type)
+        public static void InitEditor(ICSharpCode.TextEditor.TextEditorControl txtEditor,string Type)
         {
             // Encoding.Default is the system ANSI code page, not UTF-8.
             txtEditor.Encoding = Encoding.Default;
@@ -51,13 +51,13 @@ namespace WinAutoCode
         }
         public void InitEditor()
         {
-            this.InitEditor(this.txtSchema, "C#");
-            this.InitEditor(this.txtData, "C#");
-            this.InitEditor(this.txtManager, "C#");
-            this.InitEditor(this.txtSearchHtml, "HTML");
-            this.InitEditor(this.txtSearchCS, "C#");
-            this.InitEditor(this.txtEditHtml, "HTML");
-            this.InitEditor(this.txtEditCS, "C#");
+            InitEditor(this.txtSchema, "C#");
+            InitEditor(this.txtData, "C#");
+            InitEditor(this.txtManager, "C#");
+            InitEditor(this.txtSearchHtml, "HTML");
+            InitEditor(this.txtSearchCS, "C#");
+            InitEditor(this.txtEditHtml, "HTML");
+            InitEditor(this.txtEditCS, "C#");
         }
         private void getColumnType()
         {

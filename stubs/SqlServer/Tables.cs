@@ -287,16 +287,17 @@ namespace SqlServerStandIn
             List<string> tests = new List<string>(), sets = new List<string>();
             foreach (ColDef c in cols)
             {
-                string v = "NEW." + Rewriter.Q(c.Name), test = null, value = null;
-                if (MapType(c.Type) == "bit") { test = "lower(trim(" + v + ")) IN ('true','false')"; value = "lower(trim(" + v + ")) = 'true'"; }
-                if (MapType(c.Type) == "datetime") { test = "trim(" + v + ") = ''"; value = Rewriter.Lit(SqlFunctions.Format(new DateTime(1900, 1, 1))); }
+                string v = "NEW." + Rewriter.Q(c.Name), type = MapType(c.Type), test = null, value = null;
+                if (type == "bit") { test = "lower(trim(" + v + ")) IN ('true','false')"; value = "lower(trim(" + v + ")) = 'true'"; }
+                if (type == "datetime") { test = "trim(" + v + ") = ''"; value = Rewriter.Lit(SqlFunctions.Format(new DateTime(1900, 1, 1))); }
                 if (test == null) continue;
                 tests.Add(test);
                 sets.Add(Rewriter.Q(c.Name) + " = CASE WHEN " + test + " THEN " + value + " ELSE " + v + " END");
             }
-            foreach (string when in tests.Count == 0 ? new string[0] : new[] { "INSERT", "UPDATE" })
-                Run("CREATE TRIGGER " + Rewriter.Q("__tds_cv_" + when + "_" + name) + " AFTER " + when + " ON " + Rewriter.Q(name) + " WHEN " + string.Join(" OR ", tests) +
-                    " BEGIN UPDATE " + Rewriter.Q(name) + " SET " + string.Join(", ", sets) + " WHERE rowid = NEW.rowid; END");
+            if (tests.Count > 0)
+                foreach (string when in new[] { "INSERT", "UPDATE" })
+                    Run("CREATE TRIGGER " + Rewriter.Q("__tds_cv_" + when + "_" + name) + " AFTER " + when + " ON " + Rewriter.Q(name) + " WHEN " + string.Join(" OR ", tests) +
+                        " BEGIN UPDATE " + Rewriter.Q(name) + " SET " + string.Join(", ", sets) + " WHERE rowid = NEW.rowid; END");
             foreach (ColDef c in cols.Where(c => c.Default != null))
                 Run("INSERT INTO __tds_meta(kind, tbl, col, name, value) VALUES ('default', @p0, @p1, @p2, @p3)", name, c.Name, c.DefaultName, c.Default);
             if (pk != null)
