@@ -273,13 +273,14 @@ namespace WinAutoCode
         }
 
         /// <summary>
-        /// 已有字段保存时只改类型、长度、允许空和字段说明: 它的默认值、主键、标识不能编辑
+        /// 已有字段保存时只改类型、长度、允许空和字段说明: 它的默认值、主键、标识不能编辑;
+        /// 已有的表加字段时不建主键, 所以主键只在新建表时能编辑
         /// </summary>
         private void gridView1_ShowingEditor(object sender, System.ComponentModel.CancelEventArgs e)
         {
             DataRow aRow = this.gridView1.GetFocusedDataRow();
             string aField = this.gridView1.FocusedColumn == null ? "" : this.gridView1.FocusedColumn.FieldName;
-            e.Cancel = aRow != null && aRow.RowState != DataRowState.Added && (aField == "默认值" || aField == "主键" || aField == "标识");
+            e.Cancel = (aField == "主键" && TableName.Length > 0) || (aRow != null && aRow.RowState != DataRowState.Added && (aField == "默认值" || aField == "标识"));
         }
 
         /// <summary>

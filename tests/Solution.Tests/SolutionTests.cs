@@ -316,6 +316,9 @@ namespace Solution.Tests
             aGrid.CurrentCell = aGrid.Rows[3].Cells["col默认值"];
             Assert.True(aGrid.BeginEdit(false));
             aGrid.CancelEdit();
+            aGrid.CurrentCell = aGrid.Rows[3].Cells["col主键"];
+            Ui.Call(aGrid, "OnKeyDown", new KeyEventArgs(Keys.Space));
+            Assert.Equal("", aDesign.Rows[4]["主键"]);
             Click(aForm, "btnSave");
             Assert.Equal("保存成功", Ui.Messages.Last());
             DataTable aColumns = Columns("T_Edit");
