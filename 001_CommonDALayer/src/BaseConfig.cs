@@ -39,8 +39,13 @@ namespace Common.DALayer
 			}
 			else
 			{				
+				//用指定的資料庫名稱產生連線字串，不改動快取的連線字串
+				string myXmlConnectionString = ConnectionString;
 				GetXmlConfig();
-				return GetConnectionString();
+				DataBase = paramDataBase;
+				string myConnectionString = GetConnectionString();
+				ConnectionString = myXmlConnectionString;
+				return myConnectionString;
 			}
 		}//GetConfig() End
 		

@@ -288,6 +288,11 @@ namespace Common.DALayer
 			{
 				myOleDbCommand.Parameters.AddWithValue(paramName, paramValue);
 			}
+			else
+			{
+				//OleDb 依位置對應參數，空值也要佔一個位置
+				myOleDbCommand.Parameters.AddWithValue(paramName, DBNull.Value);
+			}
 		}//SetValue() End
 
 		/// <summary>

@@ -36,6 +36,10 @@ namespace Core.Tests
             // 第二次取用缓存的连接字符串
             Common.DALayer.XmlRead.myXml.SetXml("Password", "changed");
             Assert.Equal(s, new Common.DALayer.BaseConfig().GetConfig(true, string.Empty));
+            // 不用 XML 的库名时换成指定的库, 缓存的连接字符串不变
+            Assert.Equal("Provider=sqloledb;Data Source=srv;Initial Catalog=other;User Id=sa;Password=changed",
+                new Common.DALayer.BaseConfig().GetConfig(false, "other"));
+            Assert.Equal(s, new Common.DALayer.BaseConfig().GetConfig(true, string.Empty));
         }
     }
 }
