@@ -9,6 +9,8 @@ namespace WinAutoCode {
     /// Skins must be registered and enabled before any form is created.
     /// </summary>
     internal static class Program {
+        private static System.Threading.Timer ourMemoryTimer;
+
         [STAThread]
         private static void Main() {
             DevExpress.UserSkins.OfficeSkins.Register();
@@ -16,17 +18,18 @@ namespace WinAutoCode {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             BaseConfig.UseBUSequence = BaseConfig.SequenceType.HashSequenceWithTime;
-            // Fires immediately, then every 120000 ms (two minutes). The timer is not stored
-            // anywhere, so it runs only while nothing collects it.
-            new System.Threading.Timer(new TimerCallback(Program.ReduceMemory), null, 0, 0x1d4c0);
+            // Fires immediately, then every 120000 ms (two minutes). The timer is kept in a static
+            // field so that it is not collected while the program runs.
+            ourMemoryTimer = new System.Threading.Timer(new TimerCallback(Program.ReduceMemory), null, 0, 0x1d4c0);
             Application.Run(new frmMain());
         }
         
         private static void ReduceMemory(object obj) {
-            Process currentProcess = Process.GetCurrentProcess();
-            // Assigning the working-set limit back to itself makes Windows trim the process
-            // working set; pages move out of RAM without changing the limit.
-            currentProcess.MaxWorkingSet = currentProcess.MaxWorkingSet;
+            using (Process currentProcess = Process.GetCurrentProcess()) {
+                // Assigning the working-set limit back to itself makes Windows trim the process
+                // working set; pages move out of RAM without changing the limit.
+                currentProcess.MaxWorkingSet = currentProcess.MaxWorkingSet;
+            }
         }
     }
 }

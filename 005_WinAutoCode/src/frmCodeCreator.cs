@@ -142,9 +142,16 @@ namespace WinAutoCode
             this.getSearchType();
             BaseDBCon aBaseDBCon = new BaseDBCon(BUDBCenter.getConnectString(Glob.getDBEntity()));
             aBaseDBCon.Open();
-            DataSet myDs = BUDBCenter.GetColumns(aBaseDBCon, Glob.getDBEntity(), TableId);
-            // The connection is only needed to fill the DataSet, so it is closed before binding.
-            aBaseDBCon.Close();
+            DataSet myDs;
+            try
+            {
+                myDs = BUDBCenter.GetColumns(aBaseDBCon, Glob.getDBEntity(), TableId);
+            }
+            finally
+            {
+                // The connection is only needed to fill the DataSet, so it is closed before binding.
+                aBaseDBCon.Close();
+            }
             // The grid's DataSource is this DataTable. The Create methods cast it back, so it must
             // stay a DataTable.
             gridControl1.DataSource = AddDefault(myDs).Tables[0];
@@ -404,9 +411,9 @@ namespace WinAutoCode
                 // Index 1 is the Schema tab; index 0 is the settings grid.
                 xtraTabControl1.SelectedTabPageIndex = 1;
             }
-            catch
+            catch (Exception aException)
             {
-
+                MessageBox.Show(aException.Message + "\r\n Source:" + aException.Source + "\r\n StackTrace:" + aException.StackTrace);
             }
         }
     }

@@ -300,24 +300,30 @@ namespace WinAutoCode
         private void frmMain_Load(object sender, EventArgs e)
         {
             DevExpress.Utils.WaitDialogForm f = new DevExpress.Utils.WaitDialogForm("", "代码生成器正在加载请稍后....");
-            ribbonControl1.ForceInitialize();
-            string SvrURL = MinoDex.SubstrateLayer.DALayer.XmlRead.myXml.GetXml("BaseURL");
-            // A start page is opened only when a BaseURL value is configured.
-            if (SvrURL.Length>0)
+            try
             {
-                WebExplorer we = new WebExplorer(SvrURL);
-                we.MdiParent = this;
-                we.Show();
-            }
+                ribbonControl1.ForceInitialize();
+                string SvrURL = MinoDex.SubstrateLayer.DALayer.XmlRead.myXml.GetXml("BaseURL");
+                // A start page is opened only when a BaseURL value is configured.
+                if (SvrURL.Length>0)
+                {
+                    WebExplorer we = new WebExplorer(SvrURL);
+                    we.MdiParent = this;
+                    we.Show();
+                }
 
 
-            LoadSolution();
+                LoadSolution();
            
-            InitSkinGallery();
-            string Skin = MinoDex.SubstrateLayer.DALayer.XmlRead.myXml.GetXml("Skin");
-            if (Skin.Length > 0)
-                DevExpress.LookAndFeel.UserLookAndFeel.Default.SetSkinStyle(Skin);
-            f.Close();
+                InitSkinGallery();
+                string Skin = MinoDex.SubstrateLayer.DALayer.XmlRead.myXml.GetXml("Skin");
+                if (Skin.Length > 0)
+                    DevExpress.LookAndFeel.UserLookAndFeel.Default.SetSkinStyle(Skin);
+            }
+            finally
+            {
+                f.Close();
+            }
             Activate();
         }
 
@@ -414,13 +420,16 @@ namespace WinAutoCode
                         string TempFile = AppDomain.CurrentDomain.BaseDirectory + "Schema.html";
                         BaseDBCon myBaseDBCon = new BaseDBCon(BUDBCenter.getConnectString(Glob.getDBEntity()));
                         myBaseDBCon.Open();
-                        DataSet Schema = BUDBCenter.GetColumns(myBaseDBCon, Glob.getDBEntity(), myTag.ID);
-
- 
-                        WinAutoCode.BULayer.FileMethond.SaveFile(SchemaHtml.CreateHtml(Schema,
-                            myTag.Text,Glob.getDBEntity() ,Glob.Solution,myTag .Remark ), TempFile);
-
-                        myBaseDBCon.Close();
+                        try
+                        {
+                            DataSet Schema = BUDBCenter.GetColumns(myBaseDBCon, Glob.getDBEntity(), myTag.ID);
+                            WinAutoCode.BULayer.FileMethond.SaveFile(SchemaHtml.CreateHtml(Schema,
+                                myTag.Text,Glob.getDBEntity() ,Glob.Solution,myTag .Remark ), TempFile);
+                        }
+                        finally
+                        {
+                            myBaseDBCon.Close();
+                        }
                         
                         // At most one structure window is kept, found by its caption. Navigation
                         // goes through the SchemaExplorer field, which holds the window created
@@ -955,7 +964,7 @@ namespace WinAutoCode
 
 
                 TreeNodeTag myTag = (TreeNodeTag)treeList1.Nodes[0].Nodes[j].Tag;//查项级结点
-                if (myTag.Tag.ToUpper() == "TABLE" || myTag.Tag.ToUpper() == "VIEW " || myTag.Tag.ToUpper() == "StoredProcedure".ToUpper())
+                if (myTag.Tag.ToUpper() == "TABLE" || myTag.Tag.ToUpper() == "VIEW" || myTag.Tag.ToUpper() == "StoredProcedure".ToUpper())
                 {
 
                     if (Serach(myTag, SearchKeys))

@@ -218,6 +218,24 @@ namespace Generator.Tests
         }
 
         [Fact]
+        public void Create_ShowsAnErrorWhenSettingsCannotBeSaved()
+        {
+            frmCodeCreator aForm = OpenTable("Gen8Error");
+            // 设置文件夹的位置上是一个文件, 保存设置失败
+            string aBlock = AppDomain.CurrentDomain.BaseDirectory + "Setting";
+            File.WriteAllText(aBlock, "");
+            try
+            {
+                Assert.Single(Ui.Dismiss(() => Ui.Get<Button>(aForm, "btnCreate").PerformClick()));
+                Assert.False(File.Exists(mySaveDir + "BULayer/Goods/GoodsSchema.cs"));
+            }
+            finally
+            {
+                File.Delete(aBlock);
+            }
+        }
+
+        [Fact]
         public void Reopen_RestoresSavedSettings()
         {
             frmCodeCreator aForm = Generate("Gen8Reopen");
