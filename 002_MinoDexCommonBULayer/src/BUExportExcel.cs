@@ -323,14 +323,24 @@ namespace MinoDex.Common.BULayer
 
             // The workbook is closed and Excel quits before the COM references are released. The
             // references are released so the Excel process can exit; only COM objects have any.
-            excelBook.Close(Missing.Value, Missing.Value, Missing.Value);
+            // The workbook or worksheet is null when Open or getSheet failed.
+            if (excelBook != null)
+            {
+                excelBook.Close(Missing.Value, Missing.Value, Missing.Value);
+            }
             excelApp.Workbooks.Close();
             excelApp.Quit();
 
             if (System.Runtime.InteropServices.Marshal.IsComObject(excelApp))
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(myWorksheet);
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(excelBook);
+                if (myWorksheet != null)
+                {
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(myWorksheet);
+                }
+                if (excelBook != null)
+                {
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(excelBook);
+                }
                 System.Runtime.InteropServices.Marshal.ReleaseComObject(excelApp);
             }
 

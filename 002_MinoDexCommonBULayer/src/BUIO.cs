@@ -49,9 +49,8 @@ namespace MinoDex.Common.BULayer
         {
             string FileName = Path.GetFileName(OldFile);
             string NewPath = NewDir + "\\" + FileName;
-            // This checks only for a directory at the target path. If a file of that name exists,
-            // CopyTo without overwrite throws IOException.
-            if (Directory.Exists(NewPath))
+            // Returns false when a file or directory of that name is already at the target path.
+            if (File.Exists(NewPath) || Directory.Exists(NewPath))
             {
                 return false;
             }
@@ -79,9 +78,8 @@ namespace MinoDex.Common.BULayer
         {
             string FileName = Path.GetFileName(OldFile);
             string NewPath = NewDir + "\\" + FileName;
-            // If a file already exists at the target path, MoveTo throws IOException instead of
-            // returning false.
-            if (Directory.Exists(NewPath))
+            // Returns false when a file or directory of that name is already at the target path.
+            if (File.Exists(NewPath) || Directory.Exists(NewPath))
             {
                 return false;
             }
@@ -140,8 +138,8 @@ namespace MinoDex.Common.BULayer
         /// <param name="aimPath">现目录</param>
         public static void CopyDir(string srcPath, string aimPath)
         {
-            // Any exception ends the copy without notice. Files copied before the failure stay in
-            // place. An empty aimPath ends here too, through the index check.
+            // Any exception ends the copy and reaches the caller. Files copied before the failure
+            // stay in place. An empty aimPath ends here too, through the index check.
             try
             {
                 // The trailing separator lets child names be appended directly.
@@ -162,6 +160,7 @@ namespace MinoDex.Common.BULayer
             }
             catch (Exception)
             {
+                throw;
             }
          }
 
@@ -171,8 +170,8 @@ namespace MinoDex.Common.BULayer
         ///   <param   name="aimPath">为目录 </param> 
         public static void DeleteDir(string aimPath)
         {
-            // Any exception stops the deletion without notice. Entries removed before the failure
-            // stay removed.
+            // Any exception stops the deletion and reaches the caller. Entries removed before the
+            // failure stay removed.
             try
             {
                 if (aimPath[aimPath.Length - 1] != Path.DirectorySeparatorChar) aimPath += Path.DirectorySeparatorChar;
@@ -197,6 +196,7 @@ namespace MinoDex.Common.BULayer
             }
             catch (Exception)
             {
+                throw;
             }
         }
     }

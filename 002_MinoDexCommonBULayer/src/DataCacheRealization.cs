@@ -52,9 +52,11 @@ namespace MinoDex.Common.BULayer
                 catch (DatabaseNotEnabledForNotificationException)     //当数据库未启用通知功能时
                 {
                     // Notifications are enabled through BaseConfig.ConnectionString whatever
-                    // DataBaseName is given, then the dependency is built once more. If that
-                    // second attempt fails, the exception reaches the caller.
+                    // DataBaseName is given, for the database and then for this table (a newly
+                    // enabled database has no table enabled), then the dependency is built once
+                    // more. If that second attempt fails, the exception reaches the caller.
                     SqlCacheDependencyAdmin.EnableNotifications(BaseConfig.ConnectionString);
+                    SqlCacheDependencyAdmin.EnableTableForNotifications(BaseConfig.ConnectionString, tableName);
                     sqlCacheDependency = new SqlCacheDependency(DataBaseName, tableName);
                 }
                 catch (TableNotEnabledForNotificationException)//当表未启用通知功能时  

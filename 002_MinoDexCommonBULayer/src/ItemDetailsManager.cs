@@ -231,8 +231,9 @@ namespace MinoDex.Common.BULayer
                 if (result > 0)
                     returnValue = true;
             }
-            catch (Exception)
+            catch (Exception MyException)
             {
+                throw MyException;
             }
             finally
             {

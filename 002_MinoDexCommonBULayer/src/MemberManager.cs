@@ -25,7 +25,7 @@ namespace MinoDex.Common.BULayer
         {
             // Enabled 0 and 1 map to the two display labels and any other value gives NULL. The
             // WHERE clause keeps only Enabled = 1, so every row gets the label for 1.
-            string vSQL = " SELECT * ,CASE Member.Enabled WHEN 0 THEN '是' WHEN 1 THEN '否' END AS IsEnabled";
+            string vSQL = " SELECT * ,CASE Member.Enabled WHEN 0 THEN '否' WHEN 1 THEN '是' END AS IsEnabled";
             // Style 120 cut to varchar(10) gives yyyy-mm-dd, so 1990-05-17 13:00 becomes
             // '1990-05-17'. A NULL birthday becomes an empty string.
             vSQL = vSQL + " ,isnull(CONVERT(varchar(10), Birthday, 120),'') as BirthdayName";

@@ -124,7 +124,7 @@ namespace MinoDex.Common.BULayer
 		{
             string sqlQuery = @" SELECT * FROM " + ModuleSchema.TABLENAME + @" WHERE (1 = 1) ";
 
-            sqlQuery += " AND " + ModuleSchema.ID + @" = @ID  OR " + ModuleSchema.ParentID + @" = @ParentID  OR " + ModuleSchema.ParentID + @" in (SELECT ID FROM  " + ModuleSchema.TABLENAME + @" WHERE  " + ModuleSchema.ParentID + @" = @ParentID ) and " + ModuleSchema.Enabled + "= 1 ";
+            sqlQuery += " AND (" + ModuleSchema.ID + @" = @ID  OR " + ModuleSchema.ParentID + @" = @ParentID  OR " + ModuleSchema.ParentID + @" in (SELECT ID FROM  " + ModuleSchema.TABLENAME + @" WHERE  " + ModuleSchema.ParentID + @" = @ParentID )) and " + ModuleSchema.Enabled + "= 1 ";
 
             sqlQuery += " ORDER BY " + ModuleSchema.SortCode;
 
@@ -260,9 +260,9 @@ namespace MinoDex.Common.BULayer
                 myBaseDBCon.Open();
                 myBaseDBCon.Fill(sqlQuery, myDataSet, ModuleSchema.TABLENAME, paramName, paramValue);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                throw ex;
             }
             finally
             {

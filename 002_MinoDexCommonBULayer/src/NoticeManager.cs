@@ -80,7 +80,7 @@ namespace MinoDex.Common.BULayer
 				strSQL = strSQL + " AND " + Notice.TABLENAME + "." + Notice.StartTime + " >= @StartTime ";
 				myHtb.Add("@StartTime",myQuery.StartTime );
 			}
-			if(myQuery.Effectual != " ")
+			if(myQuery.Effectual.Trim().Length > 0)
 			{
 				if(myQuery.Effectual.Equals("是"))
 				{

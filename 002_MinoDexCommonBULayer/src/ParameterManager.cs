@@ -320,6 +320,7 @@ public class ParameterManager : ParameterData
             catch (Exception ex)
             {
                 myBaseDBCon.RollBackTransaction();
+                throw ex;
             }
             finally
             {

@@ -28,9 +28,9 @@ namespace MinoDex.Common.BULayer
             string strSQL = string.Empty;
             BaseDBCon myBaseDBCon = new BaseDBCon();
             myBaseDBCon.Open();
-            DataSet ds = GetRelation(myBaseDBCon, paramTable, "0");
             try
             {
+                DataSet ds = GetRelation(myBaseDBCon, paramTable, "0");
                 myBaseDBCon.BeginTransaction();
 
                 // With no matching relation rows, nothing runs and 0 is returned.
@@ -48,9 +48,10 @@ namespace MinoDex.Common.BULayer
 
                 myBaseDBCon.CommitTransaction();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 myBaseDBCon.RollBackTransaction();
+                throw ex;
             }
             finally
             {

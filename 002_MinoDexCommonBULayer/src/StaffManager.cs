@@ -111,7 +111,7 @@ namespace MinoDex.Common.BULayer
  END 
  ELSE 
  BEGIN 
- UPDATE {0} SET  LoginCount = 1,PreviousVisit=getdate(),LastVisit=LastVisit  
+ UPDATE {0} SET  LoginCount = 1,PreviousVisit=LastVisit,LastVisit=getdate()  
  where id = '{1}' 
  END", Staff.TABLENAME,paramID == null ? null : paramID.Replace("'","''"));
 			try
@@ -143,6 +143,7 @@ namespace MinoDex.Common.BULayer
 			}
 			catch(Exception ex)
 			{
+				throw ex;
 			}
 			finally
 			{
@@ -214,7 +215,7 @@ namespace MinoDex.Common.BULayer
 				//传参数方式
 				object result = myBaseDBCon.ExecuteScalar(sqlStr,myHashtable);
 
-				if(paramPwd == result.ToString())
+				if(result != null && paramPwd == result.ToString())
 				{
 					return true;
 				}
@@ -266,7 +267,7 @@ namespace MinoDex.Common.BULayer
 		public DataSet Search(StaffQuery myStaffQuery)
 		{
 			//定义一个SQL语句
-			string strSQL = @"SELECT *, T_ItemDetails.FULLNAME AS DepartName ,CASE T_Staff.Enabled WHEN 0 THEN '是' WHEN 1 THEN '否' END AS IsEnabled 
+			string strSQL = @"SELECT *, T_ItemDetails.FULLNAME AS DepartName ,CASE T_Staff.Enabled WHEN 0 THEN '否' WHEN 1 THEN '是' END AS IsEnabled 
                                 ,CASE T_Staff.Sex WHEN '1' THEN '男' WHEN '0' THEN '女' END AS StaffSex                               
                                 FROM T_Staff  
                                    

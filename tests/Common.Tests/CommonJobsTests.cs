@@ -99,6 +99,8 @@ namespace Common.Tests
             aManager.SaveBatch(aBatch);
             Assert.Equal("新Port", aManager.GetContent("Mail", "Port", "System"));
             Assert.Equal("新Smtp", aManager.GetContent("Mail", "Smtp", "System"));
+            aBatch.Columns.Remove("Content");
+            Assert.ThrowsAny<Exception>(() => aManager.SaveBatch(aBatch));
         }
 
         static void AddNotice(string title, int startMinutes, string period)
@@ -128,6 +130,7 @@ namespace Common.Tests
             NoticeQuery aQuery = new NoticeQuery();
             aQuery.NoticeQueryInstance("", "", "", "", "", "", "", " ");
             Assert.Equal(3, aManager.Search(aQuery).Tables[0].Rows.Count);
+            Assert.Equal(3, aManager.Search(new NoticeQuery()).Tables[0].Rows.Count);
             aQuery.NoticeQueryInstance("放假 通", "", "", "", "", "", "", "是");
             aRow = Db.One(aManager.Search(aQuery));
             Assert.Equal("张三", aRow["Promulgator"]);
@@ -227,6 +230,13 @@ namespace Common.Tests
             aCon.Close();
             Assert.Equal(2, aManager.Deleted("T_Roles", "R1"));
             Assert.Equal(1, Convert.ToInt32(Db.Scalar("SELECT COUNT(1) FROM T_StaffRoles")));
+
+            aRelation = new RelationData();
+            aRelation.SourceTable = "T_Staff";
+            aRelation.TargetTable = "T_StaffRole";
+            aRelation.StrSQL = "DELETE FROM T_StaffRole WHERE StaffID = @ID";
+            aRelation.Save(null);
+            Assert.ThrowsAny<Exception>(() => aManager.Deleted("T_Staff", "S1"));
         }
 
         [Fact]

@@ -136,5 +136,18 @@ namespace Common.Tests
             Assert.ThrowsAny<Exception>(() => new BUBaseExportExcel().GetMultiDsExcelFile(new List<DtLocation> { aLocation }, Path.Combine(myDir, "none.xlsx"), aOut, true));
             Assert.False(File.Exists(aOut));
         }
+
+        [Fact]
+        public void GetExcelFile_TemplateNotAWorkbook_ThrowsItsOwnError()
+        {
+            string aTemplate = Path.Combine(myDir, "tpl.xlsx");
+            File.WriteAllText(aTemplate, "不是工作簿");
+            DataSet aSet = new DataSet();
+            aSet.Tables.Add(MakeTable("T", "甲"));
+
+            Exception aError = Record.Exception(() => new BUBaseExportExcel().GetExcelFile(aSet, aTemplate, Path.Combine(myDir, "out.xlsx"), 1, 1, true));
+            Assert.NotNull(aError);
+            Assert.IsNotType<NullReferenceException>(aError);
+        }
     }
 }

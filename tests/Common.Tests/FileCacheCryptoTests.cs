@@ -28,8 +28,10 @@ namespace Common.Tests
             File.WriteAllText(aFile, "内容");
 
             Assert.True(aIO.PasteFile(aFile, Path.Combine(myDir, "a")));
+            Assert.False(aIO.PasteFile(aFile, Path.Combine(myDir, "a")));
             Assert.True(aIO.CutFile(aFile, Path.Combine(myDir, "b")));
             Assert.False(aIO.PasteFile(Path.Combine(myDir, "b", "f.txt"), Path.Combine(myDir, "none")));
+            Assert.False(aIO.CutFile(Path.Combine(myDir, "a", "f.txt"), Path.Combine(myDir, "b")));
             Assert.False(File.Exists(aFile));
             Assert.Equal("内容", File.ReadAllText(Path.Combine(myDir, "a", "f.txt")));
             Assert.True(aIO.DeleteFile(Path.Combine(myDir, "a", "f.txt")));
@@ -38,6 +40,7 @@ namespace Common.Tests
             BUIO.RenameDir(Path.Combine(myDir, "b"), Path.Combine(myDir, "c"));
             BUIO.CopyDir(myDir + "/c", myDir + "/a/d");
             Assert.Equal("内容", File.ReadAllText(Path.Combine(myDir, "a", "d", "f.txt")));
+            Assert.ThrowsAny<Exception>(() => BUIO.CopyDir(Path.Combine(myDir, "none"), Path.Combine(myDir, "e")));
             BUIO.DeleteDir(myDir + "/a");
             Assert.False(Directory.Exists(Path.Combine(myDir, "a")));
             Assert.True(File.Exists(Path.Combine(myDir, "c", "f.txt")));

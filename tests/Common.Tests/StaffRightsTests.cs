@@ -112,6 +112,7 @@ namespace Common.Tests
             DataRow aRow = Db.One(aManager.Search(new StaffQuery("", "张三", "", "D1", "1", "")));
             Assert.Equal("财务部", aRow["DepartName"]);
             Assert.Equal("女", aRow["StaffSex"]);
+            Assert.Equal("是", aRow["IsEnabled"]);
             Assert.Single(aManager.Search(new StaffQuery("ls", "", "", "-1", "-1", "")).Tables[0].Rows);
             Assert.Empty(aManager.Search(new StaffQuery("", "", "", "-1", "0", "")).Tables[0].Rows);
         }
@@ -210,6 +211,7 @@ namespace Common.Tests
             AddModule("001002", "导出", aRoot, 0);
             AddModule("001001001", "密码", aMenu, 1);
             AddModule("002", "停用", "", 1, 0);
+            AddModule("001003", "停用功能", aRoot, 0, 0);
             ModuleManager aManager = new ModuleManager();
 
             Assert.Equal(aRoot, Db.One(aManager.GetMenuRootList())["ID"]);
@@ -225,6 +227,8 @@ namespace Common.Tests
             Assert.Equal(4, aManager.getAllSubFunByFunCode("001").Tables[0].Rows.Count);
             Assert.Equal("系统 > 用户 > 密码", aManager.getMapSite("001001001", " > "));
             Assert.Equal("错误的PageCode,请检查!", aManager.getMapSite("0010", " > "));
+            Db.Exec("DROP TABLE T_Module");
+            Assert.ThrowsAny<Exception>(() => aManager.getAllSubFunByFunCode("001"));
         }
 
         [Fact]
@@ -242,6 +246,7 @@ namespace Common.Tests
             Assert.Equal("金卡", aRow["MemberLeverName"]);
             Assert.Equal("1990-05-17", aRow["BirthdayName"]);
             Assert.Equal("2020-05-06", aRow["CreateDateName"]);
+            Assert.Equal("是", aRow["IsEnabled"]);
             Assert.Equal(2, aManager.Search(new MemberQuery("A0", "", "-1", "O1", "", "", "", "", "")).Tables[0].Rows.Count);
         }
 
