@@ -228,6 +228,11 @@ namespace MinoDex.SubstrateLayer.BULayer
         /// <returns></returns>
         public int SetPropertyByArray(BaseDBCon myBaseDBCon, string paramTableName, string paramFiledName, object paramValue, string paramFieldID, ArrayList paramIDs)
         {
+            //ID列表为空时没有要更新的记录
+            if (paramIDs.Count == 0)
+            {
+                return 0;
+            }
             Hashtable myhashtable = new Hashtable();
             //拼串
             string myIDString = string.Empty;
@@ -700,6 +705,7 @@ namespace MinoDex.SubstrateLayer.BULayer
             string tt2 = "";
             if (str[3] == '0' || str[4] == '0') tt1 = "零";
             if (str[7] == '0' || str[8] == '0') tt2 = "零";
+            if (strLevelYi != "0000" && strLevelWan == "0000") tt2 = "";//万级全为零时, 亿与元之间只补一个零
             string ret = strLevel1 + tt1 + strLevel2 + tt2 + strLevel3;
             for (int i = 0; i < ret.Length; i++)
             {

@@ -26,7 +26,8 @@ namespace MinoDex.SubstrateLayer.BULayer
         public void BeginInsert(string paramTableName)
         {
             myParam.Clear();
-            strQuery = " insert into " + paramTableName + strQuery;
+            strWhere = Names = Values = string.Empty;
+            strQuery = " insert into " + paramTableName;
         }
 
         public int EndInsert(BaseDBCon myBaseDBCon)
@@ -63,7 +64,8 @@ namespace MinoDex.SubstrateLayer.BULayer
         public void BeginUpdate(string paramTableName)
         {
             myParam.Clear();
-            strQuery = " update " + paramTableName + strQuery;
+            strWhere = Names = Values = string.Empty;
+            strQuery = " update " + paramTableName;
         }
 
         public int EndUpdate(BaseDBCon myBaseDBCon)
@@ -108,7 +110,8 @@ namespace MinoDex.SubstrateLayer.BULayer
         public void BeginDelete(string paramTableName)
         {
             myParam.Clear();
-            strQuery = " DELETE " + paramTableName + strQuery;
+            strWhere = Names = Values = string.Empty;
+            strQuery = " DELETE " + paramTableName;
         }
         /// <summary>
         /// 执行DELETE语句

@@ -119,8 +119,10 @@ namespace MinoDex.SubstrateLayer.BULayer
             myBUSQLBuilder.BeginInsert(TableName);
 
             // The new row's ID is itself drawn from the counter named after the table. That call
-            // runs on the same connection, so it is not committed or closed here.
-            myBUSQLBuilder.SetValue(Field_ID, NewSequence(myBaseDBCon, TableName));
+            // runs on the same connection, so it is not committed or closed here. The table's own
+            // counter row, when it is missing, takes its ID from its own values (e.g. "Seq_10000000"),
+            // because drawing it from itself would call Add again without end.
+            myBUSQLBuilder.SetValue(Field_ID, myBUSequence.FullName == TableName ? myBUSequence.Prefix + myBUSequence.Separator + myBUSequence.Sequence.ToString() : NewSequence(myBaseDBCon, TableName));
             myBUSQLBuilder.SetValue(Field_FullName, myBUSequence.FullName);
             myBUSQLBuilder.SetValue(Field_Prefix, myBUSequence.Prefix);
             myBUSQLBuilder.SetValue(Field_Separator, myBUSequence.Separator);
@@ -223,8 +225,7 @@ namespace MinoDex.SubstrateLayer.BULayer
             }
             catch (Exception)
             {
-
-
+                throw;
             }
             finally
             {
@@ -263,8 +264,7 @@ namespace MinoDex.SubstrateLayer.BULayer
             }
             catch (Exception)
             {
-
-
+                throw;
             }
             finally
             {

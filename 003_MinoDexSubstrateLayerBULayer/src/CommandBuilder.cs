@@ -291,11 +291,13 @@ namespace MinoDex.SubstrateLayer.BULayer
                     bus.GetDBNow(myInsertDateField.ColumnName);
                 }
                 bus.EndInsert(myBaseDBCon);
-                // IDENT_CURRENT is read after EndInsert on the same connection. It reports the
-                // table's last identity value, not necessarily the one from this insert.
+                // @@IDENTITY is read after EndInsert on the same connection. It reports the last
+                // identity value this session inserted, so another session's insert into the table
+                // does not change it (SCOPE_IDENTITY would be NULL here: the parameterized insert
+                // ran in a scope of its own).
                 if (BaseConfig.UseBUSequence == BaseConfig.SequenceType.DB)
                 {
-                    string sqlId = "SELECT IDENT_CURRENT(N'" + myMapset.TableName + "') AS 'ID'";
+                    string sqlId = "SELECT @@IDENTITY AS 'ID'";
                     // Any failure here is swallowed, and the method then returns an empty id.
                     try
                     {
@@ -918,14 +920,14 @@ namespace MinoDex.SubstrateLayer.BULayer
         /// </summary>
         private void getMapSet()
         {
-            // The cache is static and keyed by the type's short Name, so types with the same Name
-            // in different namespaces share one entry. Check and add on the Hashtable happen
-            // without a lock.
+            // The cache is a static of CommandBuilder<T>, so each entity type T has its own and
+            // holds only T's entry, keyed by its short Name. The check runs without a lock; the
+            // write is locked and overwrites an entry another thread added meanwhile.
             string sObj = typeof(T).Name;
             if (!myMapSetList.Contains(sObj))
             {
                 myMapset = MetaDataFactory.GetMapSet(typeof(T));
-                myMapSetList.Add(sObj, myMapset);
+                lock (myMapSetList) { myMapSetList[sObj] = myMapset; }
             }
             else
             {

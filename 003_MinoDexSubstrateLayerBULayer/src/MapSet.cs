@@ -105,6 +105,7 @@ namespace MinoDex.SubstrateLayer.BULayer
         /// <returns>列的集合</returns>
         public string GetColumnsWithTables()
         {
+            lock (this)
             if (this._columnsWithTables == null)
             {
                 this._columnsWithTables = "";
@@ -392,6 +393,7 @@ namespace MinoDex.SubstrateLayer.BULayer
         {
             get
             {
+                lock (this)
                 if (this._columns == null)
                 {
                     this._columns = "";

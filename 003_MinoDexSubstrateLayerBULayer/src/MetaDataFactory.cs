@@ -30,7 +30,7 @@ namespace MinoDex.SubstrateLayer.BULayer
                 set = new MapSet(t);
                 try
                 {
-                    _mapSetList.Add(t.FullName, set);
+                    lock (_mapSetList) { _mapSetList.Add(t.FullName, set); }
                 }
                 catch { }
                 return set;

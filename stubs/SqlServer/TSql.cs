@@ -306,7 +306,8 @@ namespace SqlServerStandIn
                 if (x.Kind == TK.Num) { sb.Append(' ').Append(x.Text); i++; continue; }
                 if (x.Kind == TK.Var)
                 {
-                    // 没有 @@ 全局变量: 未声明的变量由 SqlSession.Command 报 137 错
+                    // @@ 全局变量只有 @@IDENTITY (本会话最后插入的标识值); 未声明的变量由 SqlSession.Command 报 137 错
+                    if (x.Text.Equals("@@IDENTITY", StringComparison.OrdinalIgnoreCase)) { sb.Append(" last_insert_rowid()"); i++; continue; }
                     Vars.Add(x.Text); sb.Append(' ').Append(x.Text);
                     i++; continue;
                 }

@@ -131,6 +131,7 @@ namespace Core.Tests
             Assert.Equal("aB", BUCommon.GetChineseSpell("aB"));
             Assert.Equal("零元整", BUCommon.ToUpper(0m));
             Assert.Equal("壹佰贰拾叁元肆角伍分", BUCommon.ToUpper(123.45m));
+            Assert.Equal("壹亿零壹元整", BUCommon.ToUpper(100000001m));
             Assert.Equal("星期日", new BUCommon().EntoCnWeekday((int)DayOfWeek.Sunday));
             Assert.Equal("星期三", new BUCommon().EntoCnWeekday(3));
         }

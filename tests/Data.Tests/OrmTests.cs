@@ -30,6 +30,15 @@ namespace Data.Tests
             Assert.Equal(1, new BUSequence().Delete(con, id));
             con.Close();
             Assert.Equal(0, Db.Scalar("SELECT COUNT(*) FROM T_Sequence WHERE FullName = '" + key + "'"));
+            // 库里还没有 T_Sequence 自身的计数器行时, 第一个计数器同时建出这一行
+            string db = "Seq" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            TestServer.Execute(db, @"CREATE TABLE T_Sequence (ID nvarchar(50) NOT NULL PRIMARY KEY, FullName nvarchar(100), Prefix nvarchar(50),
+                Separator nvarchar(10), Sequence int NOT NULL, Degression int NOT NULL, Step int NOT NULL, Description nvarchar(200))");
+            con = BaseDBCon.Instance(new BaseDBCon(TestServer.ConnectionString(db)));
+            Assert.Equal("Seq_10000001", BUSequence.NewSequence(con, key));
+            con.CommitTransaction();
+            con.Close();
+            Assert.Equal("Seq_10000001", TestServer.Scalar(db, "SELECT ID FROM T_Sequence WHERE FullName = '" + key + "'"));
         }
 
         [Fact]
@@ -81,6 +90,9 @@ namespace Data.Tests
             sb.SetValue("ID", id);
             sb.SetValue("Name", "builder");
             sb.GetDBNow("CreateDate");
+            Assert.Equal(1, sb.EndInsert(con));
+            sb.BeginInsert("T_Item");
+            sb.SetValue("ID", id + "b");
             Assert.Equal(1, sb.EndInsert(con));
             sb = new BUSQLBuilder();
             sb.BeginUpdate("T_Item");
