@@ -17,8 +17,8 @@ namespace WinAutoCode.BULayer
 		public DataSet Search(CodeQuery QueryData)
 		{
 			// The WHERE 1 = 1 lets extra conditions each start with AND; Search adds none, so
-			// every row of the table is returned and QueryData is not read.
-			string strSQL = "SELECT * FROM " + Schema.Code.TABLENAME + " WHERE 1 = 1 "  ;
+			// every row of the table is returned, sorted by QueryData's SortField and SortDir.
+			string strSQL = "SELECT * FROM " + Schema.Code.TABLENAME + " WHERE 1 = 1 ORDER BY " + QueryData.SortField + QueryData.SortDir;
 			System.Collections.Hashtable hash = new System.Collections.Hashtable();
 			BaseDBCon objDBCom = new BaseDBCon();
 			DataSet ds = new DataSet();

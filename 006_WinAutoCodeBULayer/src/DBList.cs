@@ -392,19 +392,23 @@ namespace WinAutoCode.BULayer
 
             Microsoft.SqlServer.Management.Smo.Server server = new Microsoft.SqlServer.Management.Smo.Server(conn);
             conn.Connect();
+            try
+            {
+                Microsoft.SqlServer.Management.Smo.Database db = server.Databases[myDBEntity.DataBase];
 
-            Microsoft.SqlServer.Management.Smo.Database db = server.Databases[myDBEntity.DataBase];
-
-            Microsoft.SqlServer.Management.Smo.StoredProcedure sp = db.StoredProcedures[Name];
-            // The full script is the header (the CREATE statement up to the body) followed by the
-            // body text.
-            string Context = sp.TextHeader;
-            Context = Context + sp.TextBody;
-
-            // Disconnect is not in a finally block, so any exception above leaves the connection
-            // open.
-            conn.Disconnect();
-            return Context;
+                Microsoft.SqlServer.Management.Smo.StoredProcedure sp = db.StoredProcedures[Name];
+                // The full script is the header (the CREATE statement up to the body) followed by the
+                // body text.
+                string Context = sp.TextHeader;
+                Context = Context + sp.TextBody;
+                return Context;
+            }
+            finally
+            {
+                // Disconnect is in a finally block, so an exception above does not leave the
+                // connection open.
+                conn.Disconnect();
+            }
         }
 
         public static string getFunction(string Name, string Ower, DBEntity myDBEntity)
@@ -423,12 +427,16 @@ namespace WinAutoCode.BULayer
             BaseDBCon db = new BaseDBCon(BUDBCenter.getConnectString(myDBEntity));
             db.Open();
             DataSet ds = new DataSet();
-
-            // ExecuteScalar returns null when no row matches, and ToString then throws.
-            String cmdText = db.ExecuteScalar(sql).ToString();
-
-            db.Close();
-            return cmdText;
+            try
+            {
+                // ExecuteScalar returns null when no row matches, and ToString then throws.
+                String cmdText = db.ExecuteScalar(sql).ToString();
+                return cmdText;
+            }
+            finally
+            {
+                db.Close();
+            }
         }
 
         public static string getView(string Name, DBEntity myDBEntity, SolutionManager mySolution)
@@ -437,15 +445,19 @@ namespace WinAutoCode.BULayer
                 new ServerConnection(myDBEntity.Workstation, myDBEntity.UserName, myDBEntity.Password);
             Microsoft.SqlServer.Management.Smo.Server server = new Microsoft.SqlServer.Management.Smo.Server(conn);
             conn.Connect();
+            try
+            {
+                Microsoft.SqlServer.Management.Smo.Database db = server.Databases[myDBEntity.DataBase];
 
-            Microsoft.SqlServer.Management.Smo.Database db = server.Databases[myDBEntity.DataBase];
-
-            Microsoft.SqlServer.Management.Smo.View sp = db.Views[Name];
-            string Context = sp.TextHeader;
-            Context = Context + sp.TextBody;
-
-            conn.Disconnect();
-            return Context;
+                Microsoft.SqlServer.Management.Smo.View sp = db.Views[Name];
+                string Context = sp.TextHeader;
+                Context = Context + sp.TextBody;
+                return Context;
+            }
+            finally
+            {
+                conn.Disconnect();
+            }
         }
 
         public static void Del(string Name, DBEntity myDBEntity, SolutionManager mySolution, string Type)
@@ -454,29 +466,34 @@ namespace WinAutoCode.BULayer
                 new ServerConnection(myDBEntity.Workstation, myDBEntity.UserName, myDBEntity.Password);
             Microsoft.SqlServer.Management.Smo.Server server = new Microsoft.SqlServer.Management.Smo.Server(conn);
             conn.Connect();
+            try
+            {
+                Microsoft.SqlServer.Management.Smo.Database db = server.Databases[myDBEntity.DataBase];
 
-            Microsoft.SqlServer.Management.Smo.Database db = server.Databases[myDBEntity.DataBase];
-
-            // The type is compared without regard to case. An unmatched type drops nothing and
-            // only disconnects.
-            if (Type.ToUpper() == "VIEW")
-            {
-                Microsoft.SqlServer.Management.Smo.View sp = db.Views[Name];
-                // Drop removes the object from the server at once. There is no confirmation at
-                // this level.
-                sp.Drop();
+                // The type is compared without regard to case. An unmatched type drops nothing and
+                // only disconnects.
+                if (Type.ToUpper() == "VIEW")
+                {
+                    Microsoft.SqlServer.Management.Smo.View sp = db.Views[Name];
+                    // Drop removes the object from the server at once. There is no confirmation at
+                    // this level.
+                    sp.Drop();
+                }
+                else if (Type.ToUpper() == "StoredProcedure".ToUpper())
+                {
+                    Microsoft.SqlServer.Management.Smo.StoredProcedure sp = db.StoredProcedures[Name];
+                    sp.Drop();
+                }
+                else if (Type.ToUpper() == "Table".ToUpper())
+                {
+                    Microsoft.SqlServer.Management.Smo.Table tb = db.Tables[Name];
+                    tb.Drop();
+                }
             }
-            else if (Type.ToUpper() == "StoredProcedure".ToUpper())
+            finally
             {
-                Microsoft.SqlServer.Management.Smo.StoredProcedure sp = db.StoredProcedures[Name];
-                sp.Drop();
+                conn.Disconnect();
             }
-            else if (Type.ToUpper() == "Table".ToUpper())
-            {
-                Microsoft.SqlServer.Management.Smo.Table tb = db.Tables[Name];
-                tb.Drop();
-            }
-            conn.Disconnect();
         }
     }
 }

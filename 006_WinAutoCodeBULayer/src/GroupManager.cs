@@ -17,7 +17,7 @@ namespace WinAutoCode.BULayer
         public DataSet Search(GroupQuery QueryData)
         {
             //定义查询语句
-            string sql = "SELECT * FROM " + WinAutoCode.BULayer.Schema.Group.TABLENAME + " WHERE 1 = 1 ";
+            string sql = "SELECT * FROM " + WinAutoCode.BULayer.Schema.Group.TABLENAME + " WHERE 1 = 1 ORDER BY " + QueryData.SortField + QueryData.SortDir;
             //定义Hashtable查询参数
             Hashtable ht = new Hashtable();
             //对象初始化，定义了SQL和参数
@@ -59,9 +59,9 @@ namespace WinAutoCode.BULayer
                 for (int i = 0; i < drs.Length; i++)
                 {
                     Node = myTree.AppendNode(new object[] { drs[i]["FullName"].ToString() }, null);
-                    // The icon is picked by passing FullName to getImageIndex, so only a root
-                    // named exactly like a known category gets a special icon.
-                    Node.SelectImageIndex = this.getImageIndex(drs[i]["FullName"].ToString());
+                    // The icon is picked by passing Category to getImageIndex, so a root of a known
+                    // category keeps its icon whatever its name.
+                    Node.SelectImageIndex = this.getImageIndex(drs[i][WinAutoCode.BULayer.Schema.Group.Category].ToString());
                     Node.ImageIndex = Node.SelectImageIndex;
                     // The Category slot of the tag takes the Category column, and GroupId repeats
                     // the row ID. Type is always "Group", so the loop below expands every root.

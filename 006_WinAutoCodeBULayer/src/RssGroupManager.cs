@@ -17,7 +17,7 @@ namespace WinAutoCode.BULayer
 		public DataSet Search(BaseDBCon myBaseDBCon, RssGroupQuery QueryData)
 		{
 			//定义查询语句
-			string sql = "SELECT "+WinAutoCode.BULayer.Schema.RssGroup.ID_FULL+","+WinAutoCode.BULayer.Schema.RssGroup.FullName_FULL+","+WinAutoCode.BULayer.Schema.RssGroup.URL_FULL+","+WinAutoCode.BULayer.Schema.RssGroup.ParentID_FULL+" FROM "+WinAutoCode.BULayer.Schema.RssGroup.TABLENAME+" WHERE 1 = 1 ";
+			string sql = "SELECT "+WinAutoCode.BULayer.Schema.RssGroup.ID_FULL+","+WinAutoCode.BULayer.Schema.RssGroup.FullName_FULL+","+WinAutoCode.BULayer.Schema.RssGroup.URL_FULL+","+WinAutoCode.BULayer.Schema.RssGroup.ParentID_FULL+" FROM "+WinAutoCode.BULayer.Schema.RssGroup.TABLENAME+" WHERE 1 = 1 ORDER BY "+QueryData.SortField+QueryData.SortDir;
 			//判断DBCON是否为空。
 			bool IsNoTransaction = (myBaseDBCon == null);
 			//定义Hashtable查询参数
@@ -209,9 +209,9 @@ namespace WinAutoCode.BULayer
                     rssType.Type = drs[i]["type"].ToString().ToUpper() == "RSS" ? "RSS" : "GROUP";
                     rssType.URL = drs[i]["xmlUrl"] == System.DBNull.Value ? "" : drs[i]["xmlUrl"].ToString();
                     rssType.Add(myBaseDBCon);
-                    // The new ID is read back by FullName, so two groups with the same title can
-                    // return the wrong ID and place children under the wrong parent.
-                    string ParentDBId = rssType.GetProperty(myBaseDBCon, "ID", "FullName", rssType.FullName);
+                    // The new ID is read back as the largest ID with this FullName, so a group whose
+                    // title already exists still gets its own new ID and its children go under it.
+                    string ParentDBId = rssType.GetProperty(myBaseDBCon, "MAX(ID)", "FullName", rssType.FullName);
                     ImportSub(myDs.Tables["outline"], drs[i]["outline_Id"].ToString(), ParentDBId, myBaseDBCon);
                 }
                 // All inserts share one transaction: any failure rolls back the whole import, and
@@ -245,7 +245,7 @@ namespace WinAutoCode.BULayer
                 rssType.URL = drs[i]["xmlUrl"] == System.DBNull.Value ? "" : drs[i]["xmlUrl"].ToString();
 
                 rssType.Add(myBaseDBCon);
-                string DrivenParentId = rssType.GetProperty(myBaseDBCon, "ID", "FullName", rssType.FullName);
+                string DrivenParentId = rssType.GetProperty(myBaseDBCon, "MAX(ID)", "FullName", rssType.FullName);
                 // Only non-RSS outlines are searched for children; an RSS entry is always treated
                 // as a leaf.
                 if (drs[i]["type"].ToString().ToUpper() != "RSS")
@@ -377,6 +377,9 @@ namespace WinAutoCode.BULayer
             }
             else
             {
+                // Read into the schema of getEmptyDs, so Tables[0] and its columns exist even when
+                // the file holds no item, as after a first save whose fetch failed.
+                myDs = getEmptyDs();
                 myDs.ReadXml(AppDomain.CurrentDomain.BaseDirectory + @"Rss\" + ID + ".xml");
             }
             return myDs;

@@ -191,6 +191,14 @@ namespace Store.Tests
                 Assert.StartsWith("无法读取订阅", aTexts.Single());
                 Assert.Equal(2, aItems.Nodes.Count);
                 Assert.Equal("http://127.0.0.1/1", aItems.Nodes[0].Tag);
+
+                // 第一次保存就读不到订阅时存下的缓存, 再列出时没有文章
+                File.Delete(aCache);
+                RssGroupManager.SaveRss(aTag.ID, aUrl);
+                aGroups.FocusedNode = Ui.Node(aGroups.Nodes, "技术");
+                aTexts = Ui.Dismiss(() => aGroups.FocusedNode = Ui.Node(Ui.Node(aGroups.Nodes, "技术").Nodes, "博客"));
+                Assert.StartsWith("无法读取订阅", aTexts.Single());
+                Assert.Empty(aItems.Nodes);
             }
         }
 
@@ -201,7 +209,8 @@ namespace Store.Tests
             string aPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".opml");
             File.WriteAllText(aPath, "<?xml version=\"1.0\" encoding=\"utf-8\"?><opml version=\"1.0\"><head><title>订阅</title></head><body>" +
                 "<outline title=\"新闻\" text=\"新闻\"><outline type=\"rss\" title=\"A\" text=\"A\" xmlUrl=\"http://127.0.0.1/a.xml\" />" +
-                "<outline type=\"rss\" title=\"B\" text=\"B\" xmlUrl=\"http://127.0.0.1/b.xml\" /></outline></body></opml>");
+                "<outline type=\"rss\" title=\"B\" text=\"B\" xmlUrl=\"http://127.0.0.1/b.xml\" />" +
+                "<outline title=\"国内\" text=\"国内\"><outline type=\"rss\" title=\"C\" text=\"C\" xmlUrl=\"http://127.0.0.1/c.xml\" /></outline></outline></body></opml>");
             using (frmMain aMain = Ui.Open())
             {
                 frmRss aForm = null;
@@ -212,7 +221,12 @@ namespace Store.Tests
                 TreeListNode aNews = Ui.Node(aGroups.Nodes, "新闻");
                 Assert.Equal("http://127.0.0.1/b.xml", ((FavoriteTag)Ui.Node(aNews.Nodes, "B").Tag).Category);
                 Assert.Equal("RSS", ((FavoriteTag)Ui.Node(aNews.Nodes, "A").Tag).Type);
-                Assert.Equal(3, Convert.ToInt32(TestServer.Scalar(aDb, "SELECT COUNT(*) FROM RssGroup")));
+                Assert.Equal(5, Convert.ToInt32(TestServer.Scalar(aDb, "SELECT COUNT(*) FROM RssGroup")));
+
+                // 再次导入: 同名的分组各自收下自己的订阅
+                Assert.Equal("导入成功", Ui.Dismiss(() => Ui.Call(aForm, "ImportOpml", aPath)).Single());
+                Assert.Equal(3, Convert.ToInt32(TestServer.Scalar(aDb, "SELECT COUNT(*) FROM RssGroup WHERE ParentID = (SELECT MAX(ID) FROM RssGroup WHERE FullName = '新闻')")));
+                Assert.Equal(1, Convert.ToInt32(TestServer.Scalar(aDb, "SELECT COUNT(*) FROM RssGroup WHERE ParentID = (SELECT MAX(ID) FROM RssGroup WHERE FullName = '国内')")));
             }
             File.Delete(aPath);
         }
