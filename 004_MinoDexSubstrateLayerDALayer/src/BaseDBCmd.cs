@@ -49,11 +49,12 @@ namespace MinoDex.SubstrateLayer.DALayer
 		/// <param name="paramLogPath"></param>
 		public void AddSQL(string paramDataBase,string paramDBPath,string paramLogPath)
 		{
-			String strFiles=paramDBPath;
+			String strFiles="["+paramDBPath.Replace("]","]]")+"]";
 			if (paramLogPath.Length>0)
 			{
-				// SQL-DMO takes the data and log files as one semicolon-separated list.
-				strFiles+=";"+paramLogPath;
+				// SQL-DMO takes the data and log files as one multistring: each file in brackets
+				// (a "]" inside written "]]"), separated by commas.
+				strFiles+=",["+paramLogPath.Replace("]","]]")+"]";
 			}
 			
 			mySQL.AttachDB(paramDataBase,strFiles);

@@ -101,15 +101,15 @@ namespace MinoDex.SubstrateLayer.DALayer
                 //为语句添加参数名，为解决OleDb不能使用？代替参数名的问题
                 for (int i = 0; i < paramValues.Length; i++)
                 {
-                    // The value is added through SetValue(string, object), which prefixes "@" the
-                    // same way as the text rewrite below, so parameter and placeholder names
-                    // match.
+                    // The value is added through SetValue(string, object), which prefixes "@" only
+                    // to a name without one, the same way as the text rewrite below, so parameter
+                    // and placeholder names match.
                     this.SetValue(paramNames[i], paramValues[i]);
 
                     // OleDb binds parameters by position and keeps "?" in the text. Other
-                    // providers bind by name, so each "?" in turn is replaced by "@" plus the name
-                    // at the same index. Example: "where a=? and b=?" with names {"a","b"} becomes
-                    // "where a=@a and b=@b".
+                    // providers bind by name, so each "?" in turn is replaced by the name at the
+                    // same index, with "@" put before a name that has none. Example: "where a=? and
+                    // b=?" with names {"a","@b"} becomes "where a=@a and b=@b".
                     if (!(myDbCommand is OleDbCommand))
                     {
                         Pos = mySql.IndexOf("?");
@@ -117,7 +117,7 @@ namespace MinoDex.SubstrateLayer.DALayer
                         if (Pos > -1)
                         {
                             mySql = mySql.Remove(Pos, 1);
-                            mySql = mySql.Insert(Pos, "@" + paramNames[i].ToString());
+                            mySql = mySql.Insert(Pos, (paramNames[i].IndexOf("@") == -1 ? "@" : "") + paramNames[i].ToString());
                         }
                     }
                 }
@@ -150,7 +150,7 @@ namespace MinoDex.SubstrateLayer.DALayer
                         if (Pos > -1)
                         {
                             mySql = mySql.Remove(Pos, 1);
-                            mySql = mySql.Insert(Pos, "@" + paramNames[i].ToString());
+                            mySql = mySql.Insert(Pos, (paramNames[i].ToString().IndexOf("@") == -1 ? "@" : "") + paramNames[i].ToString());
                         }
                     }
                 }
@@ -170,6 +170,7 @@ namespace MinoDex.SubstrateLayer.DALayer
         [Obsolete("该方法已过时,请使用 public void Fill(string strQuery, DataSet myDataSet, string paramTableName, Hashtable parameter) ")]
         public void Fill(string strQuery, DataSet myDataSet, string paramTableName, string[] paramNames, object[] paramValues)
         {
+            myDbCommand.CommandType = CommandType.Text;
             myDbCommand.CommandText = strQuery;
             myDbCommand.Connection = myDbConnection;
 
@@ -202,6 +203,7 @@ namespace MinoDex.SubstrateLayer.DALayer
         [Obsolete("该方法已过时,请使用 public void Fill(string strQuery, DataSet myDataSet, string paramTableName, Hashtable parameter) ")]
         public void Fill(string strQuery, DataSet myDataSet, string paramTableName, ArrayList paramNames, ArrayList paramValues)
         {
+            myDbCommand.CommandType = CommandType.Text;
             myDbCommand.CommandText = strQuery;
             myDbCommand.Connection = myDbConnection;
 
@@ -232,6 +234,7 @@ namespace MinoDex.SubstrateLayer.DALayer
         [Obsolete("该方法已过时,请使用 public IDataReader Fill(string strQuery, string paramTableName, Hashtable parameters) ")]
         public IDataReader Fill(string strQuery, string paramTableName, string[] paramNames, object[] paramValues)
         {
+            myDbCommand.CommandType = CommandType.Text;
             myDbCommand.CommandText = strQuery;
             myDbCommand.Connection = myDbConnection;
 
@@ -265,6 +268,7 @@ namespace MinoDex.SubstrateLayer.DALayer
         [Obsolete("该方法已过时,请使用 public IDataReader Fill(string strQuery, string paramTableName, Hashtable parameters) ")]
         public IDataReader Fill(string strQuery, string paramTableName, ArrayList paramNames, ArrayList paramValues)
         {
+            myDbCommand.CommandType = CommandType.Text;
             myDbCommand.CommandText = strQuery;
             myDbCommand.Connection = myDbConnection;
 
@@ -294,6 +298,7 @@ namespace MinoDex.SubstrateLayer.DALayer
         [Obsolete("该方法已过时,请使用 public int ExecuteNonQuery(string strQuery, Hashtable parameters) ")]
         public int ExecuteNonQuery(string strQuery, string[] paramNames, object[] paramValues)
         {
+            myDbCommand.CommandType = CommandType.Text;
             int myReturn = 0;
             myDbCommand.CommandText = strQuery;
 
@@ -322,6 +327,7 @@ namespace MinoDex.SubstrateLayer.DALayer
         [Obsolete("该方法已过时,请使用 public int ExecuteNonQuery(string strQuery, Hashtable parameters) ")]
         public int ExecuteNonQuery(string strQuery, ArrayList paramNames, ArrayList paramValues)
         {
+            myDbCommand.CommandType = CommandType.Text;
             int myReturn = 0;
             myDbCommand.CommandText = strQuery;
 
@@ -350,6 +356,7 @@ namespace MinoDex.SubstrateLayer.DALayer
         [Obsolete("该方法已过时,请使用 public object ExecuteScalar(string strQuery, Hashtable parameters) ")]
         public object ExecuteScalar(string strQuery, string[] paramNames, object[] paramValues)
         {
+            myDbCommand.CommandType = CommandType.Text;
             object myReturn = 0;
             myDbCommand.CommandText = strQuery;
 
@@ -380,6 +387,7 @@ namespace MinoDex.SubstrateLayer.DALayer
         [Obsolete("该方法已过时,请使用 public object ExecuteScalar(string strQuery, Hashtable parameters) ")]
         public object ExecuteScalar(string strQuery, ArrayList paramNames, ArrayList paramValues)
         {
+            myDbCommand.CommandType = CommandType.Text;
             object myReturn = 0;
             myDbCommand.CommandText = strQuery;
 
@@ -1120,6 +1128,7 @@ namespace MinoDex.SubstrateLayer.DALayer
             parameters.Add("@PageSize", PageSize);
             parameters.Add("@PageIndex", PageIndex);
             parameters.Add("@OrderType", paramOrder);
+            this.ClearValue();
             this.SetValue(parameters);
             // @Count is built directly because SetValue cannot set an Output direction.
             IDbDataParameter outputpm = getNewParameter();
@@ -1177,6 +1186,10 @@ namespace MinoDex.SubstrateLayer.DALayer
             // For any connection that is not a SqlConnection, "as" gives null and the command has
             // no connection.
             oCmd.Connection = this.myDbConnection as SqlConnection;
+            if (HasTran)
+            {
+                oCmd.Transaction = this.myDbTransaction as SqlTransaction;
+            }
             oCmd.CommandText = paramCommText;
             if (paramHT != null)
             {
@@ -1193,6 +1206,8 @@ namespace MinoDex.SubstrateLayer.DALayer
             XmlReader oXmlReader = oCmd.ExecuteXmlReader();
             XmlDocument oXmlDoc = new XmlDocument();
             oXmlDoc.Load(oXmlReader);
+            // The reader holds the connection until it is closed.
+            oXmlReader.Close();
             return oXmlDoc;
         }
         /// <summary>
@@ -1347,8 +1362,8 @@ namespace MinoDex.SubstrateLayer.DALayer
             try
             {
                 // Close commits a pending transaction rather than rolling it back, so on failure
-                // callers roll back before closing. Any error here, including a failed commit, is
-                // swallowed.
+                // callers roll back before closing. A failed commit (HasTran still true) is thrown
+                // again; other errors here are swallowed.
                 if (this.HasTran)
                 {
                     CommitTransaction();
@@ -1356,7 +1371,13 @@ namespace MinoDex.SubstrateLayer.DALayer
 
                 myDbConnection.Close();
             }
-            catch (Exception) { }
+            catch (Exception)
+            {
+                if (this.HasTran)
+                {
+                    throw;
+                }
+            }
             finally
             {
                 // The connection is disposed even when closing fails, so a new instance is needed

@@ -111,15 +111,15 @@ namespace MinoDex.SubstrateLayer.DALayer
 			{
 				throw(new Exception("请在SQL语句里加入ROWNUM列!SQL:"+strOldQuery));
 			}
+			this.strQuery=string.Empty;
 			if (paramDoCount==true)
 			{
 				// The count and the page select are sent as one batch returning two result sets.
-				// The text is appended to strQuery, so a second call on the same instance
-				// concatenates. When paramDoCount is false, strQuery is returned as it stands.
-				this.strQuery+="select count(1) as Total from ("+strOldQuery+") as temp  "+
-								  "  SELECT *   FROM ("+strOldQuery+" ) as myTable   "+
-								  "  where ROWNUM between "+minnum+" and "+maxnum;
+				// When paramDoCount is false, only the page select is built.
+				this.strQuery="select count(1) as Total from ("+strOldQuery+") as temp  ";
 			}
+			this.strQuery+="  SELECT *   FROM ("+strOldQuery+" ) as myTable   "+
+							  "  where ROWNUM between "+minnum+" and "+maxnum;
 			return strQuery;
 		}
 	}

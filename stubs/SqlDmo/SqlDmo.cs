@@ -1,7 +1,9 @@
 // Stand-in for SQL-DMO (the COM library SQLDMO): only the members that 004 BaseDBCmd calls.
 // Each call is sent as T-SQL through System.Data.SqlClient to the server given to Connect.
 using System;
+using System.Collections.Generic;
 using System.Data.SqlClient;
+using System.Text;
 
 namespace SQLDMO
 {
@@ -66,13 +68,35 @@ namespace SQLDMO
         public string AttachDB(string DBName, string DataFiles)
         {
             string files = "";
-            foreach (string f in DataFiles.Split(';'))
+            foreach (string f in MultiString(DataFiles))
             {
-                if (f.Trim().Length == 0) continue;
-                files += (files.Length > 0 ? ", " : "") + "(FILENAME = " + Lit(f.Trim()) + ")";
+                files += (files.Length > 0 ? ", " : "") + "(FILENAME = " + Lit(f) + ")";
             }
             Execute("CREATE DATABASE " + Name(DBName) + " ON " + files + " FOR ATTACH");
             return string.Empty;
+        }
+
+        /// <summary>SQL-DMO 多字符串: [S1],[S2] (方括号之间的空格、逗号、分号可有可无, 方括号内 "]]" 为 "]");
+        /// 旧格式 (没有方括号) 以空格、逗号、分号分隔</summary>
+        internal static List<string> MultiString(string s)
+        {
+            List<string> r = new List<string>();
+            if (s.IndexOf('[') < 0)
+            {
+                r.AddRange(s.Split(new[] { ' ', ',', ';' }, StringSplitOptions.RemoveEmptyEntries));
+                return r;
+            }
+            for (int i = s.IndexOf('['); i >= 0 && i < s.Length; i = s.IndexOf('[', i))
+            {
+                StringBuilder b = new StringBuilder();
+                for (i++; i < s.Length && !(s[i] == ']' && (i + 1 == s.Length || s[i + 1] != ']')); i++)
+                {
+                    b.Append(s[i]);
+                    if (s[i] == ']') i++;
+                }
+                r.Add(b.ToString());
+            }
+            return r;
         }
 
         public Databases Databases { get { return new Databases(this); } }
