@@ -78,13 +78,19 @@ namespace WinAutoCode.BULayer
 		/// </summary>
 		public void Generator()
 		{
-			myGenerator = new CodeGenerator(codeWriter);
-			for(XmlNode myNode = ACGNode.ChildNodes[0] ; myNode != null; myNode = myNode.NextSibling)
+			try
 			{
-				MakeNode(myNode,0);
+				myGenerator = new CodeGenerator(codeWriter);
+				for(XmlNode myNode = ACGNode.ChildNodes[0] ; myNode != null; myNode = myNode.NextSibling)
+				{
+					MakeNode(myNode,0);
+				}
+				myGenerator.Generate();
 			}
-			myGenerator.Generate();
-            codeWriter.Close();
+			finally
+			{
+				codeWriter.Close();
+			}
 		}
 
 		/// <summary>
@@ -258,7 +264,7 @@ namespace WinAutoCode.BULayer
 			// @@DESFIELD. With 5 fields and STEP 1, the body after CONFIG is emitted for rows 0 to
 			// 4.
 			XmlNodeList Nodes =myNode.SelectSingleNode("CONFIG").SelectNodes("add");
-			int i = 0;
+			int i = 1;
 			int UBORD = 0 ;
 			foreach(XmlElement eleNode in Nodes)
 			{
@@ -274,8 +280,8 @@ namespace WinAutoCode.BULayer
 			}
 				
 			int j = 0;
-			// z advances by STEP, so STEP must be above zero for the loop to end. A missing UBORD
-			// leaves 0, and nothing is emitted.
+			// z advances by STEP, so STEP must be above zero for the loop to end; a missing STEP
+			// counts as 1. A missing UBORD leaves 0, and nothing is emitted.
 			for(int z = 0 ; z < UBORD ; z = z + i)
 			{
 				for(XmlNode theNode = myNode.SelectSingleNode("CONFIG").NextSibling ; theNode != null;theNode = theNode.NextSibling,j++)
@@ -295,7 +301,7 @@ namespace WinAutoCode.BULayer
 			// Same looping rules as the class-level MakeFor, except that nodes are emitted into
 			// paramMethod.
 			XmlNodeList Nodes =myNode.SelectSingleNode("CONFIG").SelectNodes("add");
-			int i = 0;
+			int i = 1;
 			int UBORD = 0 ;
 			foreach(XmlElement eleNode in Nodes)
 			{
@@ -374,7 +380,7 @@ namespace WinAutoCode.BULayer
 		public  void MakeContents(XmlNode myNode ,int CurrentIndex ,CodeMemberMethod paramMethod)
 		{
 			// Every child is cast to XmlElement, so a comment or text node here throws
-			// InvalidCastException. Nested nodes are built with row index 0, not CurrentIndex.
+			// InvalidCastException. Nested nodes are built with the same row index CurrentIndex.
 			XmlElement eleValue_1 = (XmlElement)myNode.ChildNodes[0];
 			ArrayList array = new ArrayList();
 			for( ; eleValue_1 != null; eleValue_1 = (XmlElement)eleValue_1.NextSibling)
@@ -392,7 +398,7 @@ namespace WinAutoCode.BULayer
 				}
 				else
 				{
-					this.MakeNode(eleValue_1,0,paramMethod);
+					this.MakeNode(eleValue_1,CurrentIndex,paramMethod);
 				}
 			}
 		}

@@ -91,8 +91,8 @@ namespace WinAutoCode.BULayer
 
             // The path is a plain join, for example SaveDir "D:\\Out\\", BU dir "Data\\", class
             // "User" and suffix "Data" give D:\\Out\\Data\\UserData.cs, so each part must carry
-            // its own separators.
-            SaveFile(strContent, mySolution.SaveDir + mySolution.getBUDir(ClassName) + ClassName + mySolution.DataClassName + ".cs");
+            // its own separators. Like the class, the file name falls back to the table name.
+            SaveFile(strContent, mySolution.SaveDir + mySolution.getBUDir(ClassName) + (ClassName.Length > 0 ? ClassName : TableName) + mySolution.DataClassName + ".cs");
         }
 
         private string getRowString(string Content)

@@ -44,7 +44,7 @@ namespace WinAutoCode.BULayer
             // bringing the indent depth back to zero; the generated file does not compile without
             // it.
             myContent.Append(getRowString("}"));
-            SaveFile(myContent, mySolution.SaveDir + mySolution.getBUDir(ClassName) + ClassName + mySolution.ManagerClassName + ".cs");
+            SaveFile(myContent, mySolution.SaveDir + mySolution.getBUDir(ClassName) + (ClassName.Length > 0 ? ClassName : TableName) + mySolution.ManagerClassName + ".cs");
         }
 
         /// <summary>
@@ -127,8 +127,8 @@ namespace WinAutoCode.BULayer
             paramContent.Append(getRowString("using MinoDex.Common.BULayer.Schema;"));
             paramContent.Append(getRowString(""));
             paramContent.Append(getRowString("[Serializable()]"));
-            // When ClassName is empty, the declarations fall back to TableName. CreateSearch and
-            // CreateParam always use ClassName, so the Search body still refers to it.
+            // When ClassName is empty, the declarations, the Search body and the file name fall
+            // back to TableName.
             if (ClassName.Length > 0)
             {
                 paramContent.Append(getRowString("public class " + ClassName + "Manager : " + ClassName + "Data"));
@@ -165,30 +165,32 @@ namespace WinAutoCode.BULayer
             }
             paramContent.Append(getRowString("{"));
             paramContent.Append(CreateVar());
-            // With a class name, the constructor takes one parameter per searchable field, so an
-            // empty search table gives a second parameterless constructor. Without a class name,
-            // both branches declare the same parameterless constructor.
+            // The constructor takes one parameter per searchable field. The parameterless one is
+            // added only when there are such fields, or it would be declared twice.
             if (ClassName.Length > 0)
             {
                 paramContent.Append(getRowString("public " + ClassName + "Query(" + CreateParam() + ")"));
             }
             else
             {
-                paramContent.Append(getRowString("public " + TableName + "Query()"));
+                paramContent.Append(getRowString("public " + TableName + "Query(" + CreateParam() + ")"));
             }
             paramContent.Append(getRowString("{"));
             paramContent.Append(CreateSetParam());
             paramContent.Append(getRowString("}"));
-            if (ClassName.Length > 0)
+            if (CreateParam().Length > 0)
             {
-                paramContent.Append(getRowString("public " + ClassName + "Query()"));
+                if (ClassName.Length > 0)
+                {
+                    paramContent.Append(getRowString("public " + ClassName + "Query()"));
+                }
+                else
+                {
+                    paramContent.Append(getRowString("public " + TableName + "Query()"));
+                }
+                paramContent.Append(getRowString("{"));
+                paramContent.Append(getRowString("}"));
             }
-            else
-            {
-                paramContent.Append(getRowString("public " + TableName + "Query()"));
-            }
-            paramContent.Append(getRowString("{"));
-            paramContent.Append(getRowString("}"));
             paramContent.Append(getRowString("}"));
         }
 
@@ -197,6 +199,8 @@ namespace WinAutoCode.BULayer
         /// </summary>
         public string CreateSearch()
         {
+            // Like the declarations in CreateHeader, the class falls back to TableName.
+            string aClassName = ClassName.Length > 0 ? ClassName : TableName;
             // The first two lines are written as comments in the output and keep a paged
             // ROW_NUMBER form of the query that the generated code does not run.
             string strReturn = getRowString("//string strQuery = @\"SELECT *, ROW_NUMBER() Over(order by \"") +
@@ -205,23 +209,26 @@ namespace WinAutoCode.BULayer
 
             string strParam = string.Empty;
             // Only the last field has no trailing comma, so the select list is separated by
-            // commas. If there are no rows, the list is empty and the generated string reads
-            // "SELECT  FROM".
+            // commas. If there are no rows, every column is selected with "*".
             for (int i = 0; i < mySearch.Rows.Count; i++)
             {
                 if (i == mySearch.Rows.Count - 1)
                 {
-                    strParam += getRowString("+ " + ClassName + "." + mySearch.Rows[i]["字段名"].ToString() + "_FULL ");
+                    strParam += getRowString("+ " + aClassName + "." + mySearch.Rows[i]["字段名"].ToString() + "_FULL ");
                 }
                 else
                 {
-                    strParam += getRowString("+ " + ClassName + "." + mySearch.Rows[i]["字段名"].ToString() + "_FULL + \",\"");
+                    strParam += getRowString("+ " + aClassName + "." + mySearch.Rows[i]["字段名"].ToString() + "_FULL + \",\"");
                 }
+            }
+            if (strParam.Length == 0)
+            {
+                strParam = getRowString("+ \"*\"");
             }
 
             // "WHERE 1 = 1" lets every optional condition be appended as " AND ...", with no need
             // to track whether it is the first one.
-            strReturn += strParam + getRowString(" + \" FROM \" + " + ClassName + ".TABLENAME + \" WHERE 1 = 1 \";") +
+            strReturn += strParam + getRowString(" + \" FROM \" + " + aClassName + ".TABLENAME + \" WHERE 1 = 1 \";") +
              getRowString("") +
              getRowString("bool DbCloce = myBaseDBCon == null;") +
              getRowString("Hashtable myParam = new Hashtable();");
@@ -244,13 +251,13 @@ namespace WinAutoCode.BULayer
                         strReturn += getRowString("") +
                         getRowString("if (QueryData." + mySearch.Rows[i]["字段名"].ToString() + "Start.Length > 0)") +
                         getRowString("{") +
-                        getRowString("strQuery += \" AND \" + " + ClassName + "." + mySearch.Rows[i]["字段名"].ToString() + "_FULL + \">= @" + mySearch.Rows[i]["字段名"].ToString() + "Start \";") +
+                        getRowString("strQuery += \" AND \" + " + aClassName + "." + mySearch.Rows[i]["字段名"].ToString() + "_FULL + \">= @" + mySearch.Rows[i]["字段名"].ToString() + "Start \";") +
                         getRowString("myParam.Add(\"@" + mySearch.Rows[i]["字段名"].ToString() + "Start\",  QueryData." + mySearch.Rows[i]["字段名"].ToString() + "Start);") +
                         getRowString("}") ;
                         strReturn += getRowString("") +
                         getRowString("if (QueryData." + mySearch.Rows[i]["字段名"].ToString() + "End.Length > 0)") +
                         getRowString("{") +
-                        getRowString("strQuery += \" AND \" + " + ClassName + "." + mySearch.Rows[i]["字段名"].ToString() + "_FULL  + \" <= @" + mySearch.Rows[i]["字段名"].ToString() + "End \";") +
+                        getRowString("strQuery += \" AND \" + " + aClassName + "." + mySearch.Rows[i]["字段名"].ToString() + "_FULL  + \" <= @" + mySearch.Rows[i]["字段名"].ToString() + "End \";") +
                         getRowString("myParam.Add(\"@" + mySearch.Rows[i]["字段名"].ToString() + "End\",  QueryData." + mySearch.Rows[i]["字段名"].ToString() + "End);") +
                         getRowString("}") ;
                     }
@@ -262,17 +269,16 @@ namespace WinAutoCode.BULayer
                         strReturn += getRowString("") +
                        getRowString("if (QueryData." + mySearch.Rows[i]["字段名"].ToString() + ".Length > 0)") +
                        getRowString("{") +
-                       getRowString("strQuery += \" AND \" +" + ClassName + "." + mySearch.Rows[i]["字段名"].ToString() + "_FULL  + \" " + strCondition + " @" + mySearch.Rows[i]["字段名"].ToString() + " \";");
+                       getRowString("strQuery += \" AND \" +" + aClassName + "." + mySearch.Rows[i]["字段名"].ToString() + "_FULL  + \" " + strCondition + " @" + mySearch.Rows[i]["字段名"].ToString() + " \";");
 
                         // For LIKE, spaces in the input become wildcards and the value is wrapped
-                        // in %. For example, "ab cd" becomes "%ab%cd%". Only LIKE and "=" add a
-                        // parameter, so any other operator writes a placeholder with no value
-                        // bound to it.
+                        // in %. For example, "ab cd" becomes "%ab%cd%". Any other operator binds
+                        // the value as given.
                         if (strCondition.Trim().ToUpper() == "LIKE")
                         {
                             strReturn += getRowString("myParam.Add(\"@" + mySearch.Rows[i]["字段名"].ToString() + "\", \"%\" + QueryData." + mySearch.Rows[i]["字段名"].ToString() + ".Replace(\" \", \"%\") + \"%\");");
                         }
-                        else if (strCondition.Trim().ToUpper() == "=")
+                        else
                         {
                             strReturn += getRowString("myParam.Add(\"@" + mySearch.Rows[i]["字段名"].ToString() + "\",  QueryData." + mySearch.Rows[i]["字段名"].ToString() + ");");
                         }
@@ -284,14 +290,14 @@ namespace WinAutoCode.BULayer
             // DbCloce is true only when the caller passed no connection. The generated code then
             // commits, rolls back and closes only a connection it obtained itself. On failure it
             // rethrows with the SQL text added.
-            strReturn += getRowString("// strQuery += \") AS \" + " + ClassName + ".TABLENAME;") +
+            strReturn += getRowString("// strQuery += \") AS \" + " + aClassName + ".TABLENAME;") +
                      getRowString("") +
                      getRowString("DataSet myDs = new DataSet();") +
                      getRowString("try") +
                      getRowString("{") +
                      getRowString("myBaseDBCon = BaseDBCon.Instance(myBaseDBCon);") +
-                     getRowString("//myBaseDBCon.FillPageQuery(strQuery, myDs, " + ClassName + ".TABLENAME, myParam, \"\", PageSize, PageIndex, PageQuery.OrderType.ASC);") +
-                     getRowString("myBaseDBCon.Fill(strQuery, myDs, " + ClassName + ".TABLENAME, myParam);") +
+                     getRowString("//myBaseDBCon.FillPageQuery(strQuery, myDs, " + aClassName + ".TABLENAME, myParam, \"\", PageSize, PageIndex, PageQuery.OrderType.ASC);") +
+                     getRowString("myBaseDBCon.Fill(strQuery, myDs, " + aClassName + ".TABLENAME, myParam);") +
                      getRowString("myBaseDBCon.CommitTransaction(DbCloce);") +
                      getRowString("}") +
                      getRowString("catch (Exception myEx)") +

@@ -312,12 +312,13 @@ namespace WinAutoCode.BULayer
                 // double (FLOAT, MONEY, NUMERIC) get a conversion; every other type is assigned as text.
                 if (myDt.Rows[i]["类型"].ToString().ToUpper() == "INT")
                 {
-                    // In the generated page, Convert.ToInt32 throws on text that is not a number.
-                    myCode.Append(getRowString("param" + ClassName + "." + myDt.Rows[i]["字段名"].ToString() + " = Convert.ToInt32(this.txt" + myDt.Rows[i]["字段名"].ToString() + ".Text);"));
+                    // In the generated page, Convert.ToInt32 throws on text that is not a number;
+                    // an empty box (an optional field) gives 0.
+                    myCode.Append(getRowString("param" + ClassName + "." + myDt.Rows[i]["字段名"].ToString() + " = this.txt" + myDt.Rows[i]["字段名"].ToString() + ".Text.Trim().Length > 0 ? Convert.ToInt32(this.txt" + myDt.Rows[i]["字段名"].ToString() + ".Text) : 0;"));
                 }
                 else if ("|FLOAT|MONEY|NUMERIC|".IndexOf("|" + myDt.Rows[i]["类型"].ToString().ToUpper() + "|") > -1)
                 {
-                    myCode.Append(getRowString("param" + ClassName + "." + myDt.Rows[i]["字段名"].ToString() + " = Convert.ToDouble(this.txt" + myDt.Rows[i]["字段名"].ToString() + ".Text);"));
+                    myCode.Append(getRowString("param" + ClassName + "." + myDt.Rows[i]["字段名"].ToString() + " = this.txt" + myDt.Rows[i]["字段名"].ToString() + ".Text.Trim().Length > 0 ? Convert.ToDouble(this.txt" + myDt.Rows[i]["字段名"].ToString() + ".Text) : 0;"));
                 }
                 else
                 {

@@ -147,7 +147,7 @@ namespace WinAutoCode.BULayer
             // A null caption is written as an empty string rather than the text of a null.
             myCode.Append(paramField == null ? "" : paramField);
             myCode.Append("</td>\r\n            <td style=\"width: 120px\">");
-            string IsEmpty = CanEmpty == true ? "&nbsp;<font color=\"#CC0000\">*<font>" : "";
+            string IsEmpty = CanEmpty == true ? "&nbsp;<font color=\"#CC0000\">*</font>" : "";
             myCode.Append("\r\n                <asp:TextBox ID=\"txt" + paramEnField + "\" runat=\"server\" width=\"100%\"></asp:TextBox>\r\n            </td>");
             myCode.Append("\r\n            <td style=\"width: 40px\">" + IsEmpty+"</td>");
             myCode.Append("\r\n            <td style=\"width: 40px\"></td>\r\n            <td style=\"width: 100px\">");
@@ -157,7 +157,7 @@ namespace WinAutoCode.BULayer
             // paramEnField1 must not be null here.
             if (paramEnField1.Length > 0)
             {
-                IsEmpty = CanEmpty1 == true ? "&nbsp;<font color=\"#CC0000\">*<font>" : "";
+                IsEmpty = CanEmpty1 == true ? "&nbsp;<font color=\"#CC0000\">*</font>" : "";
                 myCode.Append("<asp:TextBox ID=\"txt" + paramEnField1 + "\" runat=\"server\" width=\"100%\"></asp:TextBox>");
                 myCode.Append("\r\n            </td>");
                 myCode.Append("\r\n            <td style=\"width:40px\">" + IsEmpty );
@@ -177,7 +177,7 @@ namespace WinAutoCode.BULayer
             myCode.Append("\r\n        <tr>\r\n            <td> ");
             myCode.Append(paramField);
             myCode.Append("</td>\r\n            <td >");
-            string IsEmpty = CanEmpty == true ? "&nbsp;<font color=\"#CC0000\">*<font>" : "";
+            string IsEmpty = CanEmpty == true ? "&nbsp;<font color=\"#CC0000\">*</font>" : "";
             myCode.Append("<asp:TextBox ID=\"txt" + paramEnField + "\" runat=\"server\" width=\"100%\"></asp:TextBox></td>\r\n");
             myCode.Append("\r\n            <td>" + IsEmpty + "</td>");
             myCode.Append("\r\n            <td >\r\n            </td>\r\n            <td >");
@@ -185,7 +185,7 @@ namespace WinAutoCode.BULayer
             myCode.Append("</td>\r\n            <td>");
             if (paramEnField1.Length > 0)
             {
-                IsEmpty = CanEmpty1 == true ? "&nbsp;<font color=\"#CC0000\">*<font>" : "";
+                IsEmpty = CanEmpty1 == true ? "&nbsp;<font color=\"#CC0000\">*</font>" : "";
                 myCode.Append("<asp:TextBox ID=\"txt" + paramEnField1 + "\" runat=\"server\" width=\"100%\"></asp:TextBox>");
                 myCode.Append("\r\n            </td>");
                 myCode.Append("\r\n            <td>" + IsEmpty);

@@ -547,9 +547,13 @@ using System.Web.UI.HtmlControls;
             myCode.Append(this.getRowString("public int PageSize = 10;"));
             myCode.Append(this.getRowString("public " + this.ClassName + "QueryData()"));
             myCode.Append(this.getRowString("{ }"));
-            myCode.Append(this.getRowString("public " + this.ClassName + "QueryData(" + Params + ")"));
-            myCode.Append(this.getRowString(": base(" + ParentPatams + ")"));
-            myCode.Append(this.getRowString("{ }"));
+            // With no searchable field the constructor above is the only one.
+            if (Params.Length > 0)
+            {
+                myCode.Append(this.getRowString("public " + this.ClassName + "QueryData(" + Params + ")"));
+                myCode.Append(this.getRowString(": base(" + ParentPatams + ")"));
+                myCode.Append(this.getRowString("{ }"));
+            }
             myCode.Append(this.getRowString("}"));
         }
 

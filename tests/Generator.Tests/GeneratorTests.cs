@@ -3,7 +3,10 @@ using System.CodeDom.Compiler;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using System.Xml;
 using App.Tests;
 using DevExpress.XtraTreeList;
 using Microsoft.CSharp;
@@ -183,7 +186,8 @@ namespace Generator.Tests
             string aEditHtml = Read("UILayer/Goods/UIGoodsEdit.aspx");
             Assert.Contains("txtName", aEditHtml);
             Assert.DoesNotContain("txtCreateDate", aEditHtml);
-            Assert.Contains("paramGoods.Price = Convert.ToDouble(this.txtPrice.Text);", Read("UILayer/Goods/UIGoodsEdit.aspx.cs"));
+            // 可不填的 Price 留空时存 0, 不在 try 之前抛出
+            Assert.Contains("paramGoods.Price = this.txtPrice.Text.Trim().Length > 0 ? Convert.ToDouble(this.txtPrice.Text) : 0;", Read("UILayer/Goods/UIGoodsEdit.aspx.cs"));
             Assert.Contains("DataField=\"Price\"", Read("UILayer/Goods/UIGoodsSearch.aspx"));
             Assert.Contains("CodeFile=\"UIGoodsSearch.aspx.cs\"", Read("UILayer/Goods/UIGoodsSearch.aspx"));
             Assert.DoesNotContain("DataField=\"ModifyDate\"", Read("UILayer/Goods/UIGoodsSearch.aspx"));
@@ -194,13 +198,14 @@ namespace Generator.Tests
             Assert.Equal(1, Ui.Get<DevExpress.XtraTab.XtraTabControl>(aForm, "xtraTabControl1").SelectedTabPageIndex);
         }
 
-        [Fact]
-        public void Create_SchemaDataManagerCompileAgainstLibraries()
+        /// <summary>
+        /// 把生成的 Schema、Data 与 Manager 编译为 paramDll; 断言没有错误
+        /// </summary>
+        private Assembly Compile(string paramDll)
         {
-            Generate("Gen8Compile");
             CompilerParameters aParams = new CompilerParameters();
             aParams.GenerateInMemory = false;
-            aParams.OutputAssembly = mySaveDir + "Goods.dll";
+            aParams.OutputAssembly = mySaveDir + paramDll;
             aParams.ReferencedAssemblies.AddRange(new string[] { "System.dll", "System.Data.dll", "System.Xml.dll" });
             foreach (Type aType in new Type[] { typeof(MinoDex.SubstrateLayer.BULayer.TableAttribute), typeof(BaseDBCon), typeof(MinoDex.Common.BULayer.Schema.Member) })
             {
@@ -214,7 +219,68 @@ namespace Generator.Tests
                 aErrors += aError.IsWarning ? "" : aError.ToString() + "\n";
             }
             Assert.Equal("", aErrors);
-            Assert.NotNull(aResults.CompiledAssembly.GetType("Demo.BULayer.GoodsManager"));
+            return aResults.CompiledAssembly;
+        }
+
+        /// <summary>
+        /// 用编译出的 GoodsManager.Search 在 Gen8Compile 上查询 (paramField 为空时不设条件), 返回行数
+        /// </summary>
+        private static int Search(Assembly paramAssembly, string paramField, string paramValue)
+        {
+            object aQuery = Activator.CreateInstance(paramAssembly.GetType("Demo.BULayer.GoodsQuery"));
+            if (paramField != null)
+            {
+                aQuery.GetType().GetField(paramField).SetValue(aQuery, paramValue);
+            }
+            // 003 按类型全名缓存映射, 各次编译的 GoodsData 同名, 所以不经构造函数建 GoodsManager (Search 不读实例字段)
+            object aManager = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(paramAssembly.GetType("Demo.BULayer.GoodsManager"));
+            // 传入的连接由调用方提交并关闭
+            BaseDBCon aCon = new BaseDBCon(TestServer.ConnectionString("Gen8Compile"));
+            DataSet aDs = (DataSet)aManager.GetType().GetMethod("Search").Invoke(aManager, new object[] { aCon, aQuery });
+            aCon.Close();
+            return aDs.Tables[0].Rows.Count;
+        }
+
+        [Fact]
+        public void Create_SchemaDataManagerCompileAgainstLibraries()
+        {
+            frmCodeCreator aForm = Generate("Gen8Compile");
+            Assert.NotNull(Compile("Goods.dll").GetType("Demo.BULayer.GoodsManager"));
+            TestServer.Execute("Gen8Compile", "INSERT INTO T_Goods (Name, Price) VALUES (N'笔', 12)");
+            // 没有查询表: GoodsQuery 只有一个无参构造, Search 选出所有列
+            new CreateManagerClass("T_Goods", "Goods", null, Glob.Solution).Create();
+            Assert.Equal(1, Search(Compile("GoodsAll.dll"), null, null));
+            // 查询类型为其他比较符 (>) 的字段也绑定参数
+            DataTable aTable = Grid(aForm).Copy();
+            Row(aTable, "Name")["SearchType"] = "";
+            Row(aTable, "Price")["SearchType"] = ">";
+            new CreateManagerClass("T_Goods", "Goods", aTable, Glob.Solution).Create();
+            Assembly aGreater = Compile("GoodsGreater.dll");
+            Assert.Equal(1, Search(aGreater, "Price", "5"));
+            Assert.Equal(0, Search(aGreater, "Price", "20"));
+        }
+
+        /// <summary>
+        /// 直接调用生成器: 类名为空时退回表名, 没有查询字段时只有一个无参构造, 方法内循环的嵌套节点用各自的字段
+        /// </summary>
+        [Fact]
+        public void Generators_EmptyClassNameNoSearchFieldAndMethodLoop()
+        {
+            DataTable aTable = Grid(OpenTable("Gen8Direct"));
+            new CreateDataClass(aTable, "T_Goods", "", Glob.Solution).Create();
+            Assert.Contains("public class T_GoodsData", Read("BULayer/T_GoodsData.cs"));
+            new CreateManagerClass("T_Goods", "", aTable, Glob.Solution).Create();
+            string aManager = Read("BULayer/T_GoodsManager.cs");
+            Assert.Contains("+ T_Goods.Name_FULL", aManager);
+            Assert.Single(Regex.Matches(aManager, @"public T_GoodsQuery\(\)"));
+            new UISearchCreater(aTable, "T_Goods", "Goods", Glob.Solution).Create();
+            Assert.Single(Regex.Matches(Read("UILayer/Goods/UIGoodsSearch.aspx.cs"), @"public GoodsQueryData\(\)"));
+            XmlDocument aTemplate = new XmlDocument();
+            aTemplate.LoadXml("<ACG><ACG_TITLE><USING>System</USING></ACG_TITLE><ACG_CLASS><add key=\"ATTRIBLE\" value=\"Public\" /></ACG_CLASS>"
+                + "<ACG_Method><CONFIG><add key=\"NAME\" value=\"Init\" /></CONFIG><ACGT_FOR><CONFIG><add key=\"UBORD\" value=\"@@LENFIELD\" /><add key=\"STEP\" value=\"1\" /></CONFIG>"
+                + "<ACG_CONTENT><ACG_EXPRESSION><VAR>@@FIELD</VAR><TYPE>System.String</TYPE><VALUE>@@FIELD</VALUE></ACG_EXPRESSION></ACG_CONTENT></ACGT_FOR></ACG_Method></ACG>");
+            new BUACGT(aTable, aTemplate.SelectSingleNode("ACG"), "T_Goods", "Goods", Glob.Solution).Generator();
+            Assert.Contains("this.Name = \"Name\";", Read("BULayer/Goods/GoodsSchema.cs"));
         }
 
         [Fact]
