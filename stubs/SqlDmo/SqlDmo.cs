@@ -76,16 +76,10 @@ namespace SQLDMO
             return string.Empty;
         }
 
-        /// <summary>SQL-DMO 多字符串: [S1],[S2] (方括号之间的空格、逗号、分号可有可无, 方括号内 "]]" 为 "]");
-        /// 旧格式 (没有方括号) 以空格、逗号、分号分隔</summary>
+        /// <summary>SQL-DMO 多字符串: [S1],[S2] (方括号内 "]]" 为 "]")</summary>
         internal static List<string> MultiString(string s)
         {
             List<string> r = new List<string>();
-            if (s.IndexOf('[') < 0)
-            {
-                r.AddRange(s.Split(new[] { ' ', ',', ';' }, StringSplitOptions.RemoveEmptyEntries));
-                return r;
-            }
             for (int i = s.IndexOf('['); i >= 0 && i < s.Length; i = s.IndexOf('[', i))
             {
                 StringBuilder b = new StringBuilder();
