@@ -278,9 +278,11 @@ namespace WinAutoCode
             // Paths are built by plain concatenation, so SaveDir and the directory from getBUDir
             // must end with a separator. For example, "C:\Out\" + "BU\" + "Order" +
             // SchemaClassName + ".cs".
-            this.txtSchema.Text = getCode(aBasePath + DirectoryName + aClassName + Glob.Solution.SchemaClassName + ".cs");
-            this.txtData.Text = getCode(aBasePath + DirectoryName + aClassName + Glob.Solution.DataClassName + ".cs");
-            this.txtManager.Text = getCode(aBasePath + DirectoryName + aClassName + Glob.Solution.ManagerClassName + ".cs");
+            // Without a class name the Schema, Data and Manager files are named after the table.
+            string aFileName = aClassName.Length > 0 ? aClassName : TableName;
+            this.txtSchema.Text = getCode(aBasePath + DirectoryName + aFileName + Glob.Solution.SchemaClassName + ".cs");
+            this.txtData.Text = getCode(aBasePath + DirectoryName + aFileName + Glob.Solution.DataClassName + ".cs");
+            this.txtManager.Text = getCode(aBasePath + DirectoryName + aFileName + Glob.Solution.ManagerClassName + ".cs");
             // UI pages carry a "UI" prefix before the class name, and the code-behind uses
             // ".aspx.cs" next to ".aspx".
             this.txtEditCS.Text= getCode(aBasePath + UIDriectory +"UI"+ aClassName + Glob.Solution.EditClassName + ".aspx.cs");

@@ -41,7 +41,8 @@ namespace WinAutoCode.BULayer
 
 			// FileMode.Create truncates any existing file at this path. The path is built by plain
 			// concatenation, so SaveDir and the BU directory must already end with a separator.
-			System.IO.Stream s = File.Open(paramSolution.SaveDir+paramSolution.getBUDir(paramClassName)+ClassName+paramSolution.SchemaClassName+ ".cs", FileMode.Create); 
+			// Without a class name the file is named after the table, like the Data and Manager files.
+			System.IO.Stream s = File.Open(paramSolution.SaveDir+paramSolution.getBUDir(paramClassName)+(ClassName.Length > 0 ? ClassName : paramTableName)+paramSolution.SchemaClassName+ ".cs", FileMode.Create); 
 			codeWriter = new StreamWriter(s, System.Text.Encoding.GetEncoding("utf-8"));
 			// Fields must be set before getKeyField runs, because that method reads the rows.
 			Fields = paramFields;

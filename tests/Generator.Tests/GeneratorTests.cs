@@ -261,16 +261,18 @@ namespace Generator.Tests
         }
 
         /// <summary>
-        /// 直接调用生成器: 类名为空时退回表名, 没有查询字段时只有一个无参构造, 方法内循环的嵌套节点用各自的字段
+        /// 类名为空时生成的 Schema、Data 与 Manager 文件按表名命名并显示出来; 没有查询字段时只有一个无参构造; 方法内循环的嵌套节点用各自的字段
         /// </summary>
         [Fact]
         public void Generators_EmptyClassNameNoSearchFieldAndMethodLoop()
         {
-            DataTable aTable = Grid(OpenTable("Gen8Direct"));
-            new CreateDataClass(aTable, "T_Goods", "", Glob.Solution).Create();
-            Assert.Contains("public class T_GoodsData", Read("BULayer/T_GoodsData.cs"));
-            new CreateManagerClass("T_Goods", "", aTable, Glob.Solution).Create();
-            string aManager = Read("BULayer/T_GoodsManager.cs");
+            frmCodeCreator aForm = OpenTable("Gen8Direct");
+            DataTable aTable = Grid(aForm);
+            Ui.Get<Control>(aForm, "txtClassName").Text = "";
+            Click(aForm, "btnCreate");
+            Assert.True(File.Exists(mySaveDir + "BULayer/T_GoodsSchema.cs"));
+            Assert.Contains("public class T_GoodsData", Ui.Get<Control>(aForm, "txtData").Text);
+            string aManager = Ui.Get<Control>(aForm, "txtManager").Text;
             Assert.Contains("+ T_Goods.Name_FULL", aManager);
             Assert.Single(Regex.Matches(aManager, @"public T_GoodsQuery\(\)"));
             new UISearchCreater(aTable, "T_Goods", "Goods", Glob.Solution).Create();
