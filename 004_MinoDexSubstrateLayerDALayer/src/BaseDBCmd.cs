@@ -35,7 +35,8 @@ namespace MinoDex.SubstrateLayer.DALayer
 			Backup oBackup=new BackupClass();
 			oBackup.Database= paramDataBase;
 			oBackup.Action= SQLDMO_BACKUP_TYPE.SQLDMOBackup_Database;
-			oBackup.Files= paramPath;
+			// Files is a SQL-DMO multistring, so the path goes in brackets (a "]" inside written "]]").
+			oBackup.Files= "["+paramPath.Replace("]","]]")+"]";
 			// Initialize set to true overwrites existing backup sets in the target file.
 			oBackup.Initialize= true;
 			oBackup.SQLBackup(this.mySQL);
@@ -79,7 +80,7 @@ namespace MinoDex.SubstrateLayer.DALayer
 			Restore oRestore=new RestoreClass();
 			oRestore.Action= SQLDMO_RESTORE_TYPE.SQLDMORestore_Database;
 			oRestore.Database= paramDataBase;
-			oRestore.Files= paramPath;
+			oRestore.Files= "["+paramPath.Replace("]","]]")+"]";
 			// ReplaceDatabase overwrites an existing database with the same name.
 			oRestore.ReplaceDatabase= true;
 			oRestore.SQLRestore(this.mySQL);

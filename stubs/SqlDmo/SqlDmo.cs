@@ -76,10 +76,16 @@ namespace SQLDMO
             return string.Empty;
         }
 
-        /// <summary>SQL-DMO 多字符串: [S1],[S2] (方括号内 "]]" 为 "]")</summary>
+        /// <summary>SQL-DMO 多字符串: [S1],[S2] (方括号之间的空格、逗号、分号可有可无, 方括号内 "]]" 为 "]");
+        /// 旧格式 (没有方括号) 以空格、逗号、分号分隔</summary>
         internal static List<string> MultiString(string s)
         {
             List<string> r = new List<string>();
+            if (s.IndexOf('[') < 0)
+            {
+                r.AddRange(s.Split(new[] { ' ', ',', ';' }, StringSplitOptions.RemoveEmptyEntries));
+                return r;
+            }
             for (int i = s.IndexOf('['); i >= 0 && i < s.Length; i = s.IndexOf('[', i))
             {
                 StringBuilder b = new StringBuilder();
@@ -142,7 +148,7 @@ namespace SQLDMO
 
         public void SQLBackup(SQLServer ServerObject)
         {
-            ((SQLServerClass)ServerObject).Execute("BACKUP DATABASE " + SQLServerClass.Name(Database) + " TO DISK = " + SQLServerClass.Lit(Files) + (Initialize ? " WITH INIT" : " WITH NOINIT"));
+            ((SQLServerClass)ServerObject).Execute("BACKUP DATABASE " + SQLServerClass.Name(Database) + " TO DISK = " + SQLServerClass.Lit(SQLServerClass.MultiString(Files)[0]) + (Initialize ? " WITH INIT" : " WITH NOINIT"));
         }
     }
 
@@ -164,7 +170,7 @@ namespace SQLDMO
 
         public void SQLRestore(SQLServer ServerObject)
         {
-            ((SQLServerClass)ServerObject).Execute("RESTORE DATABASE " + SQLServerClass.Name(Database) + " FROM DISK = " + SQLServerClass.Lit(Files) + (ReplaceDatabase ? " WITH REPLACE" : ""));
+            ((SQLServerClass)ServerObject).Execute("RESTORE DATABASE " + SQLServerClass.Name(Database) + " FROM DISK = " + SQLServerClass.Lit(SQLServerClass.MultiString(Files)[0]) + (ReplaceDatabase ? " WITH REPLACE" : ""));
         }
     }
 }

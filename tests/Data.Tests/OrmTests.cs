@@ -117,10 +117,11 @@ namespace Data.Tests
         {
             string db = "Bak" + Guid.NewGuid().ToString("N").Substring(0, 8);
             TestServer.Execute(db, "CREATE TABLE T (ID int) INSERT INTO T VALUES (1)");
-            string file = Path.Combine(Path.GetTempPath(), db + ".bak");
+            string file = Path.Combine(Path.GetTempPath(), db + " 备份.bak");
             BaseDBCmd cmd = new BaseDBCmd();
             cmd.Open(Server, TestServer.User, TestServer.Password);
             cmd.BackUp(db, file);
+            Assert.True(File.Exists(file));
             TestServer.Execute(db, "DELETE T");
             cmd.Restore(db, file);
             cmd.Close();
