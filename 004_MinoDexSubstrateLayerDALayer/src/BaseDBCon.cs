@@ -777,11 +777,12 @@ namespace MinoDex.SubstrateLayer.DALayer
             {
                 try
                 {
-                    // Rollback errors are swallowed and leave HasTran true.
+                    // Rollback errors are swallowed. HasTran is cleared either way, so Close does not
+                    // commit work that was meant to be rolled back.
                     myDbTransaction.Rollback();
                     HasTran = false;
                 }
-                catch (Exception) { }
+                catch (Exception) { HasTran = false; }
             }
             else
             {
@@ -805,7 +806,7 @@ namespace MinoDex.SubstrateLayer.DALayer
                     myDbTransaction.Rollback();
                     HasTran = false;
                 }
-                catch (Exception) { }
+                catch (Exception) { HasTran = false; }
             }
             else
             {

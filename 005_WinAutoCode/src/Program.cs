@@ -9,7 +9,7 @@ namespace WinAutoCode {
     /// Skins must be registered and enabled before any form is created.
     /// </summary>
     internal static class Program {
-        private static System.Threading.Timer ourMemoryTimer;
+        private static System.Threading.Timer myMemoryTimer;
 
         [STAThread]
         private static void Main() {
@@ -20,7 +20,7 @@ namespace WinAutoCode {
             BaseConfig.UseBUSequence = BaseConfig.SequenceType.HashSequenceWithTime;
             // Fires immediately, then every 120000 ms (two minutes). The timer is kept in a static
             // field so that it is not collected while the program runs.
-            ourMemoryTimer = new System.Threading.Timer(new TimerCallback(Program.ReduceMemory), null, 0, 0x1d4c0);
+            myMemoryTimer = new System.Threading.Timer(new TimerCallback(Program.ReduceMemory), null, 0, 0x1d4c0);
             Application.Run(new frmMain());
         }
         

@@ -230,10 +230,15 @@ namespace WinAutoCode.BULayer
 			{
 				theNameSpace = NameSpace+".Schema";
 			}
-			// A non-empty constructor class name wins over the template CLASSNAME.
+			// A non-empty constructor class name wins over the template CLASSNAME. With neither, the
+			// class is named after the table, as the Data and Manager classes are.
 			if(ClassName.Length > 0)
 			{
 				theClassName = ClassName;
+			}
+			else if(theClassName.Length == 0)
+			{
+				theClassName = TableName;
 			}
 			myGenerator.AddClass(theNameSpace,MakeKeyWord(theClassName,0) ,thetypeAttributes);
 		}

@@ -199,9 +199,9 @@ namespace Generator.Tests
         }
 
         /// <summary>
-        /// 把生成的 Schema、Data 与 Manager 编译为 paramDll; 断言没有错误
+        /// 把生成的 Schema、Data 与 Manager (文件名前缀 paramName) 编译为 paramDll; 断言没有错误
         /// </summary>
-        private Assembly Compile(string paramDll)
+        private Assembly Compile(string paramDll, string paramName = "Goods/Goods")
         {
             CompilerParameters aParams = new CompilerParameters();
             aParams.GenerateInMemory = false;
@@ -212,7 +212,7 @@ namespace Generator.Tests
                 aParams.ReferencedAssemblies.Add(aType.Assembly.Location);
             }
             CompilerResults aResults = new CSharpCodeProvider().CompileAssemblyFromFile(aParams,
-                mySaveDir + "BULayer/Goods/GoodsSchema.cs", mySaveDir + "BULayer/Goods/GoodsData.cs", mySaveDir + "BULayer/Goods/GoodsManager.cs");
+                mySaveDir + "BULayer/" + paramName + "Schema.cs", mySaveDir + "BULayer/" + paramName + "Data.cs", mySaveDir + "BULayer/" + paramName + "Manager.cs");
             string aErrors = "";
             foreach (CompilerError aError in aResults.Errors)
             {
@@ -270,7 +270,7 @@ namespace Generator.Tests
             DataTable aTable = Grid(aForm);
             Ui.Get<Control>(aForm, "txtClassName").Text = "";
             Click(aForm, "btnCreate");
-            Assert.True(File.Exists(mySaveDir + "BULayer/T_GoodsSchema.cs"));
+            Compile("T_Goods.dll", "T_Goods");
             Assert.Contains("public class T_GoodsData", Ui.Get<Control>(aForm, "txtData").Text);
             string aManager = Ui.Get<Control>(aForm, "txtManager").Text;
             Assert.Contains("+ T_Goods.Name_FULL", aManager);
