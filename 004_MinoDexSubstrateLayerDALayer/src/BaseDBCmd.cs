@@ -35,8 +35,7 @@ namespace MinoDex.SubstrateLayer.DALayer
 			Backup oBackup=new BackupClass();
 			oBackup.Database= paramDataBase;
 			oBackup.Action= SQLDMO_BACKUP_TYPE.SQLDMOBackup_Database;
-			// Files is a SQL-DMO multistring, so the path goes in brackets (a "]" inside written "]]").
-			oBackup.Files= "["+paramPath.Replace("]","]]")+"]";
+			oBackup.Files= MultiString(paramPath);
 			// Initialize set to true overwrites existing backup sets in the target file.
 			oBackup.Initialize= true;
 			oBackup.SQLBackup(this.mySQL);
@@ -50,12 +49,11 @@ namespace MinoDex.SubstrateLayer.DALayer
 		/// <param name="paramLogPath"></param>
 		public void AddSQL(string paramDataBase,string paramDBPath,string paramLogPath)
 		{
-			String strFiles="["+paramDBPath.Replace("]","]]")+"]";
+			String strFiles=MultiString(paramDBPath);
 			if (paramLogPath.Length>0)
 			{
-				// SQL-DMO takes the data and log files as one multistring: each file in brackets
-				// (a "]" inside written "]]"), separated by commas.
-				strFiles+=",["+paramLogPath.Replace("]","]]")+"]";
+				// SQL-DMO takes the data and log files as one multistring, separated by commas.
+				strFiles+=","+MultiString(paramLogPath);
 			}
 			
 			mySQL.AttachDB(paramDataBase,strFiles);
@@ -80,11 +78,18 @@ namespace MinoDex.SubstrateLayer.DALayer
 			Restore oRestore=new RestoreClass();
 			oRestore.Action= SQLDMO_RESTORE_TYPE.SQLDMORestore_Database;
 			oRestore.Database= paramDataBase;
-			oRestore.Files= "["+paramPath.Replace("]","]]")+"]";
+			oRestore.Files= MultiString(paramPath);
 			// ReplaceDatabase overwrites an existing database with the same name.
 			oRestore.ReplaceDatabase= true;
 			oRestore.SQLRestore(this.mySQL);
 			oRestore=null;
+		}
+		/// <summary>
+		/// 一个文件在 SQL-DMO 多字符串里的写法: 放在方括号中, 其中的 "]" 写成 "]]" (路径可含空格、逗号、分号)
+		/// </summary>
+		private static string MultiString(string paramPath)
+		{
+			return "["+paramPath.Replace("]","]]")+"]";
 		}
 		public void Close()
 		{
