@@ -1,7 +1,7 @@
 namespace Common.DALayer
 {
 	/// <summary>
-	/// DataBaseTypeDataBaseType 資料庫類型列舉類別.
+	/// DataBaseType 資料庫類型列舉類別.
 	/// </summary>
 	public enum DataBaseType
 	{

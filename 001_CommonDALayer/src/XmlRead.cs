@@ -54,8 +54,6 @@ namespace Common.DALayer
 		///</summary>
 		public void SetXml(string key, string paramvalue)
 		{
-			string value = string.Empty;
-			
 			//置入變數
 			string ApplicationPath = AppDomain.CurrentDomain.BaseDirectory;
 			XmlDocument xmlDoc = new XmlDocument();
@@ -83,5 +81,5 @@ namespace Common.DALayer
 			}
 			xmlDoc.Save(ApplicationPath + ".\\App.config");
 		}//SetXml() End
-	} //class XmlRead Enb
+	} //class XmlRead End
 }
