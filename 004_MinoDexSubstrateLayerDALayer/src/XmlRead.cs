@@ -40,12 +40,12 @@ namespace MinoDex.SubstrateLayer.DALayer
 			{
 				doc.Load(Path); 
 				// A missing file, section or key all return an empty string.
-				System.Xml.XmlNodeList xn=doc.SelectSingleNode("configuration").SelectSingleNode("appSettings").SelectNodes("add");
-				foreach (System.Xml.XmlElement temp in xn)
+				System.Xml.XmlNodeList addNodes=doc.SelectSingleNode("configuration").SelectSingleNode("appSettings").SelectNodes("add");
+				foreach (System.Xml.XmlElement addNode in addNodes)
 				{
-					if(temp.GetAttribute("key")==key)
+					if(addNode.GetAttribute("key")==key)
 					{
-						Value=temp.GetAttribute("value");
+						Value=addNode.GetAttribute("value");
 						break;
 					}
 				}
@@ -61,30 +61,30 @@ namespace MinoDex.SubstrateLayer.DALayer
 		{
 			string Value=string.Empty;
 			XmlDocument doc=new XmlDocument();
-			XmlNodeList xn;
+			XmlNodeList addNodes;
 			bool isExist=false;
 			System.Xml.XmlNode CloneNode=null;
 			try
 			{
 				doc.Load(Path); 
-				xn=doc.SelectSingleNode("configuration").SelectSingleNode("appSettings").SelectNodes("add");
+				addNodes=doc.SelectSingleNode("configuration").SelectSingleNode("appSettings").SelectNodes("add");
 			}
 			catch (Exception exp)
 			{
 				// Load failures propagate here, unlike in GetXml.
 				throw exp;
 			}
-			foreach (XmlElement temp in xn)
+			foreach (XmlElement addNode in addNodes)
 			{
-				if(temp.GetAttribute("key")==key)
+				if(addNode.GetAttribute("key")==key)
 				{
 					isExist=true;
-					temp.SetAttribute("value",paramvalue);
+					addNode.SetAttribute("value",paramvalue);
 					break;
 				}
 				// The last add element before a match is kept. A new entry clones its attributes
 				// and then overwrites key and value.
-				CloneNode=temp.Clone();
+				CloneNode=addNode.Clone();
 			}
 			if (!isExist)
 			{
