@@ -88,13 +88,13 @@ namespace MinoDex.SubstrateLayer.DALayer
 			}
 			if (!isExist)
 			{
-				XmlNode xmSet=doc.SelectSingleNode("configuration").SelectSingleNode("appSettings");
+				XmlNode appSettings=doc.SelectSingleNode("configuration").SelectSingleNode("appSettings");
 				// With no add elements at all, a bare element is created.
 				if (CloneNode==null)
 					CloneNode=doc.CreateElement("add");
 				((XmlElement)CloneNode).SetAttribute("key",key);
 				((XmlElement)CloneNode).SetAttribute("value",paramvalue);
-				xmSet.AppendChild(CloneNode);
+				appSettings.AppendChild(CloneNode);
 			}
 			doc.Save(Path); 
 		}
