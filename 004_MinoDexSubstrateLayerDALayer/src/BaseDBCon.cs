@@ -961,9 +961,9 @@ namespace MinoDex.SubstrateLayer.DALayer
 
             try
             {
-                string tempsql = pq.DoQuery(strQuery, paramOrderFelid, paramPageSize, paramPageIndex, true, paramOrderType);
+                string pageSql = pq.DoQuery(strQuery, paramOrderFelid, paramPageSize, paramPageIndex, true, paramOrderType);
 
-                this.Fill(tempsql, myDataSet, paramTableName, parameter);
+                this.Fill(pageSql, myDataSet, paramTableName, parameter);
 
                 // Fill names new tables "Table", "Table1" and so on, so the page just added is the
                 // last table and is renamed here. This throws if myDataSet already has a table
@@ -1008,9 +1008,9 @@ namespace MinoDex.SubstrateLayer.DALayer
 
             try
             {
-                string tempsql = pq.DoQuery(strQuery, paramOrderFelid, paramPageSize, paramPageIndex, true, paramOrderType);
+                string pageSql = pq.DoQuery(strQuery, paramOrderFelid, paramPageSize, paramPageIndex, true, paramOrderType);
 
-                this.Fill(tempsql, myDataSet, paramTableName);
+                this.Fill(pageSql, myDataSet, paramTableName);
 
                 myDataSet.Tables[myDataSet.Tables.Count - 1].TableName = paramTableName;
                 // The count (select count(1) as Total) is the result set before the page.
