@@ -1143,8 +1143,7 @@ namespace MinoDex.SubstrateLayer.DALayer
                 myDbDataAdapter.Fill(myDs);
                 // The output is readable only after Fill has closed the result reader. A DBNull
                 // @Count makes Convert.ToInt32 throw InvalidCastException.
-                IDbDataParameter outparam = (IDbDataParameter)myDbCommand.Parameters["@Count"];
-                myrecount = Convert.ToInt32(outparam.Value);
+                myrecount = Convert.ToInt32(myDbCommand.Parameters["@Count"].Value);
             }
             catch (Exception e)
             {
