@@ -117,7 +117,7 @@ namespace MinoDex.SubstrateLayer.DALayer
                         if (Pos > -1)
                         {
                             mySql = mySql.Remove(Pos, 1);
-                            mySql = mySql.Insert(Pos, (paramNames[i].IndexOf("@") == -1 ? "@" : "") + paramNames[i].ToString());
+                            mySql = mySql.Insert(Pos, (paramNames[i].IndexOf("@") == -1 ? "@" : "") + paramNames[i]);
                         }
                     }
                 }
