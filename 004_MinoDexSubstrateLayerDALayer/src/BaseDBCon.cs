@@ -622,9 +622,7 @@ namespace MinoDex.SubstrateLayer.DALayer
             // Field initializers run before this body, so the configuration is always read with
             // UseXmlDataBase true and an empty DataBaseName. Changing those fields after
             // construction does not change the connection string set here.
-            string conStr = BaseConfig.GetConfig(UseXmlDataBase, DataBaseName);
-
-            myDbConnection.ConnectionString = conStr;
+            myDbConnection.ConnectionString = BaseConfig.GetConfig(UseXmlDataBase, DataBaseName);
         }
 
         /// <summary>
@@ -647,9 +645,7 @@ namespace MinoDex.SubstrateLayer.DALayer
             InstanceObject();
             if (InstanceConStr)
             {
-                string conStr = BaseConfig.GetConfig(UseXmlDataBase, DataBaseName);
-
-                myDbConnection.ConnectionString = conStr;
+                myDbConnection.ConnectionString = BaseConfig.GetConfig(UseXmlDataBase, DataBaseName);
             }
         }
 
