@@ -18,10 +18,10 @@ namespace MinoDex.Common.BULayer.Data
 		#region 构造CommentsData的属性
 		/// <summary>ID
 		///</summary>
-        [Column(SpecValue = ColumnType.@int)]
+        [Column(SpecValue = ColumnType.PrimaryKey)]
 		public string ID
 		{
-			// The column is tagged as int, but the value is kept as a string. An unset ID reads as
+			// The column is tagged as the primary key; the value is kept as a string. An unset ID reads as
 			// an empty string, not null.
 			get{ return _ID; }
 			set{ _ID = value; }
@@ -91,10 +91,10 @@ namespace MinoDex.Common.BULayer.Data
 		}
 		/// <summary>Enabled
 		///</summary>
-        [Column(SpecValue = ColumnType.@bool)]
+        [Column(SpecValue = ColumnType.Enabled)]
 		public int Enabled
 		{
-			// This is tagged as a bool column but held as an int. An unset value reads as 0.
+			// This is tagged as the Enabled column and held as an int. An unset value reads as 0.
 			get{ return _Enabled; }
 			set{ _Enabled = value; }
 		}

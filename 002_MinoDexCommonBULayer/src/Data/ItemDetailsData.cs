@@ -162,7 +162,7 @@ namespace MinoDex.Common.BULayer.Data
 		/// <summary>
 		/// 是否有效
 		/// </summary>
-		[ColumnAttribute(SpecValue=ColumnType.IsEnabled)]
+		[ColumnAttribute(SpecValue=ColumnType.Enabled)]
 		public int Enabled
 		{
 			get
@@ -219,7 +219,7 @@ namespace MinoDex.Common.BULayer.Data
 		/// <summary>
 		/// 创建者
 		/// </summary>
-		[ColumnAttribute(SpecValue=ColumnType.CreateStaffID)]
+		[ColumnAttribute(SpecValue=ColumnType.CreateStaff)]
 		public string CreateStaffID
 		{
 			get
@@ -249,7 +249,7 @@ namespace MinoDex.Common.BULayer.Data
 		/// <summary>
 		/// 最后修改者
 		/// </summary>
-		[ColumnAttribute(SpecValue=ColumnType.ModifyStaffID)]
+		[ColumnAttribute(SpecValue=ColumnType.ModifyStaff)]
 		public string ModifyStaffID
 		{
 			get

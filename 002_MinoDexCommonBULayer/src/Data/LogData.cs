@@ -95,7 +95,7 @@ public class LogData : MinoDex.SubstrateLayer.BULayer.CommandBuilder<LogData>
 	/// The create and modify columns carry their own SpecValue markers. LogManager.Add fills
 	/// CreateStaffID itself but never sets CreateDate.
 	/// </summary>
-	[global::MinoDex.SubstrateLayer.BULayer.ColumnAttribute(SpecValue=ColumnType.CreateStaffID)]
+	[global::MinoDex.SubstrateLayer.BULayer.ColumnAttribute(SpecValue=ColumnType.CreateStaff)]
 	public string CreateStaffID
 	{
 		get {return _CreateStaffID;}
@@ -111,7 +111,7 @@ public class LogData : MinoDex.SubstrateLayer.BULayer.CommandBuilder<LogData>
 	}
 
 	private string _ModifyStaffID = string.Empty;
-	[global::MinoDex.SubstrateLayer.BULayer.ColumnAttribute(SpecValue=ColumnType.ModifyStaffID)]
+	[global::MinoDex.SubstrateLayer.BULayer.ColumnAttribute(SpecValue=ColumnType.ModifyStaff)]
 	public string ModifyStaffID
 	{
 		get {return _ModifyStaffID;}

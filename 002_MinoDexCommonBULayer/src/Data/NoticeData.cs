@@ -163,10 +163,10 @@ namespace MinoDex.Common.BULayer.Data
 		///<summary> 
         /// 启用标记,
 		/// </summary>
-        [Column(SpecValue = ColumnType.Enable)]
+        [Column(SpecValue = ColumnType.Enabled)]
         public int Enable
         {
-            // Defaults to 0, so a new notice is not enabled unless set to 1. The Enable marker
+            // Defaults to 0, so a new notice is not enabled unless set to 1. The Enabled marker
             // tells the base which field is the enable flag.
             get { return _Enable; }
             set { _Enable = value; }
@@ -190,7 +190,7 @@ namespace MinoDex.Common.BULayer.Data
 		///<summary> 
         /// 创建人ID,
 		/// </summary>
-        [Column(SpecValue = ColumnType.CreateStaffID)]
+        [Column(SpecValue = ColumnType.CreateStaff)]
         public string CreateStaffID
         {
             // The Create and Modify fields carry Column markers so the base can tell audit fields
@@ -218,7 +218,7 @@ namespace MinoDex.Common.BULayer.Data
 		///<summary> 
         /// 修改人ID,
 		/// </summary>
-        [Column(SpecValue = ColumnType.ModifyStaffID)]
+        [Column(SpecValue = ColumnType.ModifyStaff)]
         public string ModifyStaffID
         {
             get { return _ModifyStaffID; }

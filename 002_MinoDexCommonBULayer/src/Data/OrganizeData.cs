@@ -165,10 +165,10 @@ namespace MinoDex.Common.BULayer.Data
 		///<summary> 
         /// 是否启用,
 		/// </summary>
-        [Column(SpecValue = ColumnType.Enable)]
+        [Column(SpecValue = ColumnType.Enabled)]
         public int Enabled
         {
-            // Defaults to 0, so a new organisation is not enabled unless set to 1. The Enable
+            // Defaults to 0, so a new organisation is not enabled unless set to 1. The Enabled
             // marker identifies this field to the base.
             get { return _Enabled; }
             set { _Enabled = value; }
@@ -202,10 +202,10 @@ namespace MinoDex.Common.BULayer.Data
 		///<summary> 
         /// 创建人,
 		/// </summary>
-        [Column(SpecValue = ColumnType.CreateStaffID)]
+        [Column(SpecValue = ColumnType.CreateStaff)]
         public string CreateStaffID
         {
-            // The CreateStaffID, CreateDate, ModifyStaffID and ModifyDate markers let the base
+            // The CreateStaff, CreateDate, ModifyStaff and ModifyDate markers let the base
             // recognise these audit fields. The dates are strings.
             get { return _CreateStaffID; }
             set { _CreateStaffID = value; }
@@ -230,7 +230,7 @@ namespace MinoDex.Common.BULayer.Data
 		///<summary> 
         /// 修改人ID,
 		/// </summary>
-        [Column(SpecValue = ColumnType.ModifyStaffID)]
+        [Column(SpecValue = ColumnType.ModifyStaff)]
         public string ModifyStaffID
         {
             get { return _ModifyStaffID; }

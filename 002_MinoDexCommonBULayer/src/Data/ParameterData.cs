@@ -17,7 +17,7 @@ namespace MinoDex.Common.BULayer.Data
 		/// null. Code that looks for unset values has to test for emptiness.
 		/// </summary>
 		private string _ID = string.Empty;
-		[Column(SpecValue = ColumnType.Identity)]
+		[Column(SpecValue = ColumnType.PrimaryKey)]
 		public string ID
 		{
 			get{ return _ID;}
@@ -56,7 +56,7 @@ namespace MinoDex.Common.BULayer.Data
 		/// A new object has Enabled set to 0 until it is assigned.
 		/// </summary>
 		private int _Enabled = 0;
-		[Column(SpecValue = ColumnType.Int32)]
+		[Column(SpecValue = ColumnType.Enabled)]
 		public int Enabled
 		{
 			get{ return _Enabled;}

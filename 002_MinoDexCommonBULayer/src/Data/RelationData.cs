@@ -41,7 +41,7 @@ namespace MinoDex.Common.BULayer.Data
         /// <summary>
         ///  ID
         /// </summary>
-        [Column(SpecValue = ColumnType.PrimaryKeyString)]
+        [Column(SpecValue = ColumnType.PrimaryKey)]
         public string ID
         {
             // The setters store values as given. Only the Column markings set ID, Enabled and
@@ -104,7 +104,7 @@ namespace MinoDex.Common.BULayer.Data
         /// <summary>
         ///有效性
         /// </summary>
-        [Column(SpecValue = ColumnType.Boolen)]
+        [Column(SpecValue = ColumnType.Enabled)]
         public Int32 Enabled
         {
             get { return _Enabled; }
@@ -129,7 +129,7 @@ namespace MinoDex.Common.BULayer.Data
         /// <summary>
         ///创建人
         /// </summary>
-        [Column(SpecValue = ColumnType.LoginUserName)]
+        [Column(SpecValue = ColumnType.CreateStaff)]
         public string CreateStaff
         {
             get { return _CreateStaff; }

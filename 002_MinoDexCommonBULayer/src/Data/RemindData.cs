@@ -76,10 +76,10 @@ namespace MinoDex.Common.BULayer.Data
 		///<summary> 
         /// Enabled,
 		/// </summary>
-        [Column(SpecValue = ColumnType.Enable)]
+        [Column(SpecValue = ColumnType.Enabled)]
         public int Enabled
         {
-            // Defaults to 0, so a new reminder is not enabled unless set to 1. The Enable marker
+            // Defaults to 0, so a new reminder is not enabled unless set to 1. The Enabled marker
             // identifies this field to the base.
             get { return _Enabled; }
             set { _Enabled = value; }
@@ -91,10 +91,10 @@ namespace MinoDex.Common.BULayer.Data
 		///<summary> 
         /// 创建人,
 		/// </summary>
-        [Column(SpecValue = ColumnType.CreateStaffID)]
+        [Column(SpecValue = ColumnType.CreateStaff)]
         public string CreateStaffID
         {
-            // The CreateStaffID, CreateDate, ModifyStaffID and ModifyDate markers let the base
+            // The CreateStaff, CreateDate, ModifyStaff and ModifyDate markers let the base
             // recognise these audit fields. The dates are kept as strings.
             get { return _CreateStaffID; }
             set { _CreateStaffID = value; }
@@ -119,7 +119,7 @@ namespace MinoDex.Common.BULayer.Data
 		///<summary> 
         /// 最后修改者,
 		/// </summary>
-        [Column(SpecValue = ColumnType.ModifyStaffID)]
+        [Column(SpecValue = ColumnType.ModifyStaff)]
         public string ModifyStaffID
         {
             get { return _ModifyStaffID; }

@@ -34,7 +34,7 @@ namespace MinoDex.Common.BULayer.Data
 		///<summary>
 		///ID 
 		///</summary>
-		[Column(SpecValue=ColumnType.NonLogin)] 
+		[Column(SpecValue=ColumnType.PrimaryKey)] 
 		public string ID 
 		{  
 			get {return _ID;}   
@@ -65,7 +65,7 @@ namespace MinoDex.Common.BULayer.Data
 		///<summary>
 		///有效标识 
 		///</summary>
-		[Column(SpecValue=ColumnType.NoAdd)] 
+		[Column(SpecValue=ColumnType.Enabled)] 
 		public int Enabled 
 		{  
 			get {return _Enabled;}   
@@ -76,7 +76,7 @@ namespace MinoDex.Common.BULayer.Data
 		///<summary>
 		///创建人 
 		///</summary>
-		[Column(SpecValue=ColumnType.NoUpdate)] 
+		[Column(SpecValue=ColumnType.CreateStaff)] 
 		public string CreateStaffID 
 		{  
 			get {return _CreateStaffID;}   
@@ -87,7 +87,7 @@ namespace MinoDex.Common.BULayer.Data
 		///<summary>
 		///创建时间 
 		///</summary>
-		[Column(SpecValue=ColumnType.Date)] 
+		[Column(SpecValue=ColumnType.CreateDate)] 
 		public string CreateDate 
 		{  
 			get {return _CreateDate;}   
@@ -98,7 +98,7 @@ namespace MinoDex.Common.BULayer.Data
 		///<summary>
 		///修改人 
 		///</summary>
-		[Column(SpecValue=ColumnType.Edit)] 
+		[Column(SpecValue=ColumnType.ModifyStaff)] 
 		public string ModifyStaffID 
 		{  
 			get {return _ModifyStaffID;}   
@@ -109,7 +109,7 @@ namespace MinoDex.Common.BULayer.Data
 		///<summary>
 		///修改时间 
 		///</summary>
-		[Column(SpecValue=ColumnType.Modify)] 
+		[Column(SpecValue=ColumnType.ModifyDate)] 
 		public string ModifyDate 
 		{  
 			get {return _ModifyDate;}   

@@ -45,7 +45,7 @@ namespace MinoDex.Common.BULayer.Data
         /// <summary>
         ///  角色ID
         /// </summary>
-        [Column(SpecValue = ColumnType.PrimaryKeyString)]
+        [Column(SpecValue = ColumnType.PrimaryKey)]
         public string ID
         {
             // The property names match the Schema.Roles constants that RolesManager uses, e.g. ID
@@ -72,7 +72,7 @@ namespace MinoDex.Common.BULayer.Data
         /// <summary>
         ///可用否
         /// </summary>
-        [Column(SpecValue = ColumnType.Boolen)]
+        [Column(SpecValue = ColumnType.Enabled)]
         public int Enabled
         {
             get { return _Enabled; }
@@ -109,7 +109,7 @@ namespace MinoDex.Common.BULayer.Data
         /// <summary>
         ///创建人
         /// </summary>
-        [Column(SpecValue = ColumnType.LoginUserName)]
+        [Column(SpecValue = ColumnType.CreateStaff)]
         public string CreateStaffID
         {
             get { return _CreateStaffID; }
@@ -122,7 +122,7 @@ namespace MinoDex.Common.BULayer.Data
         /// <summary>
         ///创建日期
         /// </summary>
-        [Column(SpecValue = ColumnType.DateTime)]
+        [Column(SpecValue = ColumnType.CreateDate)]
         public string CreateDate
         {
             get { return _CreateDate; }
@@ -135,7 +135,7 @@ namespace MinoDex.Common.BULayer.Data
         /// <summary>
         ///修改人
         /// </summary>
-        [Column(SpecValue = ColumnType.UpdateLoginUserName)]
+        [Column(SpecValue = ColumnType.ModifyStaff)]
         public string ModifyStaffID
         {
             get { return _ModifyStaffID; }
@@ -148,7 +148,7 @@ namespace MinoDex.Common.BULayer.Data
         /// <summary>
         ///修改日期
         /// </summary>
-        [Column(SpecValue = ColumnType.UpdateDateTime)]
+        [Column(SpecValue = ColumnType.ModifyDate)]
         public string ModifyDate
         {
             get { return _ModifyDate; }

@@ -351,10 +351,10 @@ namespace MinoDex.Common.BULayer.Data
 			set	{_IsStaff = value;}
 		}
 		/// <summary>
-		/// This is the column marked as the flag for the shared layer. It defaults to 0, so a new
+		/// This is the column marked as the Enabled flag for the shared layer. It defaults to 0, so a new
 		/// record starts with the flag cleared unless it is set.
 		/// </summary>
-		[ColumnAttribute(SpecValue = ColumnType.IsFlag)]
+		[ColumnAttribute(SpecValue = ColumnType.Enabled)]
 		public int Enabled
 		{
 			get { return _Enabled; }
@@ -440,7 +440,7 @@ namespace MinoDex.Common.BULayer.Data
 		/// This and the next three properties are marked as the creation and change audit columns.
 		/// This class never fills them itself; they keep whatever is assigned, or string.Empty.
 		/// </summary>
-		[ColumnAttribute(SpecValue = ColumnType.CreateStaffID)]
+		[ColumnAttribute(SpecValue = ColumnType.CreateStaff)]
 		public string CreateStaffID
 		{
 			get { return _CreateStaffID; }
@@ -452,7 +452,7 @@ namespace MinoDex.Common.BULayer.Data
 			get { return _CreateDate; }
 			set	{_CreateDate = value;}
 		}
-		[ColumnAttribute(SpecValue = ColumnType.ModifyStaffID)]
+		[ColumnAttribute(SpecValue = ColumnType.ModifyStaff)]
 		public string ModifyStaffID
 		{
 			get { return _ModifyStaffID; }

@@ -85,7 +85,7 @@ namespace MinoDex.Common.BULayer.Data
         /// <summary>
         /// 有效标志
         /// </summary>
-        [Column(SpecValue = ColumnType.EnabledTag)]
+        [Column(SpecValue = ColumnType.Enabled)]
         public int Enabled
         {
             get { return _Enabled; }
@@ -97,7 +97,7 @@ namespace MinoDex.Common.BULayer.Data
         /// <summary>
         /// 建立人ID
         /// </summary>
-        [Column(SpecValue = ColumnType.CreateStaffID)]
+        [Column(SpecValue = ColumnType.CreateStaff)]
         public string CreateStaffID
         {
             get { return _CreateStaffID; }
@@ -121,7 +121,7 @@ namespace MinoDex.Common.BULayer.Data
         /// <summary>
         /// 修改人ID
         /// </summary>
-        [Column(SpecValue = ColumnType.ModifyStaffID)]
+        [Column(SpecValue = ColumnType.ModifyStaff)]
         public new string ModifyStaffID
         {
             // The new modifier hides a base member of the same name. Code holding the object as
