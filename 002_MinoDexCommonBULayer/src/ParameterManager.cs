@@ -79,21 +79,21 @@ public class ParameterManager : ParameterData
 
             // True when the caller passed no connection. The flag goes to the commit, rollback and
             // close calls so they can tell whether the connection was created here.
-            bool iExistTrans = (myBaseDBCon == null);
+            bool isCommit = (myBaseDBCon == null);
     
             try
             {
                 myBaseDBCon = BaseDBCon.Instance(myBaseDBCon);
                 ParaContent = myBaseDBCon.ExecuteScalar(sql, htCondition).ToString();
-                myBaseDBCon.CommitTransaction(iExistTrans);
+                myBaseDBCon.CommitTransaction(isCommit);
             }
             catch (Exception ex)
             {
-                myBaseDBCon.RollBackTransaction(iExistTrans);
+                myBaseDBCon.RollBackTransaction(isCommit);
             }
             finally
             {
-                myBaseDBCon.Close(iExistTrans);
+                myBaseDBCon.Close(isCommit);
             }
                
             // If the query throws, the transaction is rolled back and string.Empty is returned
