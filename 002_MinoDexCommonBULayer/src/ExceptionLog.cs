@@ -71,13 +71,12 @@ namespace MinoDex.Common.BULayer
         /// <returns>新记录编号，未记录时为空</returns>
         public static string LogException(BaseDBCon myBaseDBConnection, string paramStaffID, string paramModuleName, Exception paramException)
         {
-            string LoginException_O = string.Empty;
-            bool LogException_B = BUBaseSystemInfo.LogException;
+            string LogException_O = string.Empty;
             // When exception logging is switched off in settings, nothing is written and an empty
             // ID is returned.
-            if (LogException_B == false)
+            if (BUBaseSystemInfo.LogException == false)
             {
-                return LoginException_O;
+                return LogException_O;
             }
 
             if (BUBaseSystemInfo.EventLog == true)
@@ -111,8 +110,8 @@ namespace MinoDex.Common.BULayer
             busqlBuilder.GetDBNow(Schema.Exceptions.CreateDate);
             // The new ID is returned only if at least one row was inserted, otherwise an empty
             // string.
-            LoginException_O = busqlBuilder.EndInsert(myBaseDBConnection) > 0 ? NewID : string.Empty;
-            return LoginException_O;
+            LogException_O = busqlBuilder.EndInsert(myBaseDBConnection) > 0 ? NewID : string.Empty;
+            return LogException_O;
         }
         #endregion
 
