@@ -41,11 +41,9 @@ namespace MinoDex.Common.BULayer
 					// everything back.
 					if (item.Value.ToString() == "Del")
 					{
-						string paramModuleID = item.Key.ToString();
-						string paramID = paramRoleID;
 						// Arguments go in the order module, then role, matching Delete's parameter
 						// order.
-						this.Delete(myBaseDBCon, paramModuleID, paramID);
+						this.Delete(myBaseDBCon, item.Key.ToString(), paramRoleID);
 					}
 					else if (item.Value.ToString() == "Add")
 					{

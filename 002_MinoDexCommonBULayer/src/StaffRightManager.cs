@@ -76,11 +76,9 @@ namespace MinoDex.Common.BULayer
                 {
                     if (dic.Value.ToString() == "Del")
                     {
-                        string ModuleID_O = dic.Key.ToString();
-                        string StaffID_O = paramStaffID;
                         // Removes this staff member's direct right to the module. Rights inherited
                         // through roles are not touched.
-                        Delete(baseDBCon, ModuleID_O, StaffID_O);
+                        Delete(baseDBCon, dic.Key.ToString(), paramStaffID);
                     }
                     else if (dic.Value.ToString() == "Add")
                     {
