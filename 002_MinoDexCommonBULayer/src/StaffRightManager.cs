@@ -288,8 +288,7 @@ namespace MinoDex.Common.BULayer
             try
             {
                 baseDBCon.Open();
-                object RC_O = baseDBCon.ExecuteScalar(SQL, HashDBParameter_O);
-                RightCount = Convert.ToInt32(RC_O);
+                RightCount = Convert.ToInt32(baseDBCon.ExecuteScalar(SQL, HashDBParameter_O));
             }
             catch (Exception ex)
             {
