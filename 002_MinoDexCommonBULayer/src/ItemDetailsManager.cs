@@ -284,8 +284,8 @@ namespace MinoDex.Common.BULayer
         {
             string sqlQuery = @" SELECT *  FROM " + ItemDetails.TABLENAME;
 			
-			IDataReader myEnumerator = myBaseDBCon.Fill(sqlQuery,ItemDetails.TABLENAME);
-			return myEnumerator;
+			IDataReader myIDataReader = myBaseDBCon.Fill(sqlQuery,ItemDetails.TABLENAME);
+			return myIDataReader;
         }
 	}//end ItemDetailsManager
 

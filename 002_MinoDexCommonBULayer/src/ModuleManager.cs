@@ -84,8 +84,8 @@ namespace MinoDex.Common.BULayer
         {
             string sqlQuery = @" SELECT *  FROM " + ModuleSchema.TABLENAME +" where "+ModuleSchema.Enabled+"= 1 ";
 			
-			IDataReader myEnumerator = myBaseDBCon.Fill(sqlQuery,ModuleSchema.TABLENAME);
-			return myEnumerator;
+			IDataReader myIDataReader = myBaseDBCon.Fill(sqlQuery,ModuleSchema.TABLENAME);
+			return myIDataReader;
         }
 
         /// <summary>
