@@ -56,10 +56,10 @@ namespace MinoDex.Common.BULayer
                 {
                     if (paramParentID.Length > 0)
                     {
-                        BUCommon bU = new BUCommon();
+                        BUCommon myBUCommon = new BUCommon();
                         // The first child extends the parent's code by one three-digit step, so
                         // parent "002" gives "002001".
-                        retString = bU.GetProperty(myBaseDBCon, Organize.TABLENAME, Organize.Code, paramParentID) + "001";
+                        retString = myBUCommon.GetProperty(myBaseDBCon, Organize.TABLENAME, Organize.Code, paramParentID) + "001";
                     }
                     else
                     {
@@ -93,8 +93,7 @@ namespace MinoDex.Common.BULayer
             lenNew = lenNew * 3;
             // int.Parse throws on an empty or non-digit string and on values beyond int range,
             // which limits codes to ten digits.
-            string str=string.Format("{0:D" + lenNew + "}", int.Parse(ShortCode));
-            return str;
+            return string.Format("{0:D" + lenNew + "}", int.Parse(ShortCode));
         }
         /// <summary>
         /// 获取组织架构名称
