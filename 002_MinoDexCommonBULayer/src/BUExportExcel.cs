@@ -165,10 +165,10 @@ namespace MinoDex.Common.BULayer
             // when no name matches.
             for (int m = 1; m <= paramexcelBook.Worksheets.Count; m++)
             {
-                Worksheet xSh = (Worksheet)paramexcelBook.Worksheets[m];
-                if (xSh.Name == SheetName)
+                Worksheet mySheet = (Worksheet)paramexcelBook.Worksheets[m];
+                if (mySheet.Name == SheetName)
                 {
-                    return xSh;
+                    return mySheet;
                 }
             }
             return null;
@@ -185,18 +185,18 @@ namespace MinoDex.Common.BULayer
         private void FillTitle(Microsoft.Office.Interop.Excel.Worksheet myWorksheet, DataTable myDt, int paramStartRowIndex, int paramStartColIndex) {
 
             Range myRange = null;
-            int tmpIndex = 0;
+            int myTitleCount = 0;
             myWorksheet.Cells[paramStartRowIndex, paramStartColIndex] = "序号";
             for (int j = 0; j < myDt.Columns.Count; j++)
             {
                 // Columns with an empty Caption get no header cell, and the remaining headers
                 // close up with no gaps.
                 if (myDt.Columns[j].Caption != string.Empty) {
-                    myWorksheet.Cells[paramStartRowIndex, paramStartColIndex + tmpIndex + 1] = myDt.Columns[j].Caption;
-                    tmpIndex++;
+                    myWorksheet.Cells[paramStartRowIndex, paramStartColIndex + myTitleCount + 1] = myDt.Columns[j].Caption;
+                    myTitleCount++;
                 }
             }
-            myRange = myWorksheet.get_Range(myWorksheet.Cells[paramStartRowIndex, paramStartColIndex], myWorksheet.Cells[paramStartRowIndex, paramStartColIndex + tmpIndex]);
+            myRange = myWorksheet.get_Range(myWorksheet.Cells[paramStartRowIndex, paramStartColIndex], myWorksheet.Cells[paramStartRowIndex, paramStartColIndex + myTitleCount]);
             myRange.Font.Bold = true;
             myRange.Borders.Weight = 2;
             myRange.Borders.LineStyle = 1;
@@ -213,8 +213,8 @@ namespace MinoDex.Common.BULayer
         /// <param name="paramStartRowIndex">行位移</param>
         /// <param name="paramStartColIndex">列位移</param>
         private void FillDs(Microsoft.Office.Interop.Excel.Worksheet myWorksheet,DataTable myDt, int paramStartRowIndex, int paramStartColIndex) { 
-            int ii = 0;
-            int jj = 0;
+            int myColIndex = 0;
+            int myRowIndex = 0;
             int DtRows = myDt.Rows.Count;
             // The first column holds the row number (under the "序号" title when FillTitle wrote
             // one). Skipped columns leave null at the end of each row.
@@ -227,8 +227,8 @@ namespace MinoDex.Common.BULayer
 
             foreach (DataRowView m_CellRowView in myDt.DefaultView)
             {
-                objData[jj, 0] = jj + 1;
-                ii = 1;
+                objData[myRowIndex, 0] = myRowIndex + 1;
+                myColIndex = 1;
                 // One blank row is inserted at the start row for each data row, which pushes
                 // template content down. For example, with 3 rows and a start row of 5, rows 5 to
                 // 7 are new and the old row 5 moves to row 8.
@@ -249,11 +249,11 @@ namespace MinoDex.Common.BULayer
                             // A date is written as "yyyy-MM-dd" text. The value is parsed back
                             // from its ToString form, so the current culture must be able to read
                             // its own output.
-                            objData[jj, ii] = Convert.ToDateTime(m_CellRowView[m_TableColumn.ColumnName].ToString()).ToString("yyyy-MM-dd");
+                            objData[myRowIndex, myColIndex] = Convert.ToDateTime(m_CellRowView[m_TableColumn.ColumnName].ToString()).ToString("yyyy-MM-dd");
                         }
                         else
                         {
-                            objData[jj, ii] = "";
+                            objData[myRowIndex, myColIndex] = "";
                         }
                     }
                     else
@@ -264,17 +264,17 @@ namespace MinoDex.Common.BULayer
                         if (m_TableColumn.DataType == System.Type.GetType("System.String"))
                         {
                             //文本格式
-                            objData[jj, ii] = "'" + m_CellRowView[m_TableColumn.ColumnName].ToString();
+                            objData[myRowIndex, myColIndex] = "'" + m_CellRowView[m_TableColumn.ColumnName].ToString();
                         }
                         else
                         {
-                            objData[jj, ii] = m_CellRowView[m_TableColumn.ColumnName].ToString();
+                            objData[myRowIndex, myColIndex] = m_CellRowView[m_TableColumn.ColumnName].ToString();
                         }
                     }
 
-                    ii++;
+                    myColIndex++;
                 }
-                jj++;
+                myRowIndex++;
             }
             // The range covers DtRows rows and DtCols columns, and the whole array is
             // written in one COM call.
