@@ -296,7 +296,6 @@ namespace MinoDex.Common.BULayer
         private void Open(string paramTemplateFilePath, string paramOutFilePath)
         {
             string strFilePath = paramTemplateFilePath;
-            string strFullFileName = paramOutFilePath;
             excelApp = new Microsoft.Office.Interop.Excel.ApplicationClass();
             excelApp.Visible = false;
             excelApp.DisplayAlerts = false;
