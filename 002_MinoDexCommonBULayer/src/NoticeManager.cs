@@ -56,9 +56,6 @@ namespace MinoDex.Common.BULayer
 
 			Hashtable myHtb = new Hashtable();
 
-			ArrayList myOperAryList = new ArrayList();
-			ArrayList myColAryList = new ArrayList();
-
 			if(myQuery.Title.Length >0)
 			{
 				strSQL = strSQL + " AND " + Notice.TABLENAME + "." + Notice.Title + " like @Title ";

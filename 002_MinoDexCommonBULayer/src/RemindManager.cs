@@ -38,9 +38,6 @@ namespace MinoDex.Common.BULayer
 				Remind.CreateDate_FULL +
 				@" FROM " + Remind.TABLENAME + @" WHERE " + Remind.Enabled_FULL + @" = 1 ";
 
-			ArrayList myOperAryList = new ArrayList();
-			ArrayList myColAryList = new ArrayList();
-
 			Hashtable myHtb = new Hashtable();
 
 			if(myQuery.Title.Length >0)

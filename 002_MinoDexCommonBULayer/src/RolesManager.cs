@@ -28,9 +28,6 @@ namespace MinoDex.Common.BULayer
             // link row, not from T_Staff.
             string vSQL = " SELECT T_Staff.*,SatffIDs.ID as SRID, SatffIDs.Description as SRDescription FROM T_Staff, (SELECT StaffID, ID, Description FROM T_StaffRoles WHERE RolesID = @RolesID ) as SatffIDs WHERE (T_Staff.ID = SatffIDs.StaffID)";
 
-            Hashtable vParam = new Hashtable();
-            vParam.Add("@RolesID", paramRoleID);
-
             // Fill receives the role ID through these field-name and value arrays.
             string[] vFieldName = { "RolesID" };
             Object[] vFieldData = { paramRoleID };

@@ -24,8 +24,6 @@ namespace MinoDex.Common.BULayer
 			 *        2)用户名不存在,登陆失败</para>
 			 * ***********************************************/
 
-			long tick1 = System.DateTime.Now.Ticks;
-
 
 			string err = string.Empty;			//错误提示默认为空
 			string sqlStr;				//SQL语句
