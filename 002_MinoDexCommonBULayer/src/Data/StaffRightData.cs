@@ -122,10 +122,8 @@ namespace MinoDex.Common.BULayer.Data
         /// 修改人ID
         /// </summary>
         [Column(SpecValue = ColumnType.ModifyStaff)]
-        public new string ModifyStaffID
+        public string ModifyStaffID
         {
-            // The new modifier hides a base member of the same name. Code holding the object as
-            // the base type reaches that member instead of this field.
             get { return _ModifyStaffID; }
             set
             {
@@ -136,7 +134,7 @@ namespace MinoDex.Common.BULayer.Data
         /// 修改日期
         /// </summary>
         [Column(SpecValue = ColumnType.ModifyDate)]
-        public new string ModifyDate
+        public string ModifyDate
         {
             get { return _ModifyDate; }
             set
