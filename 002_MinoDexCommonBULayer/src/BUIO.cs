@@ -59,8 +59,7 @@ namespace MinoDex.Common.BULayer
                 // Returns false when the target directory is missing.
                 if (Directory.Exists(NewDir)) //如果目录存在
                 {
-                    FileInfo F = new FileInfo(OldFile);
-                    F.CopyTo(NewPath);
+                    new FileInfo(OldFile).CopyTo(NewPath);
                     return true;
                 }
                 else
@@ -87,8 +86,7 @@ namespace MinoDex.Common.BULayer
             {
                 if (Directory.Exists(NewDir)) //如果目录存在
                 {
-                    FileInfo F = new FileInfo(OldFile);
-                    F.MoveTo(NewPath);
+                    new FileInfo(OldFile).MoveTo(NewPath);
                     return true;
                 }
                 else
@@ -114,8 +112,7 @@ namespace MinoDex.Common.BULayer
             {
                 // FileInfo.Delete does not throw for a missing file, so a missing path also
                 // returns true.
-                FileInfo F = new FileInfo(OldFile);
-                F.Delete();
+                new FileInfo(OldFile).Delete();
                 return true;
             }
         }
@@ -127,7 +124,7 @@ namespace MinoDex.Common.BULayer
         /// <param name="destDirName">现目录名</param>
         public static void RenameDir(string SourceDirName,string destDirName)
         {
-            // Throws if destinationDirName already exists.
+            // Throws if destDirName already exists.
             Directory.Move(SourceDirName, destDirName);
         }
 
