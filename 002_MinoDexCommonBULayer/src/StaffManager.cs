@@ -190,7 +190,6 @@ namespace MinoDex.Common.BULayer
 		public bool CheckPwd(string paramID,string paramPwd)
 		{
 
-			string err = string.Empty;			//错误提示默认为空
 			string sqlStr;				//SQL语句
 			Hashtable myHashtable = new Hashtable();		//参数声明
 					
@@ -201,8 +200,6 @@ namespace MinoDex.Common.BULayer
 			myHashtable.Add("@ID",paramID);
 
             //初始化
-			DataSet myDataSet = new DataSet();
-			
 			BaseDBCon myBaseDBCon = new BaseDBCon();
 			
 			try
