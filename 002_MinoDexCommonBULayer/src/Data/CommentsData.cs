@@ -21,7 +21,7 @@ namespace MinoDex.Common.BULayer.Data
         [Column(SpecValue = ColumnType.PrimaryKey)]
 		public string ID
 		{
-			// The column is tagged as the primary key; the value is kept as a string. An unset ID reads as
+			// The key is kept as a string. An unset ID reads as
 			// an empty string, not null.
 			get{ return _ID; }
 			set{ _ID = value; }

@@ -20,7 +20,7 @@ namespace MinoDex.Common.BULayer.Data
         private string _TargetTable = string.Empty;
         private string _StrSQL = string.Empty;
         /// <summary>
-        /// Held as Int32 although the column is marked Boolen. Values other than 0 and 1 are stored
+        /// Held as Int32 and marked as the Enabled column. Values other than 0 and 1 are stored
         /// unchanged because the setter does not check them.
         /// </summary>
         private Int32 _Enabled = 0;

@@ -19,7 +19,7 @@ namespace MinoDex.Common.BULayer.Data
         private string _ID = string.Empty;
         private string _FullName = string.Empty;
         /// <summary>
-        /// Held as int although the column is marked Boolen. The setter stores any value unchanged.
+        /// Held as int and marked as the Enabled column. The setter stores any value unchanged.
         /// </summary>
         private int _Enabled = 0;
         private string _SortCode = string.Empty;
