@@ -43,14 +43,14 @@ namespace MinoDex.SubstrateLayer.BULayer
         {
             //编码
             string NewCode = string.Empty;
-            bool isNewConnection = true;
+            bool isCallerConnection = true;
             try
             {
                 // Throughout this class the flag is true when the caller supplied a connection.
                 // Commit, rollback and close run only when it is false, that is, only on a
                 // connection this method obtained itself, so a caller's transaction is left for
                 // the caller to finish.
-                isNewConnection = (null != myBaseDBCon);
+                isCallerConnection = (null != myBaseDBCon);
                 myBaseDBCon = BaseDBCon.Instance(myBaseDBCon);
                 #region.....
                 // Codes from this overload are always the last five characters of the sequence
@@ -58,14 +58,14 @@ namespace MinoDex.SubstrateLayer.BULayer
                 NewCode = getNewCode(myBaseDBCon, 5);
                 #endregion
                 #region Commit
-                if (!isNewConnection)
+                if (!isCallerConnection)
                     myBaseDBCon.CommitTransaction();
                 #endregion
             }
             catch (Exception ex)
             {
                 #region RollbackTransaction
-                if (!isNewConnection)
+                if (!isCallerConnection)
                     if (null != myBaseDBCon)
                     {
                         myBaseDBCon.RollBackTransaction();
@@ -75,7 +75,7 @@ namespace MinoDex.SubstrateLayer.BULayer
             }
             finally
             {
-                if (!isNewConnection)
+                if (!isCallerConnection)
                     if (null != myBaseDBCon)
                         myBaseDBCon.Close();
             }
@@ -89,10 +89,10 @@ namespace MinoDex.SubstrateLayer.BULayer
         {
 
             string NewCode = string.Empty;
-            bool isNewConnection = true;
+            bool isCallerConnection = true;
             try
             {
-                isNewConnection = (null != myBaseDBCon);
+                isCallerConnection = (null != myBaseDBCon);
                 myBaseDBCon = BaseDBCon.Instance(myBaseDBCon);
                 #region.....
                 MapSet myMapset = this.myMapset;
@@ -110,7 +110,7 @@ namespace MinoDex.SubstrateLayer.BULayer
             catch (Exception ex)
             {
                 #region RollbackTransaction
-                if (!isNewConnection)
+                if (!isCallerConnection)
                     if (null != myBaseDBCon)
                     {
                         myBaseDBCon.RollBackTransaction();
@@ -120,7 +120,7 @@ namespace MinoDex.SubstrateLayer.BULayer
             }
             finally
             {
-                if (!isNewConnection)
+                if (!isCallerConnection)
                     if (null != myBaseDBCon)
                         myBaseDBCon.Close();
             }
@@ -141,8 +141,8 @@ namespace MinoDex.SubstrateLayer.BULayer
             DataSet myDataSet = new DataSet();
             string NewCode = string.Empty;
 
-            // This flag is true when the caller passed no connection, the opposite of the flag of
-            // the same name in the other methods; it is handed to the commit and close overloads
+            // This flag is true when the caller passed no connection, the opposite of
+            // isCallerConnection in the other methods; it is handed to the commit and close overloads
             // as it stands.
             bool isNewConnection = (null == myBaseDBCon);
             try
@@ -204,13 +204,13 @@ namespace MinoDex.SubstrateLayer.BULayer
         /// </summary>
         public virtual void UpdateCode(MinoDex.SubstrateLayer.DALayer.BaseDBCon myBaseDBCon)
         {
-            bool isNewConnection = true;
+            bool isCallerConnection = true;
 
             MapSet myMapset = this.myMapset;
 
             try
             {
-                isNewConnection = (null != myBaseDBCon);
+                isCallerConnection = (null != myBaseDBCon);
                 myBaseDBCon = BaseDBCon.Instance(myBaseDBCon);
 
                 #region
@@ -218,14 +218,14 @@ namespace MinoDex.SubstrateLayer.BULayer
                 BUSequence.NewSequence(myBaseDBCon, myMapset.TableName + "Code");
                 #endregion
                 #region Commit
-                if (!isNewConnection)
+                if (!isCallerConnection)
                     myBaseDBCon.CommitTransaction();
                 #endregion
             }
             catch (Exception ex)
             {
                 #region RollbackTransaction
-                if (!isNewConnection)
+                if (!isCallerConnection)
                     if (null != myBaseDBCon)
                     {
                         myBaseDBCon.RollBackTransaction();
@@ -235,7 +235,7 @@ namespace MinoDex.SubstrateLayer.BULayer
             }
             finally
             {
-                if (!isNewConnection)
+                if (!isCallerConnection)
                     if (null != myBaseDBCon)
                         myBaseDBCon.Close();
             }
@@ -252,7 +252,7 @@ namespace MinoDex.SubstrateLayer.BULayer
             string sID = string.Empty;
 
             IList<MapField> myList = myMapset.GetInsertFields();
-            bool isNewConnection = true;
+            bool isCallerConnection = true;
 
             // An empty insert list is rejected before any connection is obtained.
             if (myList.Count == 0)
@@ -263,7 +263,7 @@ namespace MinoDex.SubstrateLayer.BULayer
             #region
             try
             {
-                isNewConnection = (null != myBaseDBCon);
+                isCallerConnection = (null != myBaseDBCon);
                 myBaseDBCon = BaseDBCon.Instance(myBaseDBCon);
 
                 bus.BeginInsert(myMapset.TableName);
@@ -311,20 +311,20 @@ namespace MinoDex.SubstrateLayer.BULayer
 
                 }
                 #region Commit
-                if (!isNewConnection) { myBaseDBCon.CommitTransaction(); }
+                if (!isCallerConnection) { myBaseDBCon.CommitTransaction(); }
                 #endregion
 
             }
             catch (Exception ex)
             {
                 #region RollbackTransaction
-                if (!isNewConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
+                if (!isCallerConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
                 #endregion
                 throw ex;
             }
             finally
             {
-                if (!isNewConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
+                if (!isCallerConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
             }
             #endregion
 
@@ -341,7 +341,7 @@ namespace MinoDex.SubstrateLayer.BULayer
             BUSQLBuilder bus = new BUSQLBuilder();
 
             IList<MapField> myList = myMapset.GetUpdateFields();
-            bool isNewConnection = true;
+            bool isCallerConnection = true;
 
             if (myList.Count == 0)
             {
@@ -354,7 +354,7 @@ namespace MinoDex.SubstrateLayer.BULayer
             #region
             try
             {
-                isNewConnection = (null != myBaseDBCon);
+                isCallerConnection = (null != myBaseDBCon);
                 myBaseDBCon = BaseDBCon.Instance(myBaseDBCon);
 
                 bus.BeginUpdate(myMapset.TableName);
@@ -374,19 +374,19 @@ namespace MinoDex.SubstrateLayer.BULayer
                 affectLine = bus.EndUpdate(myBaseDBCon);
 
                 #region Commit
-                if (!isNewConnection) { myBaseDBCon.CommitTransaction(); }
+                if (!isCallerConnection) { myBaseDBCon.CommitTransaction(); }
                 #endregion
             }
             catch (Exception ex)
             {
                 #region RollbackTransaction
-                if (!isNewConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
+                if (!isCallerConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
                 #endregion
                 throw ex;
             }
             finally
             {
-                if (!isNewConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
+                if (!isCallerConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
             }
             #endregion
             return affectLine;
@@ -404,30 +404,30 @@ namespace MinoDex.SubstrateLayer.BULayer
             BUCommon bucom = new BUCommon();
             string tablename = myMapset.TableName;
 
-            bool isNewConnection = true;
+            bool isCallerConnection = true;
 
             #region
             try
             {
-                isNewConnection = (null != myBaseDBCon);
+                isCallerConnection = (null != myBaseDBCon);
                 myBaseDBCon = BaseDBCon.Instance(myBaseDBCon);
 
                 // Deletes by the id column only, with the id passed as a string.
                 bucom.Delete(myBaseDBCon, myMapset.TableName, myMapset.GetIdField().ColumnName, paramID);
                 #region Commit
-                if (!isNewConnection) { myBaseDBCon.CommitTransaction(); }
+                if (!isCallerConnection) { myBaseDBCon.CommitTransaction(); }
                 #endregion
             }
             catch (Exception ex)
             {
                 #region RollbackTransaction
-                if (!isNewConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
+                if (!isCallerConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
                 #endregion
                 throw ex;
             }
             finally
             {
-                if (!isNewConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
+                if (!isCallerConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
             }
             #endregion
         }
@@ -443,29 +443,29 @@ namespace MinoDex.SubstrateLayer.BULayer
             BUCommon bucom = new BUCommon();
             string tablename = myMapset.TableName;
 
-            bool isNewConnection = true;
+            bool isCallerConnection = true;
 
             #region
             try
             {
-                isNewConnection = (null != myBaseDBCon);
+                isCallerConnection = (null != myBaseDBCon);
                 myBaseDBCon = BaseDBCon.Instance(myBaseDBCon);
 
                 bucom.Delete(myBaseDBCon, myMapset.TableName, WhereFieldValues);
                 #region Commit
-                if (!isNewConnection) { myBaseDBCon.CommitTransaction(); }
+                if (!isCallerConnection) { myBaseDBCon.CommitTransaction(); }
                 #endregion
             }
             catch (Exception ex)
             {
                 #region RollbackTransaction
-                if (!isNewConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
+                if (!isCallerConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
                 #endregion
                 throw ex;
             }
             finally
             {
-                if (!isNewConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
+                if (!isCallerConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
             }
             #endregion
         }
@@ -482,29 +482,29 @@ namespace MinoDex.SubstrateLayer.BULayer
             BUCommon bucom = new BUCommon();
             string tablename = myMapset.TableName;
 
-            bool isNewConnection = true;
+            bool isCallerConnection = true;
 
             #region
             try
             {
-                isNewConnection = (null != myBaseDBCon);
+                isCallerConnection = (null != myBaseDBCon);
                 myBaseDBCon = BaseDBCon.Instance(myBaseDBCon);
 
                 bucom.Delete(myBaseDBCon, myMapset.TableName, paramField, paramValue);
                 #region Commit
-                if (!isNewConnection) { myBaseDBCon.CommitTransaction(); }
+                if (!isCallerConnection) { myBaseDBCon.CommitTransaction(); }
                 #endregion
             }
             catch (Exception ex)
             {
                 #region RollbackTransaction
-                if (!isNewConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
+                if (!isCallerConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
                 #endregion
                 throw ex;
             }
             finally
             {
-                if (!isNewConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
+                if (!isCallerConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
             }
             #endregion
         }
@@ -515,11 +515,11 @@ namespace MinoDex.SubstrateLayer.BULayer
         /// <param name="Ids"></param>
         public virtual void BatchDel(MinoDex.SubstrateLayer.DALayer.BaseDBCon myBaseDBCon, ArrayList Ids)
         {
-            bool isNewConnection = true;
+            bool isCallerConnection = true;
             #region
             try
             {
-                isNewConnection = (null != myBaseDBCon);
+                isCallerConnection = (null != myBaseDBCon);
                 myBaseDBCon = BaseDBCon.Instance(myBaseDBCon);
 
                 // Every delete gets this same non-null connection, so none of them commits or
@@ -530,19 +530,19 @@ namespace MinoDex.SubstrateLayer.BULayer
                     Delete(myBaseDBCon, Ids[i].ToString());
                 }
                 #region Commit
-                if (!isNewConnection) { myBaseDBCon.CommitTransaction(); }
+                if (!isCallerConnection) { myBaseDBCon.CommitTransaction(); }
                 #endregion
             }
             catch (Exception ex)
             {
                 #region RollbackTransaction
-                if (!isNewConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
+                if (!isCallerConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
                 #endregion
                 throw ex;
             }
             finally
             {
-                if (!isNewConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
+                if (!isCallerConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
             }
             #endregion
         }
@@ -556,11 +556,11 @@ namespace MinoDex.SubstrateLayer.BULayer
             MapSet myMapset = this.myMapset;
             IList<MapField> myList = myMapset.GetEnableFields();
             BUCommon bucom = new BUCommon();
-            bool isNewConnection = true;
+            bool isCallerConnection = true;
             #region
             try
             {
-                isNewConnection = (null != myBaseDBCon);
+                isCallerConnection = (null != myBaseDBCon);
                 myBaseDBCon = BaseDBCon.Instance(myBaseDBCon);
 
                 // Each enable field is set to its "off" value for its type: 0 for int, false for
@@ -588,19 +588,19 @@ namespace MinoDex.SubstrateLayer.BULayer
                     }
                 }
                 #region Commit
-                if (!isNewConnection) { myBaseDBCon.CommitTransaction(); }
+                if (!isCallerConnection) { myBaseDBCon.CommitTransaction(); }
                 #endregion
             }
             catch (Exception ex)
             {
                 #region RollbackTransaction
-                if (!isNewConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
+                if (!isCallerConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
                 #endregion
                 throw ex;
             }
             finally
             {
-                if (!isNewConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
+                if (!isCallerConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
             }
             #endregion
         }
@@ -611,11 +611,11 @@ namespace MinoDex.SubstrateLayer.BULayer
         /// <param name="Ids"></param>
         public virtual void BatchLogicDel(MinoDex.SubstrateLayer.DALayer.BaseDBCon myBaseDBCon, ArrayList Ids)
         {
-            bool isNewConnection = true;
+            bool isCallerConnection = true;
             #region
             try
             {
-                isNewConnection = (null != myBaseDBCon);
+                isCallerConnection = (null != myBaseDBCon);
                 myBaseDBCon = BaseDBCon.Instance(myBaseDBCon);
 
                 // Every logical delete shares this connection, so the whole batch commits or rolls
@@ -625,19 +625,19 @@ namespace MinoDex.SubstrateLayer.BULayer
                     LogicDel(myBaseDBCon, Ids[i].ToString());
                 }
                 #region Commit
-                if (!isNewConnection) { myBaseDBCon.CommitTransaction(); }
+                if (!isCallerConnection) { myBaseDBCon.CommitTransaction(); }
                 #endregion
             }
             catch (Exception ex)
             {
                 #region RollbackTransaction
-                if (!isNewConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
+                if (!isCallerConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
                 #endregion
                 throw ex;
             }
             finally
             {
-                if (!isNewConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
+                if (!isCallerConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
             }
             #endregion
         }
@@ -689,7 +689,7 @@ namespace MinoDex.SubstrateLayer.BULayer
         {
             MapSet myMapset = this.myMapset;
 
-            bool isNewConnection = true;
+            bool isCallerConnection = true;
 
             // The id is sent as a parameter and the table and column names come from the mapping.
             string Sql = " SELECT *  FROM " + myMapset.TableName + " WHERE " + myMapset.GetIdField().ColumnName + " = @ColumnName ";
@@ -700,7 +700,7 @@ namespace MinoDex.SubstrateLayer.BULayer
             #region
             try
             {
-                isNewConnection = (null != myBaseDBCon);
+                isCallerConnection = (null != myBaseDBCon);
                 myBaseDBCon = BaseDBCon.Instance(myBaseDBCon);
 
                 myBaseDBCon.Fill(Sql, myDataSet, myMapset.TableName, AddHastable);
@@ -709,19 +709,19 @@ namespace MinoDex.SubstrateLayer.BULayer
                 Clear();
                 GetFromDataSet(myDataSet);
                 #region Commit
-                if (!isNewConnection) { myBaseDBCon.CommitTransaction(); }
+                if (!isCallerConnection) { myBaseDBCon.CommitTransaction(); }
                 #endregion
             }
             catch (Exception ex)
             {
                 #region RollbackTransaction
-                if (!isNewConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
+                if (!isCallerConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
                 #endregion
                 throw ex;
             }
             finally
             {
-                if (!isNewConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
+                if (!isCallerConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
             }
             #endregion
         }
@@ -734,7 +734,7 @@ namespace MinoDex.SubstrateLayer.BULayer
         {
             MapSet myMapset = this.myMapset;
 
-            bool isNewConnection = true;
+            bool isCallerConnection = true;
 
             string SelectFields = string.Empty;
             for (int i = 0; i < paramFields.Length; i++)
@@ -758,7 +758,7 @@ namespace MinoDex.SubstrateLayer.BULayer
             #region
             try
             {
-                isNewConnection = (null != myBaseDBCon);
+                isCallerConnection = (null != myBaseDBCon);
                 myBaseDBCon = BaseDBCon.Instance(myBaseDBCon);
 
                 myBaseDBCon.Fill(Sql, myDataSet, myMapset.TableName, AddHastable);
@@ -767,19 +767,19 @@ namespace MinoDex.SubstrateLayer.BULayer
                 Clear();
                 GetFromDataSet(myDataSet);
                 #region Commit
-                if (!isNewConnection) { myBaseDBCon.CommitTransaction(); }
+                if (!isCallerConnection) { myBaseDBCon.CommitTransaction(); }
                 #endregion
             }
             catch (Exception ex)
             {
                 #region RollbackTransaction
-                if (!isNewConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
+                if (!isCallerConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
                 #endregion
                 throw ex;
             }
             finally
             {
-                if (!isNewConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
+                if (!isCallerConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
             }
             #endregion
         }
@@ -833,11 +833,11 @@ namespace MinoDex.SubstrateLayer.BULayer
         {
             MapSet myMapset = this.myMapset;
             string kesyvalue = string.Empty;
-            bool isNewConnection = true;
+            bool isCallerConnection = true;
             #region
             try
             {
-                isNewConnection = (null != myBaseDBCon);
+                isCallerConnection = (null != myBaseDBCon);
                 myBaseDBCon = BaseDBCon.Instance(myBaseDBCon);
 
                 // The id is turned into a string, so an id field whose value is null throws here
@@ -861,19 +861,19 @@ namespace MinoDex.SubstrateLayer.BULayer
                     UpdateCode(myBaseDBCon);
                 }
                 #region Commit
-                if (!isNewConnection) { myBaseDBCon.CommitTransaction(); }
+                if (!isCallerConnection) { myBaseDBCon.CommitTransaction(); }
                 #endregion
             }
             catch (Exception ex)
             {
                 #region RollbackTransaction
-                if (!isNewConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
+                if (!isCallerConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
                 #endregion
                 throw ex;
             }
             finally
             {
-                if (!isNewConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
+                if (!isCallerConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
             }
             #endregion
             return kesyvalue;
@@ -946,29 +946,29 @@ namespace MinoDex.SubstrateLayer.BULayer
         /// <returns></returns>
         public string GetProperty(MinoDex.SubstrateLayer.DALayer.BaseDBCon myBaseDBCon, string TargetFieldName, string paramFieldName, object paramValue)
         {
-            bool isNewConnection = true;
+            bool isCallerConnection = true;
             BUCommon bucom = new BUCommon();
             string Value = string.Empty;
             #region
             try
             {
-                isNewConnection = (null != myBaseDBCon);
+                isCallerConnection = (null != myBaseDBCon);
                 myBaseDBCon = BaseDBCon.Instance(myBaseDBCon);
                 Value = bucom.GetProperty(myBaseDBCon, myMapset.TableName, TargetFieldName, paramFieldName, paramValue);
                 #region Commit
-                if (!isNewConnection) { myBaseDBCon.CommitTransaction(); }
+                if (!isCallerConnection) { myBaseDBCon.CommitTransaction(); }
                 #endregion
             }
             catch (Exception ex)
             {
                 #region RollbackTransaction
-                if (!isNewConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
+                if (!isCallerConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
                 #endregion
                 throw ex;
             }
             finally
             {
-                if (!isNewConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
+                if (!isCallerConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
             }
             #endregion
             return Value;
@@ -982,29 +982,29 @@ namespace MinoDex.SubstrateLayer.BULayer
         /// <returns></returns>
         public string GetProperty(MinoDex.SubstrateLayer.DALayer.BaseDBCon myBaseDBCon, string TargetFieldName, Hashtable WhereFieldValues)
         {
-            bool isNewConnection = true;
+            bool isCallerConnection = true;
             BUCommon bucom = new BUCommon();
             string Value = string.Empty;
             #region
             try
             {
-                isNewConnection = (null != myBaseDBCon);
+                isCallerConnection = (null != myBaseDBCon);
                 myBaseDBCon = BaseDBCon.Instance(myBaseDBCon);
                 Value = bucom.GetProperty(myBaseDBCon, myMapset.TableName, TargetFieldName, WhereFieldValues);
                 #region Commit
-                if (!isNewConnection) { myBaseDBCon.CommitTransaction(); }
+                if (!isCallerConnection) { myBaseDBCon.CommitTransaction(); }
                 #endregion
             }
             catch (Exception ex)
             {
                 #region RollbackTransaction
-                if (!isNewConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
+                if (!isCallerConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
                 #endregion
                 throw ex;
             }
             finally
             {
-                if (!isNewConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
+                if (!isCallerConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
             }
             #endregion
             return Value;
@@ -1019,13 +1019,13 @@ namespace MinoDex.SubstrateLayer.BULayer
         /// <returns></returns>
         public int SetProperty(MinoDex.SubstrateLayer.DALayer.BaseDBCon myBaseDBCon, string TargetFieldName, object paramValue, string paramIDValue)
         {
-            bool isNewConnection = true;
+            bool isCallerConnection = true;
             BUCommon bucom = new BUCommon();
             int ReturnValue = 0;
             #region
             try
             {
-                isNewConnection = (null != myBaseDBCon);
+                isCallerConnection = (null != myBaseDBCon);
                 myBaseDBCon = BaseDBCon.Instance(myBaseDBCon);
 
                 // Only the first key field is used, so a composite key is matched on its first
@@ -1038,19 +1038,19 @@ namespace MinoDex.SubstrateLayer.BULayer
 
                 ReturnValue = bucom.SetProperty(myBaseDBCon, myMapset.TableName, TargetFieldName, paramValue, keyFields[0].ColumnName, paramIDValue);
                 #region Commit
-                if (!isNewConnection) { myBaseDBCon.CommitTransaction(); }
+                if (!isCallerConnection) { myBaseDBCon.CommitTransaction(); }
                 #endregion
             }
             catch (Exception ex)
             {
                 #region RollbackTransaction
-                if (!isNewConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
+                if (!isCallerConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
                 #endregion
                 throw ex;
             }
             finally
             {
-                if (!isNewConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
+                if (!isCallerConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
             }
             #endregion
             return ReturnValue;
@@ -1064,13 +1064,13 @@ namespace MinoDex.SubstrateLayer.BULayer
         /// <returns></returns>
         public int SetPropertys(MinoDex.SubstrateLayer.DALayer.BaseDBCon myBaseDBCon, Hashtable TargetFieldValues, string paramIDValue)
         {
-            bool isNewConnection = true;
+            bool isCallerConnection = true;
             BUCommon bucom = new BUCommon();
             int ReturnValue = 0;
             #region
             try
             {
-                isNewConnection = (null != myBaseDBCon);
+                isCallerConnection = (null != myBaseDBCon);
                 myBaseDBCon = BaseDBCon.Instance(myBaseDBCon);
 
                 IList<MapField> keyFields = myMapset.GetKeyFields();
@@ -1081,19 +1081,19 @@ namespace MinoDex.SubstrateLayer.BULayer
 
                 ReturnValue = bucom.SetPropertys(myBaseDBCon, myMapset.TableName, TargetFieldValues, keyFields[0].ColumnName, paramIDValue);
                 #region Commit
-                if (!isNewConnection) { myBaseDBCon.CommitTransaction(); }
+                if (!isCallerConnection) { myBaseDBCon.CommitTransaction(); }
                 #endregion
             }
             catch (Exception ex)
             {
                 #region RollbackTransaction
-                if (!isNewConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
+                if (!isCallerConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
                 #endregion
                 throw ex;
             }
             finally
             {
-                if (!isNewConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
+                if (!isCallerConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
             }
             #endregion
             return ReturnValue;
@@ -1109,29 +1109,29 @@ namespace MinoDex.SubstrateLayer.BULayer
         /// <returns></returns>
         public int SetProperty(MinoDex.SubstrateLayer.DALayer.BaseDBCon myBaseDBCon, string TargetFieldName, object paramValue, string paramFilField, object paramFilValue)
         {
-            bool isNewConnection = true;
+            bool isCallerConnection = true;
             BUCommon bucom = new BUCommon();
             int ReturnValue = 0;
             #region
             try
             {
-                isNewConnection = (null != myBaseDBCon);
+                isCallerConnection = (null != myBaseDBCon);
                 myBaseDBCon = BaseDBCon.Instance(myBaseDBCon);
                 ReturnValue = bucom.SetProperty(myBaseDBCon, myMapset.TableName, TargetFieldName, paramValue, paramFilField, paramFilValue);
                 #region Commit
-                if (!isNewConnection) { myBaseDBCon.CommitTransaction(); }
+                if (!isCallerConnection) { myBaseDBCon.CommitTransaction(); }
                 #endregion
             }
             catch (Exception ex)
             {
                 #region RollbackTransaction
-                if (!isNewConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
+                if (!isCallerConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
                 #endregion
                 throw ex;
             }
             finally
             {
-                if (!isNewConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
+                if (!isCallerConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
             }
             #endregion
             return ReturnValue;
@@ -1147,30 +1147,30 @@ namespace MinoDex.SubstrateLayer.BULayer
         /// <returns></returns>
         public int BatchSetProperty(MinoDex.SubstrateLayer.DALayer.BaseDBCon myBaseDBCon, string TargetFieldName, object paramValue, string paramFilField, ArrayList paramFilValue)
         {
-            bool isNewConnection = true;
+            bool isCallerConnection = true;
 
             BUCommon bucom = new BUCommon();
             int ReturnValue = 0;
             #region
             try
             {
-                isNewConnection = (null != myBaseDBCon);
+                isCallerConnection = (null != myBaseDBCon);
                 myBaseDBCon = BaseDBCon.Instance(myBaseDBCon);
                 ReturnValue = bucom.SetPropertyByArray(myBaseDBCon, myMapset.TableName, TargetFieldName, paramValue, paramFilField, paramFilValue);
                 #region Commit
-                if (!isNewConnection) { myBaseDBCon.CommitTransaction(); }
+                if (!isCallerConnection) { myBaseDBCon.CommitTransaction(); }
                 #endregion
             }
             catch (Exception ex)
             {
                 #region RollbackTransaction
-                if (!isNewConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
+                if (!isCallerConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
                 #endregion
                 throw ex;
             }
             finally
             {
-                if (!isNewConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
+                if (!isCallerConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
             }
             #endregion
             return ReturnValue;
@@ -1186,30 +1186,30 @@ namespace MinoDex.SubstrateLayer.BULayer
         /// <returns></returns>
         public bool CheckExist(MinoDex.SubstrateLayer.DALayer.BaseDBCon myBaseDBCon, string paramFieldName, object paramValue, string paramFieldID, string paramID)
         {
-            bool isNewConnection = true;
+            bool isCallerConnection = true;
             BUCommon bucom = new BUCommon();
             bool ret = true;
             #region
             try
             {
-                isNewConnection = (null != myBaseDBCon);
+                isCallerConnection = (null != myBaseDBCon);
                 myBaseDBCon = BaseDBCon.Instance(myBaseDBCon);
 
                 ret = bucom.CheckExist(myBaseDBCon, myMapset.TableName, paramFieldName, paramValue, paramFieldID, paramID);
                 #region Commit
-                if (!isNewConnection) { myBaseDBCon.CommitTransaction(); }
+                if (!isCallerConnection) { myBaseDBCon.CommitTransaction(); }
                 #endregion
             }
             catch (Exception ex)
             {
                 #region RollbackTransaction
-                if (!isNewConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
+                if (!isCallerConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
                 #endregion
                 throw ex;
             }
             finally
             {
-                if (!isNewConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
+                if (!isCallerConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
             }
             #endregion
             return ret;
@@ -1224,30 +1224,30 @@ namespace MinoDex.SubstrateLayer.BULayer
         /// <returns></returns>
         public bool CheckExist(MinoDex.SubstrateLayer.DALayer.BaseDBCon myBaseDBCon, Hashtable whereFieldValues, string paramFieldID, string paramID)
         {
-            bool isNewConnection = true;
+            bool isCallerConnection = true;
             BUCommon bucom = new BUCommon();
             bool ret = true;
             #region
             try
             {
-                isNewConnection = (null != myBaseDBCon);
+                isCallerConnection = (null != myBaseDBCon);
                 myBaseDBCon = BaseDBCon.Instance(myBaseDBCon);
 
                 ret = bucom.CheckExist(myBaseDBCon, myMapset.TableName, whereFieldValues, paramFieldID, paramID);
                 #region Commit
-                if (!isNewConnection) { myBaseDBCon.CommitTransaction(); }
+                if (!isCallerConnection) { myBaseDBCon.CommitTransaction(); }
                 #endregion
             }
             catch (Exception ex)
             {
                 #region RollbackTransaction
-                if (!isNewConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
+                if (!isCallerConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
                 #endregion
                 throw ex;
             }
             finally
             {
-                if (!isNewConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
+                if (!isCallerConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
             }
             #endregion
             return ret;
@@ -1278,7 +1278,7 @@ namespace MinoDex.SubstrateLayer.BULayer
         public DataSet GetSortList(MinoDex.SubstrateLayer.DALayer.BaseDBCon myBaseDBCon, string paramSortFiled, string paramSortDir, string paramFilterName, object paramValue, params string[] SelectFields)
         {
             MapSet myMapset = this.myMapset;
-            bool isNewConnection = true;
+            bool isCallerConnection = true;
             IList<MapField> myEnableList = myMapset.GetEnableFields();
             string SelectFieldsValue = string.Empty;
             for (int i = 0; i < SelectFields.Length; i++)
@@ -1319,24 +1319,24 @@ namespace MinoDex.SubstrateLayer.BULayer
             #region
             try
             {
-                isNewConnection = (null != myBaseDBCon);
+                isCallerConnection = (null != myBaseDBCon);
                 myBaseDBCon = BaseDBCon.Instance(myBaseDBCon);
 
                 myBaseDBCon.Fill(Sql, myDataSet, myMapset.TableName, mhash);
                 #region Commit
-                if (!isNewConnection) { myBaseDBCon.CommitTransaction(); }
+                if (!isCallerConnection) { myBaseDBCon.CommitTransaction(); }
                 #endregion
             }
             catch (Exception ex)
             {
                 #region RollbackTransaction
-                if (!isNewConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
+                if (!isCallerConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
                 #endregion
                 throw ex;
             }
             finally
             {
-                if (!isNewConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
+                if (!isCallerConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
             }
             #endregion
 
@@ -1367,7 +1367,7 @@ namespace MinoDex.SubstrateLayer.BULayer
         {
             MapSet myMapset = this.myMapset;
 
-            bool isNewConnection = true;
+            bool isCallerConnection = true;
             IList<MapField> myEnableList = myMapset.GetEnableFields();
             string SelectFieldsValue = string.Empty;
             int i;
@@ -1407,24 +1407,24 @@ namespace MinoDex.SubstrateLayer.BULayer
             #region
             try
             {
-                isNewConnection = (null != myBaseDBCon);
+                isCallerConnection = (null != myBaseDBCon);
                 myBaseDBCon = BaseDBCon.Instance(myBaseDBCon);
 
                 myBaseDBCon.Fill(Sql, myDataSet, myMapset.TableName, mhash);
                 #region Commit
-                if (!isNewConnection) { myBaseDBCon.CommitTransaction(); }
+                if (!isCallerConnection) { myBaseDBCon.CommitTransaction(); }
                 #endregion
             }
             catch (Exception ex)
             {
                 #region RollbackTransaction
-                if (!isNewConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
+                if (!isCallerConnection) { if (null != myBaseDBCon) { myBaseDBCon.RollBackTransaction(); } }
                 #endregion
                 throw ex;
             }
             finally
             {
-                if (!isNewConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
+                if (!isCallerConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
             }
             #endregion
 
