@@ -832,7 +832,7 @@ namespace MinoDex.SubstrateLayer.BULayer
         public virtual string Save(MinoDex.SubstrateLayer.DALayer.BaseDBCon myBaseDBCon)
         {
             MapSet myMapset = this.myMapset;
-            string kesyvalue = string.Empty;
+            string keyValue = string.Empty;
             bool isCallerConnection = true;
             #region
             try
@@ -848,16 +848,16 @@ namespace MinoDex.SubstrateLayer.BULayer
                     // IsAdd is still true; in every other case the row with that id is updated and
                     // the affected-row count is returned as a string.
                     if (BaseConfig.UseBUSequence != BaseConfig.SequenceType.BUSequence && IsAdd == true)
-                    { kesyvalue = Add(myBaseDBCon); }
+                    { keyValue = Add(myBaseDBCon); }
                     else
-                    { kesyvalue = Updata(myBaseDBCon).ToString(); }
+                    { keyValue = Updata(myBaseDBCon).ToString(); }
                 }
                 else
                 {
                     // With an empty id the record is always inserted, and the code sequence is
                     // advanced afterwards on the same connection, so a failed insert rolls back
                     // with it when this method owns the connection.
-                    kesyvalue = Add(myBaseDBCon);
+                    keyValue = Add(myBaseDBCon);
                     UpdateCode(myBaseDBCon);
                 }
                 #region Commit
@@ -876,7 +876,7 @@ namespace MinoDex.SubstrateLayer.BULayer
                 if (!isCallerConnection) { if (null != myBaseDBCon) myBaseDBCon.Close(); }
             }
             #endregion
-            return kesyvalue;
+            return keyValue;
         }
         /// <summary>
         /// Only names found in the mapping ever reach the SQL text. Matching ignores case and
@@ -923,15 +923,15 @@ namespace MinoDex.SubstrateLayer.BULayer
             // The cache is a static of CommandBuilder<T>, so each entity type T has its own and
             // holds only T's entry, keyed by its short Name. The check runs without a lock; the
             // write is locked and overwrites an entry another thread added meanwhile.
-            string sObj = typeof(T).Name;
-            if (!myMapSetList.Contains(sObj))
+            string sTypeName = typeof(T).Name;
+            if (!myMapSetList.Contains(sTypeName))
             {
                 myMapset = MetaDataFactory.GetMapSet(typeof(T));
-                lock (myMapSetList) { myMapSetList[sObj] = myMapset; }
+                lock (myMapSetList) { myMapSetList[sTypeName] = myMapset; }
             }
             else
             {
-                myMapset = (MapSet)myMapSetList[sObj];
+                myMapset = (MapSet)myMapSetList[sTypeName];
             }
         }
 
