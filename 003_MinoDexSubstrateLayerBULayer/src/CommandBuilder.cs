@@ -693,8 +693,8 @@ namespace MinoDex.SubstrateLayer.BULayer
 
             // The id is sent as a parameter and the table and column names come from the mapping.
             string Sql = " SELECT *  FROM " + myMapset.TableName + " WHERE " + myMapset.GetIdField().ColumnName + " = @ColumnName ";
-            Hashtable AddHastable = new Hashtable();
-            AddHastable.Add("@ColumnName", paramID);
+            Hashtable myHashtable = new Hashtable();
+            myHashtable.Add("@ColumnName", paramID);
 
             DataSet myDataSet = new DataSet();
             #region
@@ -703,7 +703,7 @@ namespace MinoDex.SubstrateLayer.BULayer
                 isCallerConnection = (null != myBaseDBCon);
                 myBaseDBCon = BaseDBCon.Instance(myBaseDBCon);
 
-                myBaseDBCon.Fill(Sql, myDataSet, myMapset.TableName, AddHastable);
+                myBaseDBCon.Fill(Sql, myDataSet, myMapset.TableName, myHashtable);
                 // Clear runs before loading, so a missing id leaves the entity reset rather than
                 // holding the previous record.
                 Clear();
@@ -751,8 +751,8 @@ namespace MinoDex.SubstrateLayer.BULayer
                 SelectFields = " * ";
             }
             string Sql = " SELECT " + SelectFields + " FROM " + myMapset.TableName + " WHERE " + myMapset.GetIdField().ColumnName + " = @ColumnName ";
-            Hashtable AddHastable = new Hashtable();
-            AddHastable.Add("@ColumnName", paramID);
+            Hashtable myHashtable = new Hashtable();
+            myHashtable.Add("@ColumnName", paramID);
 
             DataSet myDataSet = new DataSet();
             #region
@@ -761,7 +761,7 @@ namespace MinoDex.SubstrateLayer.BULayer
                 isCallerConnection = (null != myBaseDBCon);
                 myBaseDBCon = BaseDBCon.Instance(myBaseDBCon);
 
-                myBaseDBCon.Fill(Sql, myDataSet, myMapset.TableName, AddHastable);
+                myBaseDBCon.Fill(Sql, myDataSet, myMapset.TableName, myHashtable);
                 // The entity is cleared first, so fields outside the selected list end up at their
                 // defaults.
                 Clear();
@@ -1440,14 +1440,14 @@ namespace MinoDex.SubstrateLayer.BULayer
         {
             MapSet myMapset = this.myMapset;
             IList<MapField> myList = myMapset.GetAllField();
-            Hashtable add = new Hashtable();
+            Hashtable hash = new Hashtable();
             for (int j = 0; j < myList.Count; j++)
             {
                 // Values are keyed by column name; two fields with the same column name would make
                 // Add throw.
-                add.Add(myList[j].ColumnName, myList[j].GetValue(myEntity));
+                hash.Add(myList[j].ColumnName, myList[j].GetValue(myEntity));
             }
-            return JSONHelper.ToJSON(add);
+            return JSONHelper.ToJSON(hash);
         }
         public virtual void GetFromJSON(string input)
         {
