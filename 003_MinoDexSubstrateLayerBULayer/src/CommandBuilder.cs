@@ -402,7 +402,6 @@ namespace MinoDex.SubstrateLayer.BULayer
             MapSet myMapset = this.myMapset;
 
             BUCommon bucom = new BUCommon();
-            string tablename = myMapset.TableName;
 
             bool isCallerConnection = true;
 
@@ -441,7 +440,6 @@ namespace MinoDex.SubstrateLayer.BULayer
             MapSet myMapset = this.myMapset;
 
             BUCommon bucom = new BUCommon();
-            string tablename = myMapset.TableName;
 
             bool isCallerConnection = true;
 
@@ -480,7 +478,6 @@ namespace MinoDex.SubstrateLayer.BULayer
             MapSet myMapset = this.myMapset;
 
             BUCommon bucom = new BUCommon();
-            string tablename = myMapset.TableName;
 
             bool isCallerConnection = true;
 
@@ -1478,8 +1475,7 @@ namespace MinoDex.SubstrateLayer.BULayer
             binFormatter.Serialize(serStream, this);
             // The stream is rewound so that deserialization reads from the first byte written.
             serStream.Seek(0, System.IO.SeekOrigin.Begin);
-            Object newObject = (Object)binFormatter.Deserialize(serStream);
-            return newObject;
+            return binFormatter.Deserialize(serStream);
         }
     }
 }
