@@ -197,31 +197,31 @@ namespace MinoDex.SubstrateLayer.BULayer
         public string OnlygetNew(string paramFullName)
         {
             BaseDBCon myBaseDBCon = new BaseDBCon();
-            string mySequence = string.Empty;
+            string mySequential = string.Empty;
             try
             {
                 myBaseDBCon = BaseDBCon.Instance(myBaseDBCon);
-                BUSequence mySequence1 = new BUSequence();
+                BUSequence mySequence = new BUSequence();
                 BUCommon myBusCommon = new BUCommon();
                 //假如不存在
                 if (!myBusCommon.CheckExist(myBaseDBCon, TableName, Field_FullName, paramFullName))
                 {
-                    mySequence1.FullName = paramFullName;
-                    mySequence1.Degression = 100000000;
-                    mySequence1.Prefix = "Seq";
-                    mySequence1.Separator = "_";
-                    mySequence1.Step = 1;
-                    mySequence1.Sequence = 10000000;
+                    mySequence.FullName = paramFullName;
+                    mySequence.Degression = 100000000;
+                    mySequence.Prefix = "Seq";
+                    mySequence.Separator = "_";
+                    mySequence.Step = 1;
+                    mySequence.Sequence = 10000000;
                     // A newly added row is saved even though nothing is reserved. OnlygetNew
                     // therefore has the side effect of creating the counter.
-                    mySequence1.Add(myBaseDBCon, mySequence1);
+                    mySequence.Add(myBaseDBCon, mySequence);
                 }
-                mySequence1.Get(myBaseDBCon, paramFullName);
+                mySequence.Get(myBaseDBCon, paramFullName);
                 // This is computed but never saved, so two callers can get the same preview, and
                 // the next NewSequence returns it again. For example, with Sequence 10000000 and
                 // Step 1 this gives "Seq_10000001".
-                mySequence1.Sequence = mySequence1.Sequence + mySequence1.Step;
-                mySequence = mySequence1.Prefix + mySequence1.Separator + mySequence1.Sequence.ToString();
+                mySequence.Sequence = mySequence.Sequence + mySequence.Step;
+                mySequential = mySequence.Prefix + mySequence.Separator + mySequence.Sequence.ToString();
             }
             catch (Exception)
             {
@@ -233,7 +233,7 @@ namespace MinoDex.SubstrateLayer.BULayer
                 myBaseDBCon.Close();
             }
 
-            return mySequence;
+            return mySequential;
 
         }
         /// <summary>
@@ -242,25 +242,25 @@ namespace MinoDex.SubstrateLayer.BULayer
         public string OnlygetNew(BaseDBCon myBaseDBCon,string paramFullName)
         {
 
-            string mySequence = string.Empty;
+            string mySequential = string.Empty;
             try
             {
-                BUSequence mySequence1 = new BUSequence();
+                BUSequence mySequence = new BUSequence();
                 BUCommon myBusCommon = new BUCommon();
                 //假如不存在
                 if (!myBusCommon.CheckExist(myBaseDBCon, TableName, Field_FullName, paramFullName))
                 {
-                    mySequence1.FullName = paramFullName;
-                    mySequence1.Degression = 100000000;
-                    mySequence1.Prefix = "Seq";
-                    mySequence1.Separator = "_";
-                    mySequence1.Step = 1;
-                    mySequence1.Sequence = 10000000;
-                    mySequence1.Add(myBaseDBCon, mySequence1);
+                    mySequence.FullName = paramFullName;
+                    mySequence.Degression = 100000000;
+                    mySequence.Prefix = "Seq";
+                    mySequence.Separator = "_";
+                    mySequence.Step = 1;
+                    mySequence.Sequence = 10000000;
+                    mySequence.Add(myBaseDBCon, mySequence);
                 }
-                mySequence1.Get(myBaseDBCon, paramFullName);
-                mySequence1.Sequence = mySequence1.Sequence + mySequence1.Step;
-                mySequence = mySequence1.Prefix + mySequence1.Separator + mySequence1.Sequence.ToString();
+                mySequence.Get(myBaseDBCon, paramFullName);
+                mySequence.Sequence = mySequence.Sequence + mySequence.Step;
+                mySequential = mySequence.Prefix + mySequence.Separator + mySequence.Sequence.ToString();
             }
             catch (Exception)
             {
@@ -271,7 +271,7 @@ namespace MinoDex.SubstrateLayer.BULayer
                 
             }
 
-            return mySequence;
+            return mySequential;
 
         }
 
@@ -362,11 +362,11 @@ namespace MinoDex.SubstrateLayer.BULayer
             // For example, with Degression 100000000 and Step 1 this returns
             // "<FullName>_99999999". Sequence is stored again unchanged.
             mySequence.Degression = mySequence.Degression - mySequence.Step;
-            string Degression = mySequence.Prefix + mySequence.Separator + mySequence.Degression.ToString();
+            string myDegression = mySequence.Prefix + mySequence.Separator + mySequence.Degression.ToString();
 
             mySequence.Update(myBaseDBCon, mySequence.Sequence, mySequence.Degression, mySequence.ID);
 
-            return Degression;
+            return myDegression;
         }
         #endregion
 
