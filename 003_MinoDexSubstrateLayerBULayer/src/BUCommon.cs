@@ -756,39 +756,39 @@ namespace MinoDex.SubstrateLayer.BULayer
             if (str == "0000")
                 return "";
             string ret = "";
-            string StrGe = getint(str[0]);
-            string StrShi = getint(str[1]);
-            string StrQian = getint(str[2]);
-            string StrWan = getint(str[3]);
-            if (StrGe != "零")
+            string StrQian = getint(str[0]);
+            string StrBai = getint(str[1]);
+            string StrShi = getint(str[2]);
+            string StrGe = getint(str[3]);
+            if (StrQian != "零")
             {
-                ret = ret + StrGe + "仟";
+                ret = ret + StrQian + "仟";
             }
             else
             {
-                ret += StrGe;
+                ret += StrQian;
+            }
+            if (StrBai != "零")
+            {
+                ret = ret + StrBai + "佰";
+            }
+            else
+            {
+                if (StrQian != "零")
+                    ret += StrBai;
             }
             if (StrShi != "零")
             {
-                ret = ret + StrShi + "佰";
+                ret = ret + StrShi + "拾";
             }
             else
             {
-                if (StrGe != "零")
+                if (StrBai != "零")
                     ret += StrShi;
             }
-            if (StrQian != "零")
+            if (StrGe != "零")
             {
-                ret = ret + StrQian + "拾";
-            }
-            else
-            {
-                if (StrShi != "零")
-                    ret += StrQian;
-            }
-            if (StrWan != "零")
-            {
-                ret += StrWan;
+                ret += StrGe;
             }
             if (ret[0] == '零')
                 ret = ret.Substring(1);
