@@ -676,13 +676,13 @@ namespace MinoDex.SubstrateLayer.BULayer
         }    
         #endregion
         #region 将数字转换成大写
-        public static string ToUpper(decimal d)
+        public static string ToUpper(decimal paramMoney)
         {
-            if (d == 0)
+            if (paramMoney == 0)
             {
                 return "零元整";
             }
-            string str = d.ToString("####.00");
+            string str = paramMoney.ToString("####.00");
             if (str.Length > 15)
             {
                 return "";
@@ -693,20 +693,20 @@ namespace MinoDex.SubstrateLayer.BULayer
             string strLevelYi = str.Substring(0, 4);
             string strLevelWan = str.Substring(4, 4);
             string strLevelYuan = str.Substring(8, 4);
-            string strx = str.Substring(13, 2);    //角
-            string stry = "";                      //分
+            string strJiaoFen = str.Substring(13, 2);    //角分
+            string strDigit = "";                        //角、分的大写数字
             string strLevel1 = "";
             string strLevel2 = "";
             string strLevel3 = "";
             strLevel1 = getupper(strLevelYi, "亿");
             strLevel2 = getupper(strLevelWan, "万");
             strLevel3 = getupper(strLevelYuan, "元");
-            string tt1 = "";
-            string tt2 = "";
-            if (str[3] == '0' || str[4] == '0') tt1 = "零";
-            if (str[7] == '0' || str[8] == '0') tt2 = "零";
-            if (strLevelYi != "0000" && strLevelWan == "0000") tt2 = "";//万级全为零时, 亿与元之间只补一个零
-            string ret = strLevel1 + tt1 + strLevel2 + tt2 + strLevel3;
+            string strZeroAfterYi = "";
+            string strZeroAfterWan = "";
+            if (str[3] == '0' || str[4] == '0') strZeroAfterYi = "零";
+            if (str[7] == '0' || str[8] == '0') strZeroAfterWan = "零";
+            if (strLevelYi != "0000" && strLevelWan == "0000") strZeroAfterWan = "";//万级全为零时, 亿与元之间只补一个零
+            string ret = strLevel1 + strZeroAfterYi + strLevel2 + strZeroAfterWan + strLevel3;
             for (int i = 0; i < ret.Length; i++)
             {
                 if (ret[i] != '零')//非零字符
@@ -727,23 +727,23 @@ namespace MinoDex.SubstrateLayer.BULayer
                 ret += "元";//末尾补加"元"
             if (ret == "零零元")
                 ret = "";
-            if (strx == "00")
+            if (strJiaoFen == "00")
             {
                 ret += "整";
             }
             else
             {
-                stry = "";
-                stry = getint(strx[0]);
-                if (stry == "零")
-                    ret += stry;
+                strDigit = "";
+                strDigit = getint(strJiaoFen[0]);
+                if (strDigit == "零")
+                    ret += strDigit;
                 else
-                    ret = ret + stry + "角";
-                stry = getint(strx[1]);
-                if (stry == "零")
+                    ret = ret + strDigit + "角";
+                strDigit = getint(strJiaoFen[1]);
+                if (strDigit == "零")
                     ret += "整";
                 else
-                    ret = ret + stry + "分";
+                    ret = ret + strDigit + "分";
             }
             if (ret[0] == '零')
             {
