@@ -734,12 +734,12 @@ namespace MinoDex.SubstrateLayer.BULayer
             else
             {
                 strDigit = "";
-                strDigit = getint(strJiaoFen[0]);
+                strDigit = getUpperDigit(strJiaoFen[0]);
                 if (strDigit == "零")
                     ret += strDigit;
                 else
                     ret = ret + strDigit + "角";
-                strDigit = getint(strJiaoFen[1]);
+                strDigit = getUpperDigit(strJiaoFen[1]);
                 if (strDigit == "零")
                     ret += "整";
                 else
@@ -756,10 +756,10 @@ namespace MinoDex.SubstrateLayer.BULayer
             if (str == "0000")
                 return "";
             string ret = "";
-            string StrQian = getint(str[0]);
-            string StrBai = getint(str[1]);
-            string StrShi = getint(str[2]);
-            string StrGe = getint(str[3]);
+            string StrQian = getUpperDigit(str[0]);
+            string StrBai = getUpperDigit(str[1]);
+            string StrShi = getUpperDigit(str[2]);
+            string StrGe = getUpperDigit(str[3]);
             if (StrQian != "零")
             {
                 ret = ret + StrQian + "仟";
@@ -796,7 +796,7 @@ namespace MinoDex.SubstrateLayer.BULayer
                 ret = ret.Substring(0, ret.Length - 1);
             return ret + strDW;
         }
-        private static string getint(char c)
+        private static string getUpperDigit(char c)
         {
             string str = "";
             switch (c)
