@@ -42,9 +42,7 @@ namespace MinoDex.SubstrateLayer.BULayer
         /// <returns></returns>
         public string EntoCnWeekday(int WeekDay)
         {
-            string myTemp = Enum.Parse(typeof(CnWeekday), WeekDay.ToString()).ToString();
-
-            return myTemp;
+            return Enum.Parse(typeof(CnWeekday), WeekDay.ToString()).ToString();
         }
         /// <summary>
         /// 测试方法
@@ -658,8 +656,8 @@ namespace MinoDex.SubstrateLayer.BULayer
             byte[] arrCN = Encoding.GetEncoding("GB2312").GetBytes(myChar);
             if (arrCN.Length > 1)
             {
-                int area = (short)arrCN[0];
-                int pos = (short)arrCN[1];
+                int area = arrCN[0];
+                int pos = arrCN[1];
                 int code = (area << 8) + pos;
                 int[] areacode ={ 45217,45253,45761,46318,46826,47010,47297,47614,  
             48119,48119,49062,49324,49896,50371,50614,50622,50906,51387,51446,52218,52698,52698,52698,52980,53689,54481}; for (int i = 0; i < 26; i++) {
