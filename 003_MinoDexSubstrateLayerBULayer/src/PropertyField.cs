@@ -92,11 +92,11 @@ namespace MinoDex.SubstrateLayer.BULayer
             }
 
         }
-        public override object GetValue(object o)
+        public override object GetValue(object entity)
         {
             if (this.Property.CanRead)
             {
-                object dbNullOrvalue = Property.GetValue(o, null);
+                object dbNullOrvalue = Property.GetValue(entity, null);
                 if (dbNullOrvalue == null)
                 {
                     return DBNull.Value;
@@ -107,18 +107,18 @@ namespace MinoDex.SubstrateLayer.BULayer
             return null;
         }
 
-        public override void SetValue(object o, object value)
+        public override void SetValue(object entity, object value)
         {
             if (this.Property.CanWrite)
             {
                 if (value is DBNull)
                 {
-                    Property.SetValue(o, null, null);//将值设置为空。
+                    Property.SetValue(entity, null, null);//将值设置为空。
                     return;
                 }
                 try
                 {
-                    Property.SetValue(o, Convert.ChangeType(value, Type), null);
+                    Property.SetValue(entity, Convert.ChangeType(value, Type), null);
                 }
                 catch (Exception exc)
                 {
