@@ -56,8 +56,8 @@ namespace MinoDex.SubstrateLayer.BULayer
             {
                 foreach (JoinAttribute o in os)
                 {
-                    Join r = new Join(o);
-                    Joins.Add(r);
+                    Join j = new Join(o);
+                    Joins.Add(j);
                 }
             }
 
@@ -131,10 +131,10 @@ namespace MinoDex.SubstrateLayer.BULayer
         public MapField GetField(string name)
         {
             // This match ignores case and the first matching field wins.
-            string tmp = name.ToLower();
+            string lowerName = name.ToLower();
             foreach (MapField mf in this.ToArray())
             {
-                if (mf.Name.ToLower() == tmp)
+                if (mf.Name.ToLower() == lowerName)
                 {
                     return mf;
                 }
@@ -144,10 +144,10 @@ namespace MinoDex.SubstrateLayer.BULayer
 
         public MapField GetFieldByColumnName(string colName)
         {
-            string tmp = colName.ToLower();
+            string lowerColName = colName.ToLower();
             foreach (MapField mf in this.ToArray())
             {
-                if (mf.ColumnName.ToLower() == tmp)
+                if (mf.ColumnName.ToLower() == lowerColName)
                 {
                     return mf;
                 }
