@@ -69,7 +69,7 @@ namespace MinoDex.SubstrateLayer.BULayer
         ModifyDate,    //修改日期
         ModifyStaff,   //修改人
         Enabled,       //是否关闭
-        //002 实体类使用的别名, 与上面的成员同义
+        //实体类使用的别名, 与上面的成员同义
         @int = PrimaryKey, Identity = PrimaryKey, PrimaryKeyString = PrimaryKey, NonLogin = PrimaryKey,
         Date = CreateDate, DateTime = CreateDate,
         CreateStaffID = CreateStaff, LoginUserName = CreateStaff, NoUpdate = CreateStaff,

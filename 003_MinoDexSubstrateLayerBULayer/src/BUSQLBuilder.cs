@@ -40,7 +40,7 @@ namespace MinoDex.SubstrateLayer.BULayer
                 // Every SetValue or GetDBNow call leaves a trailing comma, which Substring
                 // removes. For example, SetValue("A",1) and SetValue("B",2) give Names "A,B," and
                 // the text " (A,B) ".
-                string strNames = " (" + this.Names.Substring(0, this.Names.Length - 1) + ") ";//Namesz字段
+                string strNames = " (" + this.Names.Substring(0, this.Names.Length - 1) + ") ";//Names字段
                 string strValues = this.Values.Substring(0, this.Values.Length - 1);
                 strValues = " (" + strValues + ") ";
 
