@@ -87,8 +87,7 @@ namespace MinoDex.SubstrateLayer.BULayer
             int cout = 0;
             try
             {
-                object myScalar = myBaseDBCon.ExecuteScalar(mySql, myhashtable);
-                cout = Convert.ToInt32(myScalar);
+                cout = Convert.ToInt32(myBaseDBCon.ExecuteScalar(mySql, myhashtable));
             }
             catch (Exception e)
             {
@@ -126,8 +125,7 @@ namespace MinoDex.SubstrateLayer.BULayer
             int cout = 0;
             try
             {
-                object myScalar = myBaseDBCon.ExecuteScalar(mySql, ht);
-                cout = Convert.ToInt32(myScalar);
+                cout = Convert.ToInt32(myBaseDBCon.ExecuteScalar(mySql, ht));
             }
             catch (Exception e)
             {
@@ -157,8 +155,7 @@ namespace MinoDex.SubstrateLayer.BULayer
             int cout = 0;
             try
             {
-                object myScalar = myBaseDBCon.ExecuteScalar(mySql, myhashtable);
-                cout = Convert.ToInt32(myScalar);
+                cout = Convert.ToInt32(myBaseDBCon.ExecuteScalar(mySql, myhashtable));
             }
             catch (Exception e)
             {
@@ -324,8 +321,7 @@ namespace MinoDex.SubstrateLayer.BULayer
             string result = string.Empty;
             try
             {
-                object myValue = myBaseDBCon.ExecuteScalar(mySql, myhashtable);
-                result = myValue.ToString();
+                result = myBaseDBCon.ExecuteScalar(mySql, myhashtable).ToString();
             }
             catch (Exception)
             {
@@ -358,8 +354,7 @@ namespace MinoDex.SubstrateLayer.BULayer
             string result = string.Empty;
             try
             {
-                object myValue = myBaseDBCon.ExecuteScalar(mySql, ht);
-                result = myValue.ToString();
+                result = myBaseDBCon.ExecuteScalar(mySql, ht).ToString();
             }
             catch (Exception)
             {
