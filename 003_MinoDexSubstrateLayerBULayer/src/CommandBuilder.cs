@@ -96,10 +96,10 @@ namespace MinoDex.SubstrateLayer.BULayer
                 myBaseDBCon = BaseDBCon.Instance(myBaseDBCon);
                 #region.....
                 MapSet myMapset = this.myMapset;
-                BUSequence bus = new BUSequence();
+                BUSequence mySequence = new BUSequence();
                 // OnlygetNew is called with the key TableName+"Code". UpdateCode calls NewSequence
                 // with the same key, and Save calls UpdateCode after an add.
-                string codestr = bus.OnlygetNew(myBaseDBCon, myMapset.TableName + "Code");
+                string codestr = mySequence.OnlygetNew(myBaseDBCon, myMapset.TableName + "Code");
                 // Keeps the last Length characters of the sequence value, so "0000012345" with
                 // Length 5 gives "12345". A value shorter than Length throws
                 // ArgumentOutOfRangeException. The return runs inside try, so the finally block
