@@ -69,13 +69,6 @@ namespace MinoDex.SubstrateLayer.BULayer
         ModifyDate,    //修改日期
         ModifyStaff,   //修改人
         Enabled,       //是否关闭
-        //实体类使用的别名, 与上面的成员同义
-        @int = PrimaryKey, Identity = PrimaryKey, PrimaryKeyString = PrimaryKey, NonLogin = PrimaryKey,
-        Date = CreateDate, DateTime = CreateDate,
-        CreateStaffID = CreateStaff, LoginUserName = CreateStaff, NoUpdate = CreateStaff,
-        Modify = ModifyDate, UpdateDateTime = ModifyDate,
-        ModifyStaffID = ModifyStaff, Edit = ModifyStaff, UpdateLoginUserName = ModifyStaff,
-        @bool = Enabled, IsEnabled = Enabled, Enable = Enabled, Int32 = Enabled, Boolen = Enabled, NoAdd = Enabled, IsFlag = Enabled, EnabledTag = Enabled,
     }
 
     /// <summary>
