@@ -1,6 +1,5 @@
 namespace WinAutoCode {
     using WinAutoCode.BULayer;
-    using WinAutoCode.BULayer.Data;
     using System.Windows.Forms;
     
     public class Glob {
@@ -8,16 +7,15 @@ namespace WinAutoCode {
         public static SolutionManager Solution = new SolutionManager();
         
         /// <summary>
-        /// Copies the open project's connection settings into a new entity; the fields are read by
-        /// casting the manager to SolutionData.
+        /// Copies the open project's connection settings into a new entity.
         /// </summary>
         public static DBEntity getDBEntity() {
             DBEntity entity = new DBEntity();
-            entity.DataBase = ((SolutionData)Solution).DataBase;
-            entity.DataBaseType = ((SolutionData)Solution).DBType;
-            entity.Password = ((SolutionData)Solution).DBPwd;
-            entity.UserName = ((SolutionData)Solution).DBUser;
-            entity.Workstation = ((SolutionData)Solution).DBServer;
+            entity.DataBase = Solution.DataBase;
+            entity.DataBaseType = Solution.DBType;
+            entity.Password = Solution.DBPwd;
+            entity.UserName = Solution.DBUser;
+            entity.Workstation = Solution.DBServer;
             return entity;
         }
         
