@@ -24,27 +24,26 @@ namespace WinAutoCode {
             // later indexes.
             for (int i = (myMain.MdiChildren.Length - 1); (i >= 0); i--) {
                 string name = myMain.MdiChildren[i].GetType().Name;
-                string str = name;
-                if ((str != null)) {
-                    if ((str == "FrmSqlCode")) {
+                if ((name != null)) {
+                    if ((name == "FrmSqlCode")) {
                         myMain.MdiChildren[i].Close();
                         continue;
                     }
-                    if ((str == "frmCodeCreator")) {
+                    if ((name == "frmCodeCreator")) {
                         myMain.MdiChildren[i].Close();
                         continue;
                     }
-                    if ((str == "frmTableEdit")) {
+                    if ((name == "frmTableEdit")) {
                         myMain.MdiChildren[i].Close();
                         continue;
                     }
-                    if ((str == "frmSolution")) {
+                    if ((name == "frmSolution")) {
                         myMain.MdiChildren[i].Close();
                         continue;
                     }
                     // Only the explorer titled "表结构" belongs to the project; other WebExplorer
                     // windows stay open.
-                    if ((str == "WebExplorer")) {
+                    if ((name == "WebExplorer")) {
                         if ((myMain.MdiChildren[i].Text == "表结构")) {
                             myMain.MdiChildren[i].Close();
                             // Clears the reference so the main form does not keep using the closed
