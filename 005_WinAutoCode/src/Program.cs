@@ -20,7 +20,7 @@ namespace WinAutoCode {
             BaseConfig.UseBUSequence = BaseConfig.SequenceType.HashSequenceWithTime;
             // Fires immediately, then every 120000 ms (two minutes). The timer is kept in a static
             // field so that it is not collected while the program runs.
-            myMemoryTimer = new System.Threading.Timer(new TimerCallback(Program.ReduceMemory), null, 0, 0x1d4c0);
+            myMemoryTimer = new System.Threading.Timer(new TimerCallback(Program.ReduceMemory), null, 0, 120000);
             Application.Run(new frmMain());
         }
         
