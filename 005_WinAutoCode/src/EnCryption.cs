@@ -87,9 +87,7 @@ namespace WinAutoCode
 
         public void GetConnectionString(string CurrentDataBaseType, string ConStr)
         {
-            string str = ConStr;
-            char[] separator = new char[] { ';' };
-            string[] strArray = str.Split(separator);
+            string[] strArray = ConStr.Split(new char[] { ';' });
             for (int i = 0; i < strArray.Length; i++)
             {
                 if (strArray[i].IndexOf("Data Source") > -1)
