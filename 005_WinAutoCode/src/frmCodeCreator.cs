@@ -372,8 +372,7 @@ namespace WinAutoCode
                 }
                 // The key test runs after the name rules so it overrides them. "√" is the marker
                 // the column query puts in 主键 for key columns.
-                string IsIdentify = aTable.Rows[row]["主键"].ToString();
-                if (IsIdentify == "√")
+                if (aTable.Rows[row]["主键"].ToString() == "√")
                 {
                     aTable.Rows[row]["DBType"] = "PrimaryKey";
                     aTable.Rows[row]["IsEdit"] = "0";
