@@ -524,8 +524,7 @@ namespace WinAutoCode
                         TreeNodeTag myTag = (TreeNodeTag)myTreeList.FocusedNode.Tag;
                         if (myTag.Tag == "Table" || myTag.Tag == "Column")
                         {
-                            string TableName = myTag.Text;
-                            (sender as Control).DoDragDrop(TableName, DragDropEffects.Copy );
+                            (sender as Control).DoDragDrop(myTag.Text, DragDropEffects.Copy );
                         }
                     }
                 }
