@@ -753,15 +753,15 @@ namespace WinAutoCode
                     TreeNodeTag myTag = (TreeNodeTag)(myTreeList.FocusedNode.Tag);
                     if (myTag.Tag == "StoredProcedure")
                     {
-                        string sp = DBList.getStoredProcedure(myTag.Text, Glob.getDBEntity(), Glob.Solution);
-                        FrmSqlCode frm = new FrmSqlCode(sp);
+                        string sql = DBList.getStoredProcedure(myTag.Text, Glob.getDBEntity(), Glob.Solution);
+                        FrmSqlCode frm = new FrmSqlCode(sql);
                         frm.MdiParent = this;
                         frm.Show();
                     }
                     if (myTag.Tag.ToUpper () == "VIEW")
                     {
-                        string sp = DBList.getView(myTag.Text, Glob.getDBEntity(), Glob.Solution);
-                        FrmSqlCode frm = new FrmSqlCode(sp);
+                        string sql = DBList.getView(myTag.Text, Glob.getDBEntity(), Glob.Solution);
+                        FrmSqlCode frm = new FrmSqlCode(sql);
                         frm.MdiParent = this;
                         frm.Show();
 
