@@ -956,8 +956,7 @@ namespace WinAutoCode
             // The results tree is cleared before the empty-key check on SearchKeys. Input of only
             // "," therefore leaves it empty.
             treeSearch.Nodes.Clear();
-            string strTables = TableRemark;
-            string[] SearchKeys = strTables.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] SearchKeys = TableRemark.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             for (int j = 0; j < this.treeList1.Nodes[0].Nodes.Count; j++)
             {
 
@@ -1013,8 +1012,7 @@ namespace WinAutoCode
         /// </summary>
         private void txtSearch_TextChanged(object sender, EventArgs e)
         {
-            DelegateSearchTable dt = new DelegateSearchTable(SearchTable);
-            this.BeginInvoke(dt, new object[] { this.txtSearch.Text });
+            this.BeginInvoke(new DelegateSearchTable(SearchTable), new object[] { this.txtSearch.Text });
 
         }
 
