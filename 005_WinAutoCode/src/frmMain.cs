@@ -638,8 +638,7 @@ namespace WinAutoCode
                 }
                 else
                 {
-                    Form f = (Form)obj;
-                    f.Activate();
+                    ((Form)obj).Activate();
 
                 }
 
@@ -1146,8 +1145,7 @@ namespace WinAutoCode
                         object obj = FindWindow(typeof(WebExplorer), "表结构");
                         if (obj != null)
                         {
-                            Form f = (Form)obj;
-                            f.Activate();
+                            ((Form)obj).Activate();
 
                         }
                     }
