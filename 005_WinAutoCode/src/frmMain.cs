@@ -380,7 +380,6 @@ namespace WinAutoCode
                 solution.getSolution(ID);
                 Glob.Solution = solution;
                 Glob.getDBEntity();
-                DBList dblist = new DBList();
                 // RefreshTree only queues the reload, so the trees fill after this handler
                 // returns.
                 this.RefreshTree();
@@ -686,7 +685,6 @@ namespace WinAutoCode
             {
                 if (Glob.Solution.ID.Length > 0)
                 {
-                    DBList myDBList = new DBList();
                     this.Cursor = Cursors.WaitCursor;
                     RefreshTree();
                         
