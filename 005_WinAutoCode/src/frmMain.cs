@@ -433,8 +433,8 @@ namespace WinAutoCode
                         // At most one structure window is kept, found by its caption. Navigation
                         // goes through the SchemaExplorer field, which holds the window created
                         // below.
-                        object obj = FindWindow(typeof(WebExplorer),"表结构");
-                        if (obj != null)
+                        object myWindow = FindWindow(typeof(WebExplorer),"表结构");
+                        if (myWindow != null)
                         {
                             SchemaExplorer.Navigate(TempFile);
 
@@ -627,8 +627,8 @@ namespace WinAutoCode
                 if (myTag.Tag == "DataBase")
                     return;
 
-                object obj = FindWindow(typeof(frmTableEdit), "修改表结构--" + myTag.Text);
-                if (obj == null)
+                object myWindow = FindWindow(typeof(frmTableEdit), "修改表结构--" + myTag.Text);
+                if (myWindow == null)
                 {
 
                     frmTableEdit frmEdit = new frmTableEdit(myTag.Text);
@@ -637,7 +637,7 @@ namespace WinAutoCode
                 }
                 else
                 {
-                    ((Form)obj).Activate();
+                    ((Form)myWindow).Activate();
 
                 }
 
@@ -658,10 +658,10 @@ namespace WinAutoCode
         /// </summary>
         private void btnCurrentSolution_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            object obj = FindWindow(typeof(frmSolution), "方案管理");
-            if (obj != null)
+            object myWindow = FindWindow(typeof(frmSolution), "方案管理");
+            if (myWindow != null)
             {
-                ((frmSolution)obj).Activate();
+                ((frmSolution)myWindow).Activate();
             }
             else
                 if (Glob.Solution.ID.Length > 0)
@@ -709,10 +709,10 @@ namespace WinAutoCode
 
         private void btnIE_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            object  obj = FindWindow(typeof(WinAutoCode.WebExplorers), "网页浏览器");
-            if (obj != null)
+            object  myWindow = FindWindow(typeof(WinAutoCode.WebExplorers), "网页浏览器");
+            if (myWindow != null)
             {
-                ((WinAutoCode.WebExplorers )obj).Activate ();
+                ((WinAutoCode.WebExplorers )myWindow).Activate ();
             }
             else
             {
@@ -1140,10 +1140,10 @@ namespace WinAutoCode
                     if (myTag.Tag == "Table")//显示表结构
                     {
 
-                        object obj = FindWindow(typeof(WebExplorer), "表结构");
-                        if (obj != null)
+                        object myWindow = FindWindow(typeof(WebExplorer), "表结构");
+                        if (myWindow != null)
                         {
-                            ((Form)obj).Activate();
+                            ((Form)myWindow).Activate();
 
                         }
                     }
