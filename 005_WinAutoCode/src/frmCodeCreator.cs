@@ -293,7 +293,7 @@ namespace WinAutoCode
         private string getCode(string path)
         {
             StreamReader objreader = null;
-            string str = string.Empty;
+            string myCode = string.Empty;
             try
             {
                 objreader = new StreamReader(path);
@@ -306,7 +306,7 @@ namespace WinAutoCode
                     sLine = objreader.ReadLine();
                     if (sLine != null)
                     {
-                        str += sLine + "\r\n";
+                        myCode += sLine + "\r\n";
                     }
                 }
             }
@@ -321,7 +321,7 @@ namespace WinAutoCode
                     objreader.Close();
                 }
             }
-            return str;
+            return myCode;
         }
         private void AutoDBType()
         {
