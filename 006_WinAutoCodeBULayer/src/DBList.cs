@@ -22,7 +22,7 @@ namespace WinAutoCode.BULayer
         public string BindDataTable(TreeList myTree, DBEntity myDBEntity)
         {
             BaseDBCon con = null;
-            string s = string.Empty;
+            string myTableIds = string.Empty;
             try
             {
                 // The connection is created inside the try so the finally block can close it; if
@@ -49,12 +49,12 @@ namespace WinAutoCode.BULayer
                     // Builds a comma-separated list of quoted table IDs, e.g. IDs 5 and 9 give
                     // "'5','9',". The trailing comma is trimmed below, and the result is returned
                     // so callers can use it as an IN list.
-                    s += "'" + ds.Tables[0].Rows[i]["id"].ToString() + "',";
+                    myTableIds += "'" + ds.Tables[0].Rows[i]["id"].ToString() + "',";
                 }
-                // With no tables, s stays empty, so it is returned as "" and the trim is skipped.
-                if (s.Length > 0)
+                // With no tables, myTableIds stays empty, so it is returned as "" and the trim is skipped.
+                if (myTableIds.Length > 0)
                 {
-                    s = s.Substring(0, s.Length - 1);
+                    myTableIds = myTableIds.Substring(0, myTableIds.Length - 1);
                 }
                 // A second pass gives each table node a "字段" child. BindColumns later appends
                 // columns under myNode.Nodes[0], so this folder must stay the first child of every
@@ -81,7 +81,7 @@ namespace WinAutoCode.BULayer
             {
                 con.Close();
             }
-            return s;
+            return myTableIds;
         }
 
         /// <summary>
