@@ -39,7 +39,7 @@ namespace WinAutoCode.BULayer
                 treeNodes.SelectImageIndex = 6;
 
                 TreeListNode treeNode = null;
-                TreeListNode treeNode1 = null;
+                TreeListNode treeColumnsNode = null;
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
                 {
                     treeNode = myTree.AppendNode(new object[] { ds.Tables[0].Rows[i]["NAME"].ToString() }, treeNodes);
@@ -64,10 +64,10 @@ namespace WinAutoCode.BULayer
                     TreeNodeTag tnt = (TreeNodeTag)treeNodes.Nodes[i].Tag;
                     if (tnt.Tag == "Table")
                     {
-                        treeNode1 = myTree.AppendNode(new object[] { "字段" }, treeNodes.Nodes[i]);
-                        treeNode1.SelectImageIndex = 4;
-                        treeNode1.ImageIndex = 4;
-                        treeNode1.Tag = new TreeNodeTag("Columns", "字段", "", "");
+                        treeColumnsNode = myTree.AppendNode(new object[] { "字段" }, treeNodes.Nodes[i]);
+                        treeColumnsNode.SelectImageIndex = 4;
+                        treeColumnsNode.ImageIndex = 4;
+                        treeColumnsNode.Tag = new TreeNodeTag("Columns", "字段", "", "");
                     }
                 }
                 treeNodes.Expanded = true;
