@@ -204,7 +204,7 @@ namespace WinAutoCode.BULayer
         {
             // The connection is disconnected only when this method opened it. A Database passed in
             // by the caller stays connected, and the caller owns it.
-            bool exec = db == null;
+            bool ownConnection = db == null;
             ServerConnection conn = null;
             try
             {
@@ -238,10 +238,10 @@ namespace WinAutoCode.BULayer
             }
             finally
             {
-                if (exec)
+                if (ownConnection)
                 {
                     // If the ServerConnection constructor threw, conn is still null here while
-                    // exec is true.
+                    // ownConnection is true.
                     conn.Disconnect();
                 }
             }
@@ -294,7 +294,7 @@ namespace WinAutoCode.BULayer
         /// <param name="myDBEntity"></param>
         public void BindViews(TreeListNode myNode, TreeList myTree, Database db, DBEntity myDBEntity)
         {
-            bool exec = db == null;
+            bool ownConnection = db == null;
             ServerConnection conn = null;
             try
             {
@@ -328,7 +328,7 @@ namespace WinAutoCode.BULayer
             }
             finally
             {
-                if (exec)
+                if (ownConnection)
                 {
                     conn.Disconnect();
                 }
