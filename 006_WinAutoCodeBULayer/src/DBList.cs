@@ -399,9 +399,9 @@ namespace WinAutoCode.BULayer
                 Microsoft.SqlServer.Management.Smo.StoredProcedure sp = db.StoredProcedures[Name];
                 // The full script is the header (the CREATE statement up to the body) followed by the
                 // body text.
-                string Context = sp.TextHeader;
-                Context = Context + sp.TextBody;
-                return Context;
+                string Script = sp.TextHeader;
+                Script = Script + sp.TextBody;
+                return Script;
             }
             finally
             {
@@ -449,10 +449,10 @@ namespace WinAutoCode.BULayer
             {
                 Microsoft.SqlServer.Management.Smo.Database db = server.Databases[myDBEntity.DataBase];
 
-                Microsoft.SqlServer.Management.Smo.View sp = db.Views[Name];
-                string Context = sp.TextHeader;
-                Context = Context + sp.TextBody;
-                return Context;
+                Microsoft.SqlServer.Management.Smo.View view = db.Views[Name];
+                string Script = view.TextHeader;
+                Script = Script + view.TextBody;
+                return Script;
             }
             finally
             {
@@ -474,10 +474,10 @@ namespace WinAutoCode.BULayer
                 // only disconnects.
                 if (Type.ToUpper() == "VIEW")
                 {
-                    Microsoft.SqlServer.Management.Smo.View sp = db.Views[Name];
+                    Microsoft.SqlServer.Management.Smo.View view = db.Views[Name];
                     // Drop removes the object from the server at once. There is no confirmation at
                     // this level.
-                    sp.Drop();
+                    view.Drop();
                 }
                 else if (Type.ToUpper() == "StoredProcedure".ToUpper())
                 {
