@@ -424,18 +424,16 @@ namespace WinAutoCode.BULayer
                                 LEFT OUTER JOIN sys.system_sql_modules AS ssmudf ON ssmudf.object_id = udf.object_id
                                 WHERE
                                 (udf.type in ('TF', 'FN', 'IF', 'FS', 'FT'))and(udf.name=N'" + (Name ?? string.Empty).Replace("'", "''") + @"' and SCHEMA_NAME(udf.schema_id)=N'" + (Ower ?? string.Empty).Replace("'", "''") + @"')";
-            BaseDBCon db = new BaseDBCon(BUDBCenter.getConnectString(myDBEntity));
-            db.Open();
-            DataSet ds = new DataSet();
+            BaseDBCon con = new BaseDBCon(BUDBCenter.getConnectString(myDBEntity));
+            con.Open();
             try
             {
                 // ExecuteScalar returns null when no row matches, and ToString then throws.
-                String cmdText = db.ExecuteScalar(sql).ToString();
-                return cmdText;
+                return con.ExecuteScalar(sql).ToString();
             }
             finally
             {
-                db.Close();
+                con.Close();
             }
         }
 
