@@ -55,10 +55,10 @@ namespace WinAutoCode.BULayer
         /// </summary>
         private string getRowString(string Content)
         {
-            string strComment = string.Empty;
+            string strReturn = string.Empty;
             if (Content == "{")
             {
-                strComment = getlocation() + Content + "\r\n";
+                strReturn = getlocation() + Content + "\r\n";
                 deep++;
             }
             else if (Content == "}")
@@ -66,18 +66,18 @@ namespace WinAutoCode.BULayer
                 // Lowering the depth before the brace is written puts the closing brace at its
                 // opener's level. For example, at depth 2, "}" is written with one tab.
                 deep--;
-                strComment = getlocation() + Content + "\r\n";
+                strReturn = getlocation() + Content + "\r\n";
             }
             else if (Content == "")
             {
-                strComment = getlocation() + "\r\n";
+                strReturn = getlocation() + "\r\n";
             }
             else
             {
-                strComment = getlocation() + Content + "\r\n";
+                strReturn = getlocation() + Content + "\r\n";
             }
 
-            return strComment;
+            return strReturn;
         }
 
         private string getlocation()
