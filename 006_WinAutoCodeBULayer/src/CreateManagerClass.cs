@@ -403,7 +403,7 @@ namespace WinAutoCode.BULayer
         {
             // File.Create overwrites any existing file at the path. Encoding.GetEncoding("utf-8")
             // writes a byte-order mark.
-            System.IO.StreamWriter myWriter = new System.IO.StreamWriter( (System.IO.Stream)System.IO.File.Create(paramFilePath), System.Text.Encoding.GetEncoding("utf-8"));
+            System.IO.StreamWriter myWriter = new System.IO.StreamWriter(System.IO.File.Create(paramFilePath), System.Text.Encoding.GetEncoding("utf-8"));
             myWriter.Write(paramContent);
             myWriter.Close();
         }
