@@ -207,28 +207,28 @@ namespace WinAutoCode.BULayer
              getRowString("//+ QuerysData.SortField + \" \"  + QuerysData.SortDir + \") as ROWNUM FROM ( ") +
              getRowString("string strQuery = @\"SELECT \"");
 
-            string strParam = string.Empty;
+            string strFields = string.Empty;
             // Only the last field has no trailing comma, so the select list is separated by
             // commas. If there are no rows, every column is selected with "*".
             for (int i = 0; i < mySearch.Rows.Count; i++)
             {
                 if (i == mySearch.Rows.Count - 1)
                 {
-                    strParam += getRowString("+ " + aClassName + "." + mySearch.Rows[i]["字段名"].ToString() + "_FULL ");
+                    strFields += getRowString("+ " + aClassName + "." + mySearch.Rows[i]["字段名"].ToString() + "_FULL ");
                 }
                 else
                 {
-                    strParam += getRowString("+ " + aClassName + "." + mySearch.Rows[i]["字段名"].ToString() + "_FULL + \",\"");
+                    strFields += getRowString("+ " + aClassName + "." + mySearch.Rows[i]["字段名"].ToString() + "_FULL + \",\"");
                 }
             }
-            if (strParam.Length == 0)
+            if (strFields.Length == 0)
             {
-                strParam = getRowString("+ \"*\"");
+                strFields = getRowString("+ \"*\"");
             }
 
             // "WHERE 1 = 1" lets every optional condition be appended as " AND ...", with no need
             // to track whether it is the first one.
-            strReturn += strParam + getRowString(" + \" FROM \" + " + aClassName + ".TABLENAME + \" WHERE 1 = 1 \";") +
+            strReturn += strFields + getRowString(" + \" FROM \" + " + aClassName + ".TABLENAME + \" WHERE 1 = 1 \";") +
              getRowString("") +
              getRowString("bool DbCloce = myBaseDBCon == null;") +
              getRowString("Hashtable myParam = new Hashtable();");
