@@ -57,7 +57,7 @@ namespace WinAutoCode.BULayer
 
             String ColumnName = string.Empty;
             String ColumnType = string.Empty;
-            String ColumnRuntimeName = string.Empty;
+            String ColumnRemark = string.Empty;
             ArrayList arrayList = new ArrayList();
 
             foreach (DataRow dtRow in TargetTable.Rows)
@@ -65,12 +65,12 @@ namespace WinAutoCode.BULayer
                 // Each row must have the columns 字段名, DBType, 字段说明 and 类型, or the indexer throws.
                 ColumnName = dtRow["字段名"].ToString();
                 ColumnType = dtRow["DBType"].ToString(); ;
-                ColumnRuntimeName = dtRow["字段说明"].ToString();
+                ColumnRemark = dtRow["字段说明"].ToString();
                 arrayList = getTypeAndValue(dtRow["类型"].ToString());
 
                 strContent.Append(getRowString("private " + arrayList[0].ToString() + " _" + ColumnName + " = " + arrayList[1].ToString() + ";"));
                 strContent.Append(getRowString("/// <summary>"));
-                strContent.Append(getRowString("/// " + ColumnRuntimeName));
+                strContent.Append(getRowString("/// " + ColumnRemark));
                 strContent.Append(getRowString("/// </summary>"));
                 // An empty value or CommonField gets no attribute; any other value is written as a
                 // ColumnType member name, for example PrimaryKey.
