@@ -58,7 +58,7 @@ namespace WinAutoCode.BULayer
             String ColumnName = string.Empty;
             String ColumnType = string.Empty;
             String ColumnRemark = string.Empty;
-            ArrayList arrayList = new ArrayList();
+            ArrayList TypeAndValue = new ArrayList();
 
             foreach (DataRow dtRow in TargetTable.Rows)
             {
@@ -66,9 +66,9 @@ namespace WinAutoCode.BULayer
                 ColumnName = dtRow["字段名"].ToString();
                 ColumnType = dtRow["DBType"].ToString(); ;
                 ColumnRemark = dtRow["字段说明"].ToString();
-                arrayList = getTypeAndValue(dtRow["类型"].ToString());
+                TypeAndValue = getTypeAndValue(dtRow["类型"].ToString());
 
-                strContent.Append(getRowString("private " + arrayList[0].ToString() + " _" + ColumnName + " = " + arrayList[1].ToString() + ";"));
+                strContent.Append(getRowString("private " + TypeAndValue[0].ToString() + " _" + ColumnName + " = " + TypeAndValue[1].ToString() + ";"));
                 strContent.Append(getRowString("/// <summary>"));
                 strContent.Append(getRowString("/// " + ColumnRemark));
                 strContent.Append(getRowString("/// </summary>"));
@@ -78,7 +78,7 @@ namespace WinAutoCode.BULayer
                 {
                     strContent.Append(getRowString("[Column(SpecValue = ColumnType." + ColumnType + ")]"));
                 }
-                strContent.Append(getRowString("public " + arrayList[0].ToString() + " " + ColumnName));
+                strContent.Append(getRowString("public " + TypeAndValue[0].ToString() + " " + ColumnName));
                 strContent.Append(getRowString("{"));
                 strContent.Append(getRowString("get { return _" + ColumnName + "; }"));
                 strContent.Append(getRowString("set { _" + ColumnName + " = value; }"));
