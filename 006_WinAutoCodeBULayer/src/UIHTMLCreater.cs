@@ -58,7 +58,7 @@ namespace WinAutoCode.BULayer
             myCode.Append("<asp:Content ID=\"Content1\" ContentPlaceHolderID=\"ContentPlaceHolder1\" runat=\"Server\">\r\n");
             myCode.Append("<table border=\"0\" cellpadding=\"2\" cellspacing=\"2\" style=\"width: 100%\">\r\n");
             int i;
-            string rightField, rightField1;
+            string rightName, rightRemark;
             bool rightCanEmpty;
             // Columns are laid out two per table row: row i goes on the left and row i+1 on the
             // right. With 5 columns, i takes 0, 2, 4 and the last pass has no right-hand field.
@@ -68,8 +68,8 @@ namespace WinAutoCode.BULayer
                 // is left blank.
                 if (myDt.Rows.Count > i + 1)
                 {
-                    rightField = myDt.Rows[i + 1]["字段名"].ToString();
-                    rightField1 = myDt.Rows[i + 1]["字段说明"].ToString();
+                    rightName = myDt.Rows[i + 1]["字段名"].ToString();
+                    rightRemark = myDt.Rows[i + 1]["字段说明"].ToString();
                     // Null, "0" or an empty IsNull all mean the field may not be empty; any other
                     // value marks it.
                     if (myDt.Rows[i + 1]["IsNull"] == DBNull.Value ||
@@ -85,8 +85,8 @@ namespace WinAutoCode.BULayer
                 }
                 else
                 {
-                    rightField = "";
-                    rightField1 = "";
+                    rightName = "";
+                    rightRemark = "";
                     rightCanEmpty = false;
                 }
                 // Only the first pair goes through CreateBeginDataRow, which sets the fixed column
@@ -104,7 +104,7 @@ namespace WinAutoCode.BULayer
                     {
                         CanEmpty = true;
                     }
-                    CreateBeginDataRow(myDt.Rows[i]["字段说明"].ToString(), myDt.Rows[i]["字段名"].ToString(), CanEmpty, rightField1, rightField, rightCanEmpty);
+                    CreateBeginDataRow(myDt.Rows[i]["字段说明"].ToString(), myDt.Rows[i]["字段名"].ToString(), CanEmpty, rightRemark, rightName, rightCanEmpty);
                 }
                 else
                 {
@@ -119,7 +119,7 @@ namespace WinAutoCode.BULayer
                     {
                         CanEmpty = true;
                     }
-                    CreateDataRow(myDt.Rows[i]["字段说明"].ToString(), myDt.Rows[i]["字段名"].ToString(), CanEmpty, rightField1, rightField, rightCanEmpty);
+                    CreateDataRow(myDt.Rows[i]["字段说明"].ToString(), myDt.Rows[i]["字段名"].ToString(), CanEmpty, rightRemark, rightName, rightCanEmpty);
                 }
             }
             // Content1 must be closed before CreateContentCmd appends Content2, since both are
