@@ -15,7 +15,6 @@ namespace WinAutoCode.BULayer
 
             // Remark and the column values are inserted as they are, so any markup in them is
             // rendered as HTML.
-            string Text = Remark;
             string strReturn = string.Empty;
             strReturn = @"<html>
 <head>
@@ -26,7 +25,7 @@ namespace WinAutoCode.BULayer
         text-align: center'>
         表「" + TableName + @"」的文档</div>
     <div style='font-weight: bold; font-size: 14px; margin: 7px 0px 10px; height: 20px'>
-        <span style='text-decoration: underline'>↘数据表导航:&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp; " + Text + @"&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp; </span>&nbsp;
+        <span style='text-decoration: underline'>↘数据表导航:&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp; " + Remark + @"&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp; </span>&nbsp;
     </div>
     <div   style='padding-right: 5px; padding-left: 5px; padding-bottom: 5px; padding-top: 5px'>
         <table  border='0' cellpadding='0' cellspacing='0' style='width: 1010px'>
