@@ -195,7 +195,6 @@ namespace WinAutoCode.BULayer
                 myBaseDBCon.BeginTransaction();
 
                 RssGroupManager rssType = null;
-                string NowParentId = ParentId;
                 // body_Id='0' picks the outlines directly under the first body element, which are
                 // the top level of the import.
                 DataRow[] drs = myDs.Tables["outline"].Select("body_Id='0'");
@@ -204,7 +203,7 @@ namespace WinAutoCode.BULayer
                     rssType = new RssGroupManager();
                     // ParentId must be an integer string; int.Parse throws on anything else and
                     // the whole import is rolled back.
-                    rssType.ParentID = int.Parse(NowParentId);
+                    rssType.ParentID = int.Parse(ParentId);
                     rssType.FullName = drs[i]["title"].ToString();
                     rssType.Type = drs[i]["type"].ToString().ToUpper() == "RSS" ? "RSS" : "GROUP";
                     rssType.URL = drs[i]["xmlUrl"] == System.DBNull.Value ? "" : drs[i]["xmlUrl"].ToString();
