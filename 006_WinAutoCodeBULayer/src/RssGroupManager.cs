@@ -194,23 +194,23 @@ namespace WinAutoCode.BULayer
                 myBaseDBCon.Open();
                 myBaseDBCon.BeginTransaction();
 
-                RssGroupManager rssType = null;
+                RssGroupManager myRssGroup = null;
                 // body_Id='0' picks the outlines directly under the first body element, which are
                 // the top level of the import.
                 DataRow[] drs = myDs.Tables["outline"].Select("body_Id='0'");
                 for (int i = 0; i < drs.Length; i++)
                 {
-                    rssType = new RssGroupManager();
+                    myRssGroup = new RssGroupManager();
                     // ParentId must be an integer string; int.Parse throws on anything else and
                     // the whole import is rolled back.
-                    rssType.ParentID = int.Parse(ParentId);
-                    rssType.FullName = drs[i]["title"].ToString();
-                    rssType.Type = drs[i]["type"].ToString().ToUpper() == "RSS" ? "RSS" : "GROUP";
-                    rssType.URL = drs[i]["xmlUrl"] == System.DBNull.Value ? "" : drs[i]["xmlUrl"].ToString();
-                    rssType.Add(myBaseDBCon);
+                    myRssGroup.ParentID = int.Parse(ParentId);
+                    myRssGroup.FullName = drs[i]["title"].ToString();
+                    myRssGroup.Type = drs[i]["type"].ToString().ToUpper() == "RSS" ? "RSS" : "GROUP";
+                    myRssGroup.URL = drs[i]["xmlUrl"] == System.DBNull.Value ? "" : drs[i]["xmlUrl"].ToString();
+                    myRssGroup.Add(myBaseDBCon);
                     // The new ID is read back as the largest ID with this FullName, so a group whose
                     // title already exists still gets its own new ID and its children go under it.
-                    string ParentDBId = rssType.GetProperty(myBaseDBCon, "MAX(ID)", "FullName", rssType.FullName);
+                    string ParentDBId = myRssGroup.GetProperty(myBaseDBCon, "MAX(ID)", "FullName", myRssGroup.FullName);
                     ImportSub(myDs.Tables["outline"], drs[i]["outline_Id"].ToString(), ParentDBId, myBaseDBCon);
                 }
                 // All inserts share one transaction: any failure rolls back the whole import, and
@@ -233,18 +233,18 @@ namespace WinAutoCode.BULayer
             // Children are found by the generated outline_Id_0 column, which links each nested
             // outline to the outline_Id of its parent.
             DataRow[] drs = mydt.Select("outline_Id_0='" + ParentId + "'");
-            RssGroupManager rssType = null;
+            RssGroupManager myRssGroup = null;
 
             for (int i = 0; i < drs.Length; i++)
             {
-                rssType = new RssGroupManager();
-                rssType.ParentID = int.Parse(DBParentId);
-                rssType.FullName = drs[i]["title"].ToString();
-                rssType.Type = drs[i]["type"].ToString().ToUpper() == "RSS" ? "RSS" : "GROUP";
-                rssType.URL = drs[i]["xmlUrl"] == System.DBNull.Value ? "" : drs[i]["xmlUrl"].ToString();
+                myRssGroup = new RssGroupManager();
+                myRssGroup.ParentID = int.Parse(DBParentId);
+                myRssGroup.FullName = drs[i]["title"].ToString();
+                myRssGroup.Type = drs[i]["type"].ToString().ToUpper() == "RSS" ? "RSS" : "GROUP";
+                myRssGroup.URL = drs[i]["xmlUrl"] == System.DBNull.Value ? "" : drs[i]["xmlUrl"].ToString();
 
-                rssType.Add(myBaseDBCon);
-                string DrivenParentId = rssType.GetProperty(myBaseDBCon, "MAX(ID)", "FullName", rssType.FullName);
+                myRssGroup.Add(myBaseDBCon);
+                string DrivenParentId = myRssGroup.GetProperty(myBaseDBCon, "MAX(ID)", "FullName", myRssGroup.FullName);
                 // Only non-RSS outlines are searched for children; an RSS entry is always treated
                 // as a leaf.
                 if (drs[i]["type"].ToString().ToUpper() != "RSS")
