@@ -387,24 +387,24 @@ namespace WinAutoCode.BULayer
 		{
 			// Every child is cast to XmlElement, so a comment or text node here throws
 			// InvalidCastException. Nested nodes are built with the same row index CurrentIndex.
-			XmlElement eleValue_1 = (XmlElement)myNode.ChildNodes[0];
+			XmlElement eleChild = (XmlElement)myNode.ChildNodes[0];
 			ArrayList array = new ArrayList();
-			for( ; eleValue_1 != null; eleValue_1 = (XmlElement)eleValue_1.NextSibling)
+			for( ; eleChild != null; eleChild = (XmlElement)eleChild.NextSibling)
 			{
-				if(eleValue_1.Name == "add")
+				if(eleChild.Name == "add")
 				{
-					switch(eleValue_1.GetAttribute("key"))
+					switch(eleChild.GetAttribute("key"))
 					{
 						case "CONTENT":
 							array.Clear();
-							array.Add(MakeKeyWord(eleValue_1.GetAttribute("value"),CurrentIndex));
+							array.Add(MakeKeyWord(eleChild.GetAttribute("value"),CurrentIndex));
 							myGenerator.AddContent(paramMethod,array);
 							break;
 					}
 				}
 				else
 				{
-					this.MakeNode(eleValue_1,CurrentIndex,paramMethod);
+					this.MakeNode(eleChild,CurrentIndex,paramMethod);
 				}
 			}
 		}
