@@ -270,7 +270,7 @@ namespace WinAutoCode.BULayer
 			// @@DESFIELD. With 5 fields and STEP 1, the body after CONFIG is emitted for rows 0 to
 			// 4.
 			XmlNodeList Nodes =myNode.SelectSingleNode("CONFIG").SelectNodes("add");
-			int i = 1;
+			int theStep = 1;
 			int UBORD = 0 ;
 			foreach(XmlElement eleNode in Nodes)
 			{
@@ -280,7 +280,7 @@ namespace WinAutoCode.BULayer
 						UBORD = Int32.Parse(MakeKeyWord(eleNode.GetAttribute("value"),0));
 						break;
 					case "STEP":
-						i = Int32.Parse(eleNode.GetAttribute("value"));
+						theStep = Int32.Parse(eleNode.GetAttribute("value"));
 						break;
 				}
 			}
@@ -288,7 +288,7 @@ namespace WinAutoCode.BULayer
 			int j = 0;
 			// z advances by STEP, so STEP must be above zero for the loop to end; a missing STEP
 			// counts as 1. A missing UBORD leaves 0, and nothing is emitted.
-			for(int z = 0 ; z < UBORD ; z = z + i)
+			for(int z = 0 ; z < UBORD ; z = z + theStep)
 			{
 				for(XmlNode theNode = myNode.SelectSingleNode("CONFIG").NextSibling ; theNode != null;theNode = theNode.NextSibling,j++)
 				{
@@ -307,7 +307,7 @@ namespace WinAutoCode.BULayer
 			// Same looping rules as the class-level MakeFor, except that nodes are emitted into
 			// paramMethod.
 			XmlNodeList Nodes =myNode.SelectSingleNode("CONFIG").SelectNodes("add");
-			int i = 1;
+			int theStep = 1;
 			int UBORD = 0 ;
 			foreach(XmlElement eleNode in Nodes)
 			{
@@ -317,13 +317,13 @@ namespace WinAutoCode.BULayer
 						UBORD = Int32.Parse(MakeKeyWord(eleNode.GetAttribute("value"),0));
 						break;
 					case "STEP":
-						i = Int32.Parse(eleNode.GetAttribute("value"));
+						theStep = Int32.Parse(eleNode.GetAttribute("value"));
 						break;
 				}
 			}
 				
 			int j = 0;
-			for(int z = 0 ; z < UBORD ; z = z + i)
+			for(int z = 0 ; z < UBORD ; z = z + theStep)
 			{
 				for(XmlNode theNode = myNode.SelectSingleNode("CONFIG").NextSibling ; theNode != null;theNode = theNode.NextSibling,j++)
 				{
