@@ -78,7 +78,7 @@ namespace WinAutoCode.BULayer
             SaveFile(myCode, mySolution.SaveDir + mySolution.getUIDir(ClassName) + "UI" + ClassName + mySolution.SearchClassName + ".aspx.cs");
         }
 
-        #region public string NewLine()
+        #region private string getRowString(string Content)
         /// <summary>
         /// 重起新行并加上位置
         /// </summary>
