@@ -62,8 +62,8 @@ namespace WinAutoCode.BULayer
         {
             // Must run before Generate so the usings come out ahead of the namespace in the
             // stream.
-            CodeSnippetCompileUnit csvar = new CodeSnippetCompileUnit(StrUsing);
-            codeGenerator.GenerateCodeFromCompileUnit(csvar, codeWriter, codeGeneratorOptions);
+            CodeSnippetCompileUnit mySnippet = new CodeSnippetCompileUnit(StrUsing);
+            codeGenerator.GenerateCodeFromCompileUnit(mySnippet, codeWriter, codeGeneratorOptions);
         }
 
         #region public void AddClass(string paramNameSpace,string paramClassName,TypeAttributes paramAttributes)
