@@ -35,7 +35,7 @@ namespace WinAutoCode.BULayer
 
         #region public void SetUsingAtferUsing(string paramUsing)
         /// <summary>
-        /// usingI
+        /// 添加 using 语句 (自动加上 using 和分号)
         /// </summary>
         /// <param name="paramUsing"></param>
         public void SetUsingAtferUsing(string paramUsing)
@@ -48,7 +48,7 @@ namespace WinAutoCode.BULayer
         #endregion
         #region public void SetUsing(string paramUsing)
         /// <summary>
-        /// usingI
+        /// 添加 using 语句 (原样加入)
         /// </summary>
         /// <param name="paramUsing"></param>
         public void SetUsing(string paramUsing)
@@ -68,7 +68,7 @@ namespace WinAutoCode.BULayer
 
         #region public void AddClass(string paramNameSpace,string paramClassName,TypeAttributes paramAttributes)
         /// <summary>
-        /// namespaceI类
+        /// 添加 namespace 及类
         /// </summary>
         /// <param name="paramNameSpace"></param>
         /// <param name="paramClassName"></param>

@@ -128,7 +128,7 @@ namespace WinAutoCode.BULayer
         #endregion
 
         /// <summary>
-        /// usingR入要引用的名字空间及类
+        /// using 导入要引用的名字空间及类
         /// </summary>
         public void CreatePageCodeVar()
         {
