@@ -26,10 +26,10 @@ namespace WinAutoCode.BULayer
             // ClassDelFiled is a '|'-separated list of substrings that are stripped from the table
             // name. For example, "tb_|T_" turns "tb_User" into "User". Every occurrence is
             // removed, not just prefixes.
-            string[] sp = ClassDelFiled.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
-            for (int i = 0; i < sp.Length; i++)
+            string[] myDelParts = ClassDelFiled.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
+            for (int i = 0; i < myDelParts.Length; i++)
             {
-                ClassName = ClassName.Replace(sp[i], "");
+                ClassName = ClassName.Replace(myDelParts[i], "");
             }
             return ClassName;
         }
