@@ -31,18 +31,18 @@ namespace WinAutoCode.BULayer
                 con.Open();
                 DataSet ds = BUDBCenter.GetTables(con, myDBEntity);
                 myTree.Nodes.Clear();
-                TreeListNode treeNodes = myTree.AppendNode(new object[] { myDBEntity.DataBase }, null);
+                TreeListNode treeRootNode = myTree.AppendNode(new object[] { myDBEntity.DataBase }, null);
                 TreeNodeTag myNodeTag = new TreeNodeTag("DataBase", myDBEntity.DataBase, "", "");//节点类型
-                treeNodes.Tag = myNodeTag;
+                treeRootNode.Tag = myNodeTag;
 
-                treeNodes.ImageIndex = 6;
-                treeNodes.SelectImageIndex = 6;
+                treeRootNode.ImageIndex = 6;
+                treeRootNode.SelectImageIndex = 6;
 
                 TreeListNode treeNode = null;
                 TreeListNode treeColumnsNode = null;
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
                 {
-                    treeNode = myTree.AppendNode(new object[] { ds.Tables[0].Rows[i]["NAME"].ToString() }, treeNodes);
+                    treeNode = myTree.AppendNode(new object[] { ds.Tables[0].Rows[i]["NAME"].ToString() }, treeRootNode);
                     treeNode.SelectImageIndex = 1;
                     treeNode.ImageIndex = 1;
                     treeNode.Tag = new TreeNodeTag("Table", ds.Tables[0].Rows[i]["NAME"].ToString(), ds.Tables[0].Rows[i]["ID"].ToString(), ds.Tables[0].Rows[i]["Remark"].ToString());
@@ -59,18 +59,18 @@ namespace WinAutoCode.BULayer
                 // A second pass gives each table node a "字段" child. BindColumns later appends
                 // columns under myNode.Nodes[0], so this folder must stay the first child of every
                 // table node.
-                for (int i = 0; i < treeNodes.Nodes.Count; i++)
+                for (int i = 0; i < treeRootNode.Nodes.Count; i++)
                 {
-                    TreeNodeTag tnt = (TreeNodeTag)treeNodes.Nodes[i].Tag;
+                    TreeNodeTag tnt = (TreeNodeTag)treeRootNode.Nodes[i].Tag;
                     if (tnt.Tag == "Table")
                     {
-                        treeColumnsNode = myTree.AppendNode(new object[] { "字段" }, treeNodes.Nodes[i]);
+                        treeColumnsNode = myTree.AppendNode(new object[] { "字段" }, treeRootNode.Nodes[i]);
                         treeColumnsNode.SelectImageIndex = 4;
                         treeColumnsNode.ImageIndex = 4;
                         treeColumnsNode.Tag = new TreeNodeTag("Columns", "字段", "", "");
                     }
                 }
-                treeNodes.Expanded = true;
+                treeRootNode.Expanded = true;
             }
             catch (Exception ex)
             {
@@ -95,18 +95,18 @@ namespace WinAutoCode.BULayer
             {
                 DataSet ds = BUDBCenter.getSPs(myDBEntity);
                 myTree.Nodes.Clear();
-                TreeListNode treeNodes = myTree.AppendNode(new object[] { myDBEntity.DataBase }, null);
+                TreeListNode treeRootNode = myTree.AppendNode(new object[] { myDBEntity.DataBase }, null);
                 TreeNodeTag myNodeTag = new TreeNodeTag("SPFolder", myDBEntity.DataBase, "", "");//节点类型
-                treeNodes.Tag = myNodeTag;
+                treeRootNode.Tag = myNodeTag;
 
-                treeNodes.ImageIndex = 4;
-                treeNodes.SelectImageIndex = 4;
+                treeRootNode.ImageIndex = 4;
+                treeRootNode.SelectImageIndex = 4;
 
                 TreeListNode treeNode = null;
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
                 {
                     treeNode = myTree.AppendNode(
-                        new object[] { ds.Tables[0].Rows[i]["NAME"].ToString() }, treeNodes);
+                        new object[] { ds.Tables[0].Rows[i]["NAME"].ToString() }, treeRootNode);
                     treeNode.SelectImageIndex = 7;
                     treeNode.ImageIndex = 7;
                     // For stored procedures, the ID slot of the tag holds ImplementationType and
@@ -115,7 +115,7 @@ namespace WinAutoCode.BULayer
                         ("StoredProcedure", ds.Tables[0].Rows[i]["NAME"].ToString(), ds.Tables[0].Rows[i]["ImplementationType"].ToString(),
                         ds.Tables[0].Rows[i]["Urn"].ToString());
                 }
-                treeNodes.Expanded = true;
+                treeRootNode.Expanded = true;
             }
             catch (Exception ex)
             {
@@ -133,28 +133,28 @@ namespace WinAutoCode.BULayer
             try
             {
                 myTree.Nodes.Clear();
-                TreeListNode treeNodes = myTree.AppendNode(new object[] { "函数列表" }, null);
+                TreeListNode treeRootNode = myTree.AppendNode(new object[] { "函数列表" }, null);
                 // This tag is overwritten twice below. Only the last assignment, "FucFolder",
                 // stays on the root node. The two sub-folder nodes never get a tag, so code that
                 // casts their Tag should expect null.
                 TreeNodeTag myNodeTag = new TreeNodeTag("ViewFolder", myDBEntity.DataBase, "", "");//节点类型
-                treeNodes.Tag = myNodeTag;
+                treeRootNode.Tag = myNodeTag;
 
-                treeNodes.ImageIndex = 4;
-                treeNodes.SelectImageIndex = 4;
+                treeRootNode.ImageIndex = 4;
+                treeRootNode.SelectImageIndex = 4;
 
 
                 TreeListNode treeNode = null;
-                TreeListNode treeTableValueNode = myTree.AppendNode(new object[] { "表值函数" }, treeNodes);
+                TreeListNode treeTableValueNode = myTree.AppendNode(new object[] { "表值函数" }, treeRootNode);
                 myNodeTag = new TreeNodeTag("FucFolder", myDBEntity.DataBase, "", "");//节点类型
-                treeNodes.Tag = myNodeTag;
+                treeRootNode.Tag = myNodeTag;
 
                 treeTableValueNode.ImageIndex = 4;
                 treeTableValueNode.SelectImageIndex = 4;
 
-                TreeListNode treeScalarValueNode = myTree.AppendNode(new object[] { "标量值函数" }, treeNodes);
+                TreeListNode treeScalarValueNode = myTree.AppendNode(new object[] { "标量值函数" }, treeRootNode);
                 myNodeTag = new TreeNodeTag("FucFolder", myDBEntity.DataBase, "", "");//节点类型
-                treeNodes.Tag = myNodeTag;
+                treeRootNode.Tag = myNodeTag;
 
                 treeScalarValueNode.ImageIndex = 4;
                 treeScalarValueNode.SelectImageIndex = 4;
@@ -185,7 +185,7 @@ namespace WinAutoCode.BULayer
                         ds.Tables[0].Rows[i]["Urn"].ToString());
                 }
                 #endregion
-                treeNodes.Expanded = true;
+                treeRootNode.Expanded = true;
             }
             catch (Exception ex)
             {
@@ -258,12 +258,12 @@ namespace WinAutoCode.BULayer
             {
                 DataSet ds = BUDBCenter.getViews(myDBEntity);
                 myTree.Nodes.Clear();
-                TreeListNode treeNodes = myTree.AppendNode(new object[] { myDBEntity.DataBase }, null);
+                TreeListNode treeRootNode = myTree.AppendNode(new object[] { myDBEntity.DataBase }, null);
                 TreeNodeTag myNodeTag = new TreeNodeTag("ViewFolder", myDBEntity.DataBase, "", "");//节点类型
-                treeNodes.Tag = myNodeTag;
+                treeRootNode.Tag = myNodeTag;
 
-                treeNodes.ImageIndex = 4;
-                treeNodes.SelectImageIndex = 4;
+                treeRootNode.ImageIndex = 4;
+                treeRootNode.SelectImageIndex = 4;
 
 
                 TreeListNode treeNode = null;
@@ -271,14 +271,14 @@ namespace WinAutoCode.BULayer
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
                 {
                     treeNode = myTree.AppendNode(
-                        new object[] { ds.Tables[0].Rows[i]["NAME"].ToString() }, treeNodes);
+                        new object[] { ds.Tables[0].Rows[i]["NAME"].ToString() }, treeRootNode);
                     treeNode.SelectImageIndex = 7;
                     treeNode.ImageIndex = 7;
                     treeNode.Tag = new TreeNodeTag
                         ("View", ds.Tables[0].Rows[i]["NAME"].ToString(), ds.Tables[0].Rows[i]["Schema"].ToString(),
                         ds.Tables[0].Rows[i]["Urn"].ToString());
                 }
-                treeNodes.Expanded = true;
+                treeRootNode.Expanded = true;
             }
             catch (Exception ex)
             {
