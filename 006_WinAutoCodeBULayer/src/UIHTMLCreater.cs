@@ -59,7 +59,7 @@ namespace WinAutoCode.BULayer
             myCode.Append("<table border=\"0\" cellpadding=\"2\" cellspacing=\"2\" style=\"width: 100%\">\r\n");
             int i;
             string rightName, rightRemark;
-            bool rightCanEmpty;
+            bool rightRequired;
             // Columns are laid out two per table row: row i goes on the left and row i+1 on the
             // right. With 5 columns, i takes 0, 2, 4 and the last pass has no right-hand field.
             for (i = 0; i < myDt.Rows.Count; i += 2)
@@ -70,56 +70,56 @@ namespace WinAutoCode.BULayer
                 {
                     rightName = myDt.Rows[i + 1]["字段名"].ToString();
                     rightRemark = myDt.Rows[i + 1]["字段说明"].ToString();
-                    // Null, "0" or an empty IsNull all mean the field may not be empty; any other
-                    // value marks it.
+                    // IsNull is the 是否必填 flag: null, "0" or "" leave the field optional; any other
+                    // value marks it required.
                     if (myDt.Rows[i + 1]["IsNull"] == DBNull.Value ||
                     myDt.Rows[i + 1]["IsNull"].ToString() == "0"||
                     myDt.Rows[i + 1]["IsNull"].ToString() == "")
                     {
-                        rightCanEmpty = false;
+                        rightRequired = false;
                     }
                     else
                     {
-                        rightCanEmpty = true;
+                        rightRequired = true;
                     }
                 }
                 else
                 {
                     rightName = "";
                     rightRemark = "";
-                    rightCanEmpty = false;
+                    rightRequired = false;
                 }
                 // Only the first pair goes through CreateBeginDataRow, which sets the fixed column
                 // widths; later rows inherit them.
                 if (i == 0)
                 {
-                    bool CanEmpty = false;
+                    bool Required = false;
                     if (myDt.Rows[i]["IsNull"] == DBNull.Value ||
                         myDt.Rows[i]["IsNull"].ToString() == "0" ||
                         myDt.Rows[i]["IsNull"].ToString() == "")
                     {
-                        CanEmpty = false;
+                        Required = false;
                     }
                     else
                     {
-                        CanEmpty = true;
+                        Required = true;
                     }
-                    CreateBeginDataRow(myDt.Rows[i]["字段说明"].ToString(), myDt.Rows[i]["字段名"].ToString(), CanEmpty, rightRemark, rightName, rightCanEmpty);
+                    CreateBeginDataRow(myDt.Rows[i]["字段说明"].ToString(), myDt.Rows[i]["字段名"].ToString(), Required, rightRemark, rightName, rightRequired);
                 }
                 else
                 {
-                    bool CanEmpty = false;
+                    bool Required = false;
                     if (myDt.Rows[i]["IsNull"] == DBNull.Value ||
                         myDt.Rows[i]["IsNull"].ToString() == "0" ||
                         myDt.Rows[i]["IsNull"].ToString() == "")
                     {
-                        CanEmpty = false;
+                        Required = false;
                     }
                     else
                     {
-                        CanEmpty = true;
+                        Required = true;
                     }
-                    CreateDataRow(myDt.Rows[i]["字段说明"].ToString(), myDt.Rows[i]["字段名"].ToString(), CanEmpty, rightRemark, rightName, rightCanEmpty);
+                    CreateDataRow(myDt.Rows[i]["字段说明"].ToString(), myDt.Rows[i]["字段名"].ToString(), Required, rightRemark, rightName, rightRequired);
                 }
             }
             // Content1 must be closed before CreateContentCmd appends Content2, since both are
@@ -141,15 +141,15 @@ namespace WinAutoCode.BULayer
         /// Writes the first table row with explicit widths (100, 120, 40, 40, 100, 120). The red
         /// asterisk is shown where the flag is true.
         /// </summary>
-        public void CreateBeginDataRow(string paramField, string paramEnField, bool CanEmpty, string paramField1, string paramEnField1, bool CanEmpty1)
+        public void CreateBeginDataRow(string paramField, string paramEnField, bool Required, string paramField1, string paramEnField1, bool Required1)
         {
             myCode.Append("        <tr>\r\n            <td style=\"width: 100px\"> ");
             // A null caption is written as an empty string rather than the text of a null.
             myCode.Append(paramField == null ? "" : paramField);
             myCode.Append("</td>\r\n            <td style=\"width: 120px\">");
-            string IsEmpty = CanEmpty == true ? "&nbsp;<font color=\"#CC0000\">*</font>" : "";
+            string RequiredMark = Required == true ? "&nbsp;<font color=\"#CC0000\">*</font>" : "";
             myCode.Append("\r\n                <asp:TextBox ID=\"txt" + paramEnField + "\" runat=\"server\" width=\"100%\"></asp:TextBox>\r\n            </td>");
-            myCode.Append("\r\n            <td style=\"width: 40px\">" + IsEmpty+"</td>");
+            myCode.Append("\r\n            <td style=\"width: 40px\">" + RequiredMark+"</td>");
             myCode.Append("\r\n            <td style=\"width: 40px\"></td>\r\n            <td style=\"width: 100px\">");
             myCode.Append(paramField1 == null ? "" : paramField1);
             myCode.Append("</td>\r\n            <td style=\"width: 120px\">");
@@ -157,10 +157,10 @@ namespace WinAutoCode.BULayer
             // paramEnField1 must not be null here.
             if (paramEnField1.Length > 0)
             {
-                IsEmpty = CanEmpty1 == true ? "&nbsp;<font color=\"#CC0000\">*</font>" : "";
+                RequiredMark = Required1 == true ? "&nbsp;<font color=\"#CC0000\">*</font>" : "";
                 myCode.Append("<asp:TextBox ID=\"txt" + paramEnField1 + "\" runat=\"server\" width=\"100%\"></asp:TextBox>");
                 myCode.Append("\r\n            </td>");
-                myCode.Append("\r\n            <td style=\"width:40px\">" + IsEmpty );
+                myCode.Append("\r\n            <td style=\"width:40px\">" + RequiredMark );
             }
             else
             {
@@ -172,23 +172,23 @@ namespace WinAutoCode.BULayer
         /// <summary>
         /// Same layout as CreateBeginDataRow but without widths, leaving the first row to fix them.
         /// </summary>
-        public void CreateDataRow(string paramField, string paramEnField, bool CanEmpty, string paramField1, string paramEnField1, bool CanEmpty1)
+        public void CreateDataRow(string paramField, string paramEnField, bool Required, string paramField1, string paramEnField1, bool Required1)
         {
             myCode.Append("\r\n        <tr>\r\n            <td> ");
             myCode.Append(paramField);
             myCode.Append("</td>\r\n            <td >");
-            string IsEmpty = CanEmpty == true ? "&nbsp;<font color=\"#CC0000\">*</font>" : "";
+            string RequiredMark = Required == true ? "&nbsp;<font color=\"#CC0000\">*</font>" : "";
             myCode.Append("<asp:TextBox ID=\"txt" + paramEnField + "\" runat=\"server\" width=\"100%\"></asp:TextBox></td>\r\n");
-            myCode.Append("\r\n            <td>" + IsEmpty + "</td>");
+            myCode.Append("\r\n            <td>" + RequiredMark + "</td>");
             myCode.Append("\r\n            <td >\r\n            </td>\r\n            <td >");
             myCode.Append(paramField1 == null ? "" : paramField1);
             myCode.Append("</td>\r\n            <td>");
             if (paramEnField1.Length > 0)
             {
-                IsEmpty = CanEmpty1 == true ? "&nbsp;<font color=\"#CC0000\">*</font>" : "";
+                RequiredMark = Required1 == true ? "&nbsp;<font color=\"#CC0000\">*</font>" : "";
                 myCode.Append("<asp:TextBox ID=\"txt" + paramEnField1 + "\" runat=\"server\" width=\"100%\"></asp:TextBox>");
                 myCode.Append("\r\n            </td>");
-                myCode.Append("\r\n            <td>" + IsEmpty);
+                myCode.Append("\r\n            <td>" + RequiredMark);
             }
             else
             {
