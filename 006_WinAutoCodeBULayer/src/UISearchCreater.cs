@@ -321,7 +321,7 @@ using System.Web.UI.HtmlControls;
 
         #region public void CreateSetTrigger()
         /// <summary>
-        /// 创建设置批发部件
+        /// 创建设置触发部件
         /// </summary>
         public void CreateSetTrigger()
         {
@@ -354,7 +354,7 @@ using System.Web.UI.HtmlControls;
         }
         #region public void RowDataBond()
         /// <summary>
-        /// 创建绑定事件 e.Row.Cells[10]
+        /// 创建绑定事件 grdvMessage_RowDataBound
         /// </summary>
         public void RowDataBond()
         {
