@@ -4,11 +4,11 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build stubs/SqlServer/SqlServer.csproj -nologo -v q
-dotnet build 005_WinAutoCode/WinAutoCode.csproj -nologo -v q
+dotnet build WinAutoCode/WinAutoCode.csproj -nologo -v q
 export MONO_IOMAP=all
 srv=stubs/SqlServer/bin/Debug
 [ -f "$srv/data/WinAutoCode.sqlite" ] || mono "$srv/SqlServerStandIn.exe" -script WinAutoCode 006_WinAutoCodeBULayer/sql/WinAutoCode.sql
 mono "$srv/SqlServerStandIn.exe" &
 trap 'kill $!' EXIT
-cd 005_WinAutoCode/bin/Debug
+cd WinAutoCode/bin/Debug
 if [ -n "${DISPLAY:-}" ]; then mono WinAutoCode.exe; else xvfb-run -a -s "-screen 0 1280x1024x24" mono WinAutoCode.exe; fi
