@@ -7,7 +7,7 @@ dotnet build stubs/SqlServer/SqlServer.csproj -nologo -v q
 dotnet build WinAutoCode/WinAutoCode.csproj -nologo -v q
 export MONO_IOMAP=all
 srv=stubs/SqlServer/bin/Debug
-[ -f "$srv/data/WinAutoCode.sqlite" ] || mono "$srv/SqlServerStandIn.exe" -script WinAutoCode 006_WinAutoCodeBULayer/sql/WinAutoCode.sql
+[ -f "$srv/data/WinAutoCode.sqlite" ] || mono "$srv/SqlServerStandIn.exe" -script WinAutoCode WinAutoCode.BULayer/sql/WinAutoCode.sql
 mono "$srv/SqlServerStandIn.exe" &
 trap 'kill $!' EXIT
 cd WinAutoCode/bin/Debug
