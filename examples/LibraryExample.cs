@@ -1,5 +1,5 @@
-// 调用框架库的例子 (不是测试, 不由 test.sh 运行): 004 BaseDBCon, 003 CommandBuilder 与 BUCommon, 002 StaffManager, 001 BaseConfig.
-// 构建与运行见 README "调用框架库"; 第一个参数是 002 的库的连接字符串。
+// 调用框架库的例子 (不是测试, 不由 test.sh 运行): MinoDex.SubstrateLayer.DALayer 的 BaseDBCon, MinoDex.SubstrateLayer.BULayer 的 CommandBuilder 与 BUCommon, MinoDex.Common.BULayer 的 StaffManager, Common.DALayer 的 BaseConfig.
+// 构建与运行见 README "调用框架库"; 第一个参数是 MinoDex.Common.BULayer 的库的连接字符串。
 using System;
 using System.Collections;
 using System.Data;
@@ -11,17 +11,17 @@ class LibraryExample
 {
     static void Main(string[] args)
     {
-        // 004: 在给出的连接字符串上打开连接; 这样不经 BaseConfig 的注册码检查
+        // MinoDex.SubstrateLayer.DALayer: 在给出的连接字符串上打开连接; 这样不经 BaseConfig 的注册码检查
         BaseDBCon con = new BaseDBCon(args[0]);
         con.Open();
         try
         {
-            // 002 的实体经 003 CommandBuilder 的方法保存、读取、列出, 都用这个连接
+            // MinoDex.Common.BULayer 的实体经 CommandBuilder 的方法保存、读取、列出, 都用这个连接
             foreach (string name in new[] { "张三", "李四" })
             {
                 StaffManager staff = new StaffManager();
                 staff.FullName = name;
-                staff.UserName = BUCommon.GetChineseSpell(name).ToLower(); // 003: 拼音首字母
+                staff.UserName = BUCommon.GetChineseSpell(name).ToLower(); // 拼音首字母
                 staff.DepartID = "D1";
                 string id = staff.Save(con);
                 StaffManager read = new StaffManager();
@@ -31,7 +31,7 @@ class LibraryExample
             DataSet list = new StaffManager().GetList(con, "DepartID", "D1", "FullName");
             Console.WriteLine("D1 部门的职员: " + list.Tables[0].Rows.Count);
 
-            // 004: 带参数的查询与分页查询的一页
+            // 带参数的查询与分页查询的一页
             Hashtable param = new Hashtable();
             param.Add("@DepartID", "D1");
             Console.WriteLine("COUNT: " + con.ExecuteScalar("SELECT COUNT(*) FROM T_Staff WHERE DepartID = @DepartID", param));
@@ -48,11 +48,11 @@ class LibraryExample
         try { new StaffManager().GetList(null, "DepartID", "D1"); }
         catch (Exception e) { Console.WriteLine("不带连接: " + e.Message); }
 
-        // 001: 由设置生成 OleDb 连接字符串 (Mono 没有 OleDb 提供程序, 这里不连接)
+        // Common.DALayer: 由设置生成 OleDb 连接字符串 (Mono 没有 OleDb 提供程序, 这里不连接)
         Common.DALayer.BaseConfig.DataBaseType = "SQLSERVER";
         Common.DALayer.BaseConfig.Workstation = "127.0.0.1,14330";
         Common.DALayer.BaseConfig.DataBase = "Example";
         Common.DALayer.BaseConfig.UserName = "sa";
-        Console.WriteLine("001: " + new Common.DALayer.BaseConfig().GetConnectionString());
+        Console.WriteLine("Common.DALayer: " + new Common.DALayer.BaseConfig().GetConnectionString());
     }
 }

@@ -1,4 +1,4 @@
--- MinoDex.Common.BULayer (002) 所用的表. 在空数据库上执行一次.
+-- MinoDex.Common.BULayer 所用的表. 在空数据库上执行一次.
 -- 主键: 实体类由 BUSequence 取号 (如 'Seq_10000001'), 所以 ID 是 nvarchar(50); T_Formula 由数据库自增.
 -- 日期列的值来自 getdate() 或实体的字符串属性; 标志列 (Enabled 等) 取 0/1.
 

@@ -1,5 +1,5 @@
 // 替身: 代替 DevExpress WinForms 套件中的 DevExpress.Utils / DevExpress.Utils.Drawing / DevExpress.Data 部分.
-// 基于 System.Windows.Forms 自行编写, 只含本项目 (005, 006) 调用的类型与成员.
+// 基于 System.Windows.Forms 自行编写, 只含本项目 (WinAutoCode, WinAutoCode.BULayer) 调用的类型与成员.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,6 +1,6 @@
 // 替身: Microsoft.Office.Interop.Excel 的 ApplicationClass 与 Workbooks (Excel 的 COM 互操作).
 // 这里没有 Excel 也没有 COM; 工作簿由 EPPlus 在内存中打开或新建, SaveAs 写出真正的 .xlsx 文件.
-// 只有 002 BUExportExcel.cs 调用的成员.
+// 只有 MinoDex.Common.BULayer 的 BUExportExcel.cs 调用的成员.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,4 @@
-// Stand-in for SQL-DMO (the COM library SQLDMO): only the members that 004 BaseDBCmd calls.
+// Stand-in for SQL-DMO (the COM library SQLDMO): only the members that MinoDex.SubstrateLayer.DALayer's BaseDBCmd calls.
 // Each call is sent as T-SQL through System.Data.SqlClient to the server given to Connect.
 using System;
 using System.Collections.Generic;

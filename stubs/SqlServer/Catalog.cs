@@ -1,4 +1,4 @@
-// Stand-in for Microsoft SQL Server: the catalog views (sys.*) that the project queries (006 BUDBCenter
+// Stand-in for Microsoft SQL Server: the catalog views (sys.*) that the project queries (WinAutoCode.BULayer BUDBCenter
 // and DBList, the SMO and SQL-DMO stand-ins), filled as SQLite temp tables from the current database
 // when a statement names them, and OBJECT_ID. The list is in CATALOG.md.
 using System;

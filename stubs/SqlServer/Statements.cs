@@ -63,7 +63,7 @@ namespace SqlServerStandIn
                 AssignSelect(t, s, sc);
                 return;
             }
-            // FOR XML PATH, ELEMENTS, ROOT('x') (004 BaseDBCon.ExecuteXml)
+            // FOR XML PATH, ELEMENTS, ROOT('x') (MinoDex.SubstrateLayer.DALayer BaseDBCon.ExecuteXml)
             int d = 0, forAt = -1;
             for (int k = 0; k < t.Count; k++)
             {

@@ -74,7 +74,7 @@ namespace ICSharpCode.TextEditor
     }
 }
 
-// 调用方 (005 frmCodeCreator) using 这个命名空间
+// 调用方 (WinAutoCode 的 frmCodeCreator) using 这个命名空间
 namespace ICSharpCode.TextEditor.Document
 {
     /// <summary>编辑控件左侧的行号栏</summary>

@@ -15,7 +15,7 @@ using Xunit;
 namespace App.Tests
 {
     /// <summary>
-    /// 006 浏览方案的数据库: 从主窗体打开方案, 树、字段、表结构、检索、脚本、删除、刷新
+    /// WinAutoCode.BULayer 浏览方案的数据库: 从主窗体打开方案, 树、字段、表结构、检索、脚本、删除、刷新
     /// </summary>
     public class BrowseTests : IDisposable
     {

@@ -13,7 +13,7 @@ using Xunit;
 namespace App.Tests
 {
     /// <summary>
-    /// 005 的启动: 主窗体、皮肤、窗口最大化、配置文件窗口
+    /// WinAutoCode 的启动: 主窗体、皮肤、窗口最大化、配置文件窗口
     /// </summary>
     public class MainFormTests : IDisposable
     {

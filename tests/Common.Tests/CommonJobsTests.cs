@@ -8,7 +8,7 @@ using Xunit;
 namespace Common.Tests
 {
     /// <summary>
-    /// 002 的日志、异常、参数、公告、提醒、基础资料、组织、关联、公式与评论 (issue 16), 在 SQL Server 替身上
+    /// MinoDex.Common.BULayer 的日志、异常、参数、公告、提醒、基础资料、组织、关联、公式与评论, 在 SQL Server 替身上
     /// </summary>
     public class CommonJobsTests : IDisposable
     {

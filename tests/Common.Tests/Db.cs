@@ -7,7 +7,7 @@ using MinoDex.SubstrateLayer.DALayer;
 namespace Common.Tests
 {
     /// <summary>
-    /// 每个测试一个新库: 执行 002 的建表脚本 (sql/MinoDexCommon.sql), BaseConfig 指向该库 (不经注册检查)
+    /// 每个测试一个新库: 执行 MinoDex.Common.BULayer 的建表脚本 (sql/MinoDexCommon.sql), BaseConfig 指向该库 (不经注册检查)
     /// </summary>
     static class Db
     {

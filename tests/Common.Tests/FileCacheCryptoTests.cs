@@ -7,7 +7,7 @@ using Xunit;
 namespace Common.Tests
 {
     /// <summary>
-    /// 不用数据库的 002 功能: BUIO 文件操作, DataCacheRealization 缓存
+    /// 不用数据库的 MinoDex.Common.BULayer 功能: BUIO 文件操作, DataCacheRealization 缓存
     /// </summary>
     public class FileCacheCryptoTests : IDisposable
     {

@@ -9,7 +9,7 @@ using Xunit;
 namespace Common.Tests
 {
     /// <summary>
-    /// 002 的员工、角色、权限、模块与会员 (issue 15), 在 SQL Server 替身上
+    /// MinoDex.Common.BULayer 的员工、角色、权限、模块与会员, 在 SQL Server 替身上
     /// </summary>
     public class StaffRightsTests
     {

@@ -5,7 +5,7 @@ using Xunit;
 namespace Core.Tests
 {
     /// <summary>
-    /// 001 的配置读取 (它只读基目录下的 App.config)
+    /// Common.DALayer 的配置读取 (它只读基目录下的 App.config)
     /// </summary>
     public class CommonDALayerTests : IDisposable
     {

@@ -21,7 +21,7 @@ namespace Core.Tests
     }
 
     /// <summary>
-    /// 004 的配置、加密与注册检查
+    /// MinoDex.SubstrateLayer.DALayer 的配置、加密与注册检查
     /// </summary>
     public class DALayerTests : IDisposable
     {
@@ -105,7 +105,7 @@ namespace Core.Tests
     }
 
     /// <summary>
-    /// 003 的 JSON 与文本工具
+    /// MinoDex.SubstrateLayer.BULayer 的 JSON 与文本工具
     /// </summary>
     public class BULayerTests
     {

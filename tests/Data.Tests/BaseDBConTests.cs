@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Data.Tests
 {
-    /// <summary>004 BaseDBCon 经 SQL Server 替身</summary>
+    /// <summary>MinoDex.SubstrateLayer.DALayer 的 BaseDBCon 经 SQL Server 替身</summary>
     public class BaseDBConTests
     {
         public BaseDBConTests() { Db.Use(); }

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Data.Tests
 {
-    /// <summary>003 CommandBuilder 对测试实体的数据库操作</summary>
+    /// <summary>MinoDex.SubstrateLayer.BULayer 的 CommandBuilder 对测试实体的数据库操作</summary>
     public class CommandBuilderTests
     {
         public CommandBuilderTests() { Db.Use(); }

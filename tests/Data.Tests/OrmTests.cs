@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Data.Tests
 {
-    /// <summary>003 BUSequence、BUCommon、BUSQLBuilder 与 004 BaseDBCmd</summary>
+    /// <summary>MinoDex.SubstrateLayer.BULayer 的 BUSequence、BUCommon、BUSQLBuilder 与 MinoDex.SubstrateLayer.DALayer 的 BaseDBCmd</summary>
     public class OrmTests
     {
         public OrmTests() { Db.Use(); }

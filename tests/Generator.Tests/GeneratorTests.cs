@@ -232,7 +232,7 @@ namespace Generator.Tests
             {
                 aQuery.GetType().GetField(paramField).SetValue(aQuery, paramValue);
             }
-            // 003 按类型全名缓存映射, 各次编译的 GoodsData 同名, 所以不经构造函数建 GoodsManager (Search 不读实例字段)
+            // MinoDex.SubstrateLayer.BULayer 按类型全名缓存映射, 各次编译的 GoodsData 同名, 所以不经构造函数建 GoodsManager (Search 不读实例字段)
             object aManager = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(paramAssembly.GetType("Demo.BULayer.GoodsManager"));
             // 传入的连接由调用方提交并关闭
             BaseDBCon aCon = new BaseDBCon(TestServer.ConnectionString("Gen8Compile"));
