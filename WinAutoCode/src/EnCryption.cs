@@ -52,18 +52,18 @@ namespace WinAutoCode
                 this.openFileDialog1.ShowDialog();
                 this.txtPath.Text = this.openFileDialog1.FileName;
                 XmlRead read = new XmlRead(this.txtPath.Text.Trim());
-                string x = read.GetXml("TYPE");
-                string str2 = "";
-                if (x.ToUpper() == "ENCRYPT")
+                string myType = read.GetXml("TYPE");
+                string myConStr = "";
+                if (myType.ToUpper() == "ENCRYPT")
                 {
-                    str2 = new SymmetricMethod().Decrypto(read.GetXml("ConnectionString"));
+                    myConStr = new SymmetricMethod().Decrypto(read.GetXml("ConnectionString"));
                 }
                 else
                 {
-                    str2 = read.GetXml("ConnectionString");
+                    myConStr = read.GetXml("ConnectionString");
                 }
-                this.GetConnectionString(read.GetXml("DataBaseType"), str2);
-                this.cmbEncryto.SelectedItem = x;
+                this.GetConnectionString(read.GetXml("DataBaseType"), myConStr);
+                this.cmbEncryto.SelectedItem = myType;
                 this.txtCode.Text = read.GetXml("RegisterCode");
                 this.txtSoftName.Text = read.GetXml("SoftName");
                 this.txtLang.Text = read.GetXml("Lang");
@@ -357,15 +357,15 @@ namespace WinAutoCode
         {
             try
             {
-                string extendString = this.getConStr();
+                string myConStr = this.getConStr();
                 XmlRead read = new XmlRead(this.txtPath.Text.Trim());
                 if (this.cmbEncryto.SelectedItem.ToString() == "ENCRYPT")
                 {
-                    read.SetXml("ConnectionString", new SymmetricMethod().Encrypto(extendString));
+                    read.SetXml("ConnectionString", new SymmetricMethod().Encrypto(myConStr));
                 }
                 else
                 {
-                    read.SetXml("ConnectionString", extendString);
+                    read.SetXml("ConnectionString", myConStr);
                 }
                 read.SetXml("TYPE", this.cmbEncryto.SelectedItem.ToString());
                 read.SetXml("DataBaseType", this.cmbType.SelectedItem.ToString());
