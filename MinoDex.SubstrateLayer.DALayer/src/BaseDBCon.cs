@@ -21,7 +21,7 @@ namespace MinoDex.SubstrateLayer.DALayer
 	///		// 打开连接
 	///		try{	myBaseDBCon.Open();		}
 	///		catch (Exception e){Console.WriteLine (e.Message);}
-	///		myBaseDBCon.AddParameter("参数名称",参数);	// 增加参数
+	///		myBaseDBCon.SetValue("参数名称",参数);	// 增加参数
 	///		// 如果开启,则调用下面一句使用事物
 	///		myBaseDBCon.BeginTransaction();
 	///		-----------------
@@ -434,7 +434,7 @@ namespace MinoDex.SubstrateLayer.DALayer
         /// 执行一个存储过程(返回传出参数的值,类型为Hashtable)
         /// </summary>
         /// <param name="ProcedureName">存储过程名称</param>
-        /// <param name="parameter">参数Hashtable键值存储(请使用ProcedureParam.CreateHashtable创建)</param>
+        /// <param name="parameter">存储过程参数列表</param>
         /// <returns>Hashtable键值集合</returns>
         public Hashtable ExecuteProcedure(string ProcedureName, IList<ProcedureParam> parameter)
         {
@@ -494,7 +494,7 @@ namespace MinoDex.SubstrateLayer.DALayer
         /// 执行一个存储过程(返回DataSet)
         /// </summary>
         /// <param name="ProcedureName">存储过程名称</param>
-        /// <param name="parameter">参数Hashtable键值存储(请使用ProcedureParam.CreateHashtable创建)</param>
+        /// <param name="parameter">参数名称与数值的集合</param>
         /// <returns>DataSet</returns>
         public DataSet FillProcedure(string ProcedureName, Hashtable parameter)
         {
@@ -523,7 +523,7 @@ namespace MinoDex.SubstrateLayer.DALayer
         /// 执行一个存储过程(带out参数,并返回带out参数的DataSet)
         /// </summary>
         /// <param name="ProcedureName">存储过程名称</param>
-        /// <param name="parameter">参数Hashtable键值存储(请使用ProcedureParam.CreateHashtable创建)</param>
+        /// <param name="parameter">存储过程参数列表</param>
         /// <returns>DataSet</returns>
         public DataSet FillProcedure(string ProcedureName, IList<ProcedureParam> parameter)
         {
@@ -1189,13 +1189,12 @@ namespace MinoDex.SubstrateLayer.DALayer
             oCmd.CommandText = paramCommText;
             if (paramHT != null)
             {
-                IDictionaryEnumerator paramHTEnumerator = paramHT.GetEnumerator();
-                while (paramHTEnumerator.MoveNext())
+                foreach (DictionaryEntry entry in paramHT)
                 {
                     // Keys go to SqlClient as given, so they need their own "@". Nothing is added
                     // or skipped as in SetValue. A null value leaves the parameter unsent, so use
                     // DBNull.Value for SQL NULL.
-                    oCmd.Parameters.Add(new SqlParameter(paramHTEnumerator.Key.ToString(), paramHTEnumerator.Value));
+                    oCmd.Parameters.Add(new SqlParameter(entry.Key.ToString(), entry.Value));
                 }
             }
 

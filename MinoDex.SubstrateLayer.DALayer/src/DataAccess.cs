@@ -8,7 +8,7 @@ using MinoDex.SubstrateLayer.DALayer;
 namespace MinoDex.SubstrateLayer.DALayer
 {
 	/// <summary>
-	/// DataType 的摘要说明。
+	/// DataTypeStr 的摘要说明。
 	/// </summary>
 	public class DataTypeStr
 	{

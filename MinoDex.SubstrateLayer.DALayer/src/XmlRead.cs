@@ -59,7 +59,6 @@ namespace MinoDex.SubstrateLayer.DALayer
 
 		public void SetXml(string key,string paramvalue)
 		{
-			string Value=string.Empty;
 			XmlDocument doc=new XmlDocument();
 			XmlNodeList addNodes;
 			bool isExist=false;
