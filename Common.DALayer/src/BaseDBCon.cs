@@ -136,8 +136,6 @@ namespace Common.DALayer
 		/// </summary>
 		public OleDbConnection Open(string Connectstring)
 		{
-			string myConnectionString = Connectstring;
-
 			if(myOleDbConnection.State == ConnectionState.Open)
 			{
 				return myOleDbConnection;
@@ -145,7 +143,7 @@ namespace Common.DALayer
 
 			try
 			{
-				myOleDbConnection.ConnectionString = myConnectionString;
+				myOleDbConnection.ConnectionString = Connectstring;
 				myOleDbConnection.Open();
 
 				long lngTick = DateTime.Now.Ticks;
