@@ -726,7 +726,6 @@ namespace MinoDex.SubstrateLayer.BULayer
             }
             else
             {
-                strDigit = "";
                 strDigit = getUpperDigit(strJiaoFen[0]);
                 if (strDigit == "零")
                     ret += strDigit;

@@ -78,7 +78,7 @@ namespace MinoDex.SubstrateLayer.BULayer
                 // to the same column. For example, "A,B," and "@A,getdate()," pair up as "A = @A,B
                 // = getdate()".
                 string[] nlist = this.Names.Substring(0, this.Names.Length - 1).Split(',');
-                string[] vlist = this.Values.Substring(0, this.Values.Length - 1).Split(','); ;
+                string[] vlist = this.Values.Substring(0, this.Values.Length - 1).Split(',');
 
                 for (int i = 0; i < nlist.Length; i++)
                 {

@@ -104,7 +104,7 @@ namespace MinoDex.SubstrateLayer.BULayer
                 // Length 5 gives "12345". A value shorter than Length throws
                 // ArgumentOutOfRangeException. The return runs inside try, so the finally block
                 // still closes a connection this method opened.
-                return codestr.Substring(codestr.Length - Length, Length); ;
+                return codestr.Substring(codestr.Length - Length, Length);
                 #endregion
             }
             catch (Exception ex)
@@ -173,13 +173,13 @@ namespace MinoDex.SubstrateLayer.BULayer
                 {
                     // The first code of the day is the date, CodeCount-1 zeros and a final 1, so
                     // CodeCount 4 gives "yyMMdd0001". A CodeCount of 1 or less adds no zeros.
-                    string iTime = DateTime.Now.ToString("yyMMdd");
-                    string str = string.Empty;
+                    string strToday = DateTime.Now.ToString("yyMMdd");
+                    string strZeros = string.Empty;
                     for (int j = 0; j < CodeCount - 1; j++)
                     {
-                        str += "0";
+                        strZeros += "0";
                     }
-                    NewCode = iTime + str + "1";
+                    NewCode = strToday + strZeros + "1";
                 }
                 myBaseDBCon.CommitTransaction(isNewConnection);
 
@@ -645,7 +645,7 @@ namespace MinoDex.SubstrateLayer.BULayer
         public void GetFromDataSet(DataSet myDataSet)
         {
             // Every row is applied to the same entity, so with several rows the last one wins.
-            // With no rows the entity keeps its cleared values.
+            // With no rows the entity keeps the values it had.
             foreach (DataRow row in myDataSet.Tables[0].Rows)
             {
                 GetFromDataRow(row);
@@ -789,10 +789,9 @@ namespace MinoDex.SubstrateLayer.BULayer
             MapSet myMapset = this.myMapset;
 
             IList<MapField> myList = myMapset.GetAllField();
-            int i;
             // Fields are reset by type: 0 for int and double, empty string, false, and null for
             // everything else.
-            for (i = 0; i < myList.Count; i++)
+            for (int i = 0; i < myList.Count; i++)
             {
                 if (myList[i].Type == typeof(int))
                 {
@@ -1367,8 +1366,7 @@ namespace MinoDex.SubstrateLayer.BULayer
             bool isCallerConnection = true;
             IList<MapField> myEnableList = myMapset.GetEnableFields();
             string SelectFieldsValue = string.Empty;
-            int i;
-            for (i = 0; i < SelectFields.Length; i++)
+            for (int i = 0; i < SelectFields.Length; i++)
             {
                 SelectFieldsValue += GetColumnName(SelectFields[i]) + ", ";
             }

@@ -83,7 +83,7 @@ namespace MinoDex.SubstrateLayer.BULayer
             IList<Relation> list = new List<Relation>();
             foreach (Relation o in Relations)
             {
-                if ((o.RelationMode == RelationMode.AUTO || o.RelationMode == RelationMode.OneToMany))
+                if (o.RelationMode == RelationMode.AUTO || o.RelationMode == RelationMode.OneToMany)
                     list.Add(o);
             }
             return list;
@@ -254,8 +254,8 @@ namespace MinoDex.SubstrateLayer.BULayer
             IList<Relation> list = new List<Relation>();
             foreach (Relation o in Relations)
             {
-                if ((o.RelationMode == RelationMode.ManyToOne
-                    || o.RelationMode == RelationMode.ManyToMany))
+                if (o.RelationMode == RelationMode.ManyToOne
+                    || o.RelationMode == RelationMode.ManyToMany)
                     list.Add(o);
             }
             return list;
@@ -295,8 +295,8 @@ namespace MinoDex.SubstrateLayer.BULayer
         {
             foreach (Relation o in Relations)
             {
-                if ((o.RelationMode == mode)
-                    && (o.RelationTarget == relationType))
+                if (o.RelationMode == mode
+                    && o.RelationTarget == relationType)
                     return o;
             }
             return null;
