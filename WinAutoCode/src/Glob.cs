@@ -22,29 +22,29 @@ namespace WinAutoCode {
         public static void CloseSolutionForm(frmMain myMain) {
             // Walks backwards because closing a child can shrink MdiChildren, which would shift
             // later indexes.
-            for (int i = (myMain.MdiChildren.Length - 1); (i >= 0); i--) {
+            for (int i = myMain.MdiChildren.Length - 1; i >= 0; i--) {
                 string name = myMain.MdiChildren[i].GetType().Name;
-                if ((name != null)) {
-                    if ((name == "FrmSqlCode")) {
+                if (name != null) {
+                    if (name == "FrmSqlCode") {
                         myMain.MdiChildren[i].Close();
                         continue;
                     }
-                    if ((name == "frmCodeCreator")) {
+                    if (name == "frmCodeCreator") {
                         myMain.MdiChildren[i].Close();
                         continue;
                     }
-                    if ((name == "frmTableEdit")) {
+                    if (name == "frmTableEdit") {
                         myMain.MdiChildren[i].Close();
                         continue;
                     }
-                    if ((name == "frmSolution")) {
+                    if (name == "frmSolution") {
                         myMain.MdiChildren[i].Close();
                         continue;
                     }
                     // Only the explorer titled "表结构" belongs to the project; other WebExplorer
                     // windows stay open.
-                    if ((name == "WebExplorer")) {
-                        if ((myMain.MdiChildren[i].Text == "表结构")) {
+                    if (name == "WebExplorer") {
+                        if (myMain.MdiChildren[i].Text == "表结构") {
                             myMain.MdiChildren[i].Close();
                             // Clears the reference so the main form does not keep using the closed
                             // explorer.

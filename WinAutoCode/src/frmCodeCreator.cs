@@ -271,24 +271,24 @@ namespace WinAutoCode
         }
         public void ShowCode()
         {
-            string DirectoryName = Glob.Solution.getBUDir(this.txtClassName.Text);
-            string UIDriectory = Glob.Solution.getUIDir(this.txtClassName.Text);
+            string BUDirectory = Glob.Solution.getBUDir(this.txtClassName.Text);
+            string UIDirectory = Glob.Solution.getUIDir(this.txtClassName.Text);
             string aClassName = this.txtClassName.Text;
             string aBasePath = Glob.Solution.SaveDir;
             // Paths are built by plain concatenation, so SaveDir and the directory from getBUDir
-            // must end with a separator. For example, "C:\Out\" + "BU\" + "Order" +
+            // must end with a separator. For example, "C:\Out\" + "BULayer\Order\" + "Order" +
             // SchemaClassName + ".cs".
             // Without a class name the Schema, Data and Manager files are named after the table.
             string aFileName = aClassName.Length > 0 ? aClassName : TableName;
-            this.txtSchema.Text = getCode(aBasePath + DirectoryName + aFileName + Glob.Solution.SchemaClassName + ".cs");
-            this.txtData.Text = getCode(aBasePath + DirectoryName + aFileName + Glob.Solution.DataClassName + ".cs");
-            this.txtManager.Text = getCode(aBasePath + DirectoryName + aFileName + Glob.Solution.ManagerClassName + ".cs");
+            this.txtSchema.Text = getCode(aBasePath + BUDirectory + aFileName + Glob.Solution.SchemaClassName + ".cs");
+            this.txtData.Text = getCode(aBasePath + BUDirectory + aFileName + Glob.Solution.DataClassName + ".cs");
+            this.txtManager.Text = getCode(aBasePath + BUDirectory + aFileName + Glob.Solution.ManagerClassName + ".cs");
             // UI pages carry a "UI" prefix before the class name, and the code-behind uses
             // ".aspx.cs" next to ".aspx".
-            this.txtEditCS.Text= getCode(aBasePath + UIDriectory +"UI"+ aClassName + Glob.Solution.EditClassName + ".aspx.cs");
-            this.txtEditHtml.Text= getCode(aBasePath + UIDriectory + "UI" + aClassName + Glob.Solution.EditClassName + ".aspx");
-            this.txtSearchCS.Text = getCode(aBasePath + UIDriectory + "UI" + aClassName + Glob.Solution.SearchClassName + ".aspx.cs");
-            this.txtSearchHtml.Text = getCode(aBasePath + UIDriectory + "UI" + aClassName + Glob.Solution.SearchClassName + ".aspx");
+            this.txtEditCS.Text= getCode(aBasePath + UIDirectory +"UI"+ aClassName + Glob.Solution.EditClassName + ".aspx.cs");
+            this.txtEditHtml.Text= getCode(aBasePath + UIDirectory + "UI" + aClassName + Glob.Solution.EditClassName + ".aspx");
+            this.txtSearchCS.Text = getCode(aBasePath + UIDirectory + "UI" + aClassName + Glob.Solution.SearchClassName + ".aspx.cs");
+            this.txtSearchHtml.Text = getCode(aBasePath + UIDirectory + "UI" + aClassName + Glob.Solution.SearchClassName + ".aspx");
         }
         private string getCode(string path)
         {

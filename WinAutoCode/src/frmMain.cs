@@ -906,8 +906,7 @@ namespace WinAutoCode
                 if (myTag.Tag.ToUpper() == "TABLE" && myTag.Load == false)
                 {
                     DBList myDBList = new DBList();
-                    DelegateBindColumn delegateBindColumn = new DelegateBindColumn(myDBList.BindColumns);
-                    myTreeList.BeginInvoke(delegateBindColumn, new Object[] {myTag.ID, e.Node, Glob.getDBEntity(),myTreeList });
+                                        myTreeList.BeginInvoke(new DelegateBindColumn(myDBList.BindColumns), new Object[] {myTag.ID, e.Node, Glob.getDBEntity(),myTreeList });
 
                 }
             }
@@ -950,8 +949,8 @@ namespace WinAutoCode
             if (TableRemark.Length == 0)
                 return;
             DevExpress.XtraTreeList.Nodes.TreeListNode FatherNode = null;
-            // The results tree is cleared before the empty-key check on SearchKeys. Input of only
-            // "," therefore leaves it empty.
+            // The results tree is cleared before the keys are split, and with no keys nothing
+            // matches. Input of only "," therefore leaves it empty.
             treeSearch.Nodes.Clear();
             string[] SearchKeys = TableRemark.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             for (int j = 0; j < this.treeList1.Nodes[0].Nodes.Count; j++)
@@ -962,7 +961,7 @@ namespace WinAutoCode
                 if (myTag.Tag.ToUpper() == "TABLE" || myTag.Tag.ToUpper() == "VIEW" || myTag.Tag.ToUpper() == "StoredProcedure".ToUpper())
                 {
 
-                    if (Serach(myTag, SearchKeys))
+                    if (Search(myTag, SearchKeys))
                     {
 
 
@@ -1018,7 +1017,7 @@ namespace WinAutoCode
         /// Case-insensitive substring match on Remark or Text; any single key is enough. For
         /// example, keys ["ord","cust"] match Text "Orders". Remark and Text must be non-null.
         /// </summary>
-        private bool Serach(TreeNodeTag myTag, string[] SearchKeys)
+        private bool Search(TreeNodeTag myTag, string[] SearchKeys)
         {
             for (int i = 0; i < SearchKeys.Length; i++)
             {
