@@ -42,8 +42,7 @@ namespace WinAutoCode.BULayer
 			// FileMode.Create truncates any existing file at this path. The path is built by plain
 			// concatenation, so SaveDir and the BU directory must already end with a separator.
 			// Without a class name the file is named after the table, like the Data and Manager files.
-			System.IO.Stream s = File.Open(paramSolution.SaveDir+paramSolution.getBUDir(paramClassName)+(ClassName.Length > 0 ? ClassName : paramTableName)+paramSolution.SchemaClassName+ ".cs", FileMode.Create); 
-			codeWriter = new StreamWriter(s, System.Text.Encoding.GetEncoding("utf-8"));
+			codeWriter = new StreamWriter(File.Open(paramSolution.SaveDir+paramSolution.getBUDir(paramClassName)+(ClassName.Length > 0 ? ClassName : paramTableName)+paramSolution.SchemaClassName+ ".cs", FileMode.Create), System.Text.Encoding.GetEncoding("utf-8"));
 			// Fields must be set before getKeyField runs, because that method reads the rows.
 			Fields = paramFields;
 			KeyField = this.getKeyField();
@@ -285,12 +284,11 @@ namespace WinAutoCode.BULayer
 				}
 			}
 				
-			int j = 0;
 			// z advances by STEP, so STEP must be above zero for the loop to end; a missing STEP
 			// counts as 1. A missing UBORD leaves 0, and nothing is emitted.
 			for(int z = 0 ; z < UBORD ; z = z + theStep)
 			{
-				for(XmlNode theNode = myNode.SelectSingleNode("CONFIG").NextSibling ; theNode != null;theNode = theNode.NextSibling,j++)
+				for(XmlNode theNode = myNode.SelectSingleNode("CONFIG").NextSibling ; theNode != null;theNode = theNode.NextSibling)
 				{
 					MakeNode(theNode,z);
 				}
@@ -322,10 +320,9 @@ namespace WinAutoCode.BULayer
 				}
 			}
 				
-			int j = 0;
 			for(int z = 0 ; z < UBORD ; z = z + theStep)
 			{
-				for(XmlNode theNode = myNode.SelectSingleNode("CONFIG").NextSibling ; theNode != null;theNode = theNode.NextSibling,j++)
+				for(XmlNode theNode = myNode.SelectSingleNode("CONFIG").NextSibling ; theNode != null;theNode = theNode.NextSibling)
 				{
 					MakeNode(theNode,z,paramMethod);
 				}
@@ -414,7 +411,7 @@ namespace WinAutoCode.BULayer
 		{
 			// "Public,Static" gives Public | Static. An empty or comma-only string yields no
 			// entries, and theAttributes[0] then throws IndexOutOfRangeException.
-			String[] theAttributes = strAttributes.Split(new  Char[] {','}, StringSplitOptions.RemoveEmptyEntries);  //Java:.split(",");
+			String[] theAttributes = strAttributes.Split(new  Char[] {','}, StringSplitOptions.RemoveEmptyEntries);
 			MemberAttributes theMemberAttributes = GetAttribute(theAttributes[0] );
 			for(int i = 1 ; i < theAttributes.Length; i ++)
 			{

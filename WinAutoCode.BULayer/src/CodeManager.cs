@@ -46,7 +46,7 @@ namespace WinAutoCode.BULayer
 		{
 			// Loads all snippets once; each group below filters this same DataSet rather than
 			// querying again.
-			DataSet ds =base.GetList(null,new System.Collections.Hashtable());
+			DataSet ds =GetList(null,new System.Collections.Hashtable());
 			 
 			TreeListNode myNode = null;
 			FavoriteTag tagValue = null;

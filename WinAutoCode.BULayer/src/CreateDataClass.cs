@@ -64,7 +64,7 @@ namespace WinAutoCode.BULayer
             {
                 // Each row must have the columns 字段名, DBType, 字段说明 and 类型, or the indexer throws.
                 ColumnName = dtRow["字段名"].ToString();
-                ColumnType = dtRow["DBType"].ToString(); ;
+                ColumnType = dtRow["DBType"].ToString();
                 ColumnRemark = dtRow["字段说明"].ToString();
                 TypeAndValue = getTypeAndValue(dtRow["类型"].ToString());
 
@@ -89,8 +89,8 @@ namespace WinAutoCode.BULayer
             strContent.Append(getRowString("}"));
             strContent.Append(getRowString("}"));
 
-            // The path is a plain join, for example SaveDir "D:\\Out\\", BU dir "Data\\", class
-            // "User" and suffix "Data" give D:\\Out\\Data\\UserData.cs, so each part must carry
+            // The path is a plain join, for example SaveDir "D:\\Out\\", BU dir "BULayer\\User\\", class
+            // "User" and suffix "Data" give D:\\Out\\BULayer\\User\\UserData.cs, so each part must carry
             // its own separators. Like the class, the file name falls back to the table name.
             SaveFile(strContent, mySolution.SaveDir + mySolution.getBUDir(ClassName) + (ClassName.Length > 0 ? ClassName : TableName) + mySolution.DataClassName + ".cs");
         }

@@ -350,8 +350,7 @@ namespace WinAutoCode.BULayer
                 con.Open();
                 // The ID is wrapped in quotes to form a one-element IN list, matching the format
                 // of the string returned by BindDataTable.
-                string wherestr = "'" + ID + "'";
-                DataSet ds = BUDBCenter.GetColumns(con, myDBEntity, wherestr);
+                                DataSet ds = BUDBCenter.GetColumns(con, myDBEntity, "'" + ID + "'");
                 TreeListNode tn = myTree.Nodes[0];
                 TreeListNode treeNode = null;
                 for (int i = 0; i < ds.Tables[0].Rows.Count; i++)

@@ -228,11 +228,11 @@ namespace WinAutoCode.BULayer
                 myBaseDBCon.Close();
             }
         }
-        public void ImportSub(DataTable mydt, string ParentId, string DBParentId, BaseDBCon myBaseDBCon)
+        public void ImportSub(DataTable mydt, string ParentOutlineId, string DBParentId, BaseDBCon myBaseDBCon)
         {
             // Children are found by the generated outline_Id_0 column, which links each nested
             // outline to the outline_Id of its parent.
-            DataRow[] drs = mydt.Select("outline_Id_0='" + ParentId + "'");
+            DataRow[] drs = mydt.Select("outline_Id_0='" + ParentOutlineId + "'");
             RssGroupManager myRssGroup = null;
 
             for (int i = 0; i < drs.Length; i++)
@@ -244,12 +244,12 @@ namespace WinAutoCode.BULayer
                 myRssGroup.URL = drs[i]["xmlUrl"] == System.DBNull.Value ? "" : drs[i]["xmlUrl"].ToString();
 
                 myRssGroup.Add(myBaseDBCon);
-                string DrivenParentId = myRssGroup.GetProperty(myBaseDBCon, "MAX(ID)", "FullName", myRssGroup.FullName);
+                string NewDBId = myRssGroup.GetProperty(myBaseDBCon, "MAX(ID)", "FullName", myRssGroup.FullName);
                 // Only non-RSS outlines are searched for children; an RSS entry is always treated
                 // as a leaf.
                 if (drs[i]["type"].ToString().ToUpper() != "RSS")
                 {
-                    ImportSub(mydt, drs[i]["outline_Id"].ToString(), DrivenParentId, myBaseDBCon);
+                    ImportSub(mydt, drs[i]["outline_Id"].ToString(), NewDBId, myBaseDBCon);
                 }
             }
         }

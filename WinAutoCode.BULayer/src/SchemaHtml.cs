@@ -15,8 +15,7 @@ namespace WinAutoCode.BULayer
 
             // Remark and the column values are inserted as they are, so any markup in them is
             // rendered as HTML.
-            string strReturn = string.Empty;
-            strReturn = @"<html>
+            string strReturn = @"<html>
 <head>
     <title>表结构</title>
 </head>

@@ -433,7 +433,7 @@ namespace WinAutoCode.BULayer
         }
 
         /// <summary>
-        /// 检查检查输入方法方法
+        /// 生成数字字段的检查输入代码
         /// </summary>
         public void getNumberMember(string Define, string js, int Count)
         {

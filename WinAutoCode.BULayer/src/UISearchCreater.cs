@@ -232,7 +232,7 @@ using System.Web.UI.HtmlControls;
                 // Only rows with a non-empty SearchType get a search box. "AREA" means a range and
                 // produces a Start and an End box; any other value produces one box named "txt" +
                 // field name.
-                if ((myDt.Rows[i]["SearchType"] != System.DBNull.Value) && (System.Convert.ToString(myDt.Rows[i]["SearchType"]) != string.Empty))
+                if (myDt.Rows[i]["SearchType"] != System.DBNull.Value && System.Convert.ToString(myDt.Rows[i]["SearchType"]) != string.Empty)
                 {
                     if (myDt.Rows[i]["SearchType"].ToString() == "AREA")
                     {
@@ -345,7 +345,7 @@ using System.Web.UI.HtmlControls;
             int ColCount = 0;
             for (int i = 0; i < myDt.Rows.Count; i++)
             {
-                if ((myDt.Rows[i]["IsShow"] != System.DBNull.Value) && (myDt.Rows[i]["IsShow"].ToString() != string.Empty) && (myDt.Rows[i]["IsShow"].ToString() != "0"))
+                if (myDt.Rows[i]["IsShow"] != System.DBNull.Value && myDt.Rows[i]["IsShow"].ToString() != string.Empty && myDt.Rows[i]["IsShow"].ToString() != "0")
                 {
                     ColCount += 1;
                 }
@@ -411,7 +411,7 @@ using System.Web.UI.HtmlControls;
             string SearchParam = string.Empty;
             for (int i = 0; i < myDt.Rows.Count; i++)
             {
-                if ((myDt.Rows[i]["SearchType"] != System.DBNull.Value) && (System.Convert.ToString(myDt.Rows[i]["SearchType"]) != string.Empty))
+                if (myDt.Rows[i]["SearchType"] != System.DBNull.Value && System.Convert.ToString(myDt.Rows[i]["SearchType"]) != string.Empty)
                 {
                     if (myDt.Rows[i]["SearchType"].ToString() == "AREA")
                     {
@@ -463,7 +463,7 @@ using System.Web.UI.HtmlControls;
             myCode.Append(this.getRowString("}"));
             for (int i = 0; i < myDt.Rows.Count; i++)
             {
-                if ((myDt.Rows[i]["SearchType"] != System.DBNull.Value) && (System.Convert.ToString(myDt.Rows[i]["SearchType"]) != string.Empty))
+                if (myDt.Rows[i]["SearchType"] != System.DBNull.Value && System.Convert.ToString(myDt.Rows[i]["SearchType"]) != string.Empty)
                 {
                     // The appended "\r\n" plus the one from getRowString leaves a blank line after
                     // each caption line in the output.
@@ -514,7 +514,7 @@ using System.Web.UI.HtmlControls;
             string ParentPatams = string.Empty;
             for (int i = 0; i < myDt.Rows.Count; i++)
             {
-                if ((myDt.Rows[i]["SearchType"] != System.DBNull.Value) && (System.Convert.ToString(myDt.Rows[i]["SearchType"]) != string.Empty))
+                if (myDt.Rows[i]["SearchType"] != System.DBNull.Value && System.Convert.ToString(myDt.Rows[i]["SearchType"]) != string.Empty)
                 {
                     if (myDt.Rows[i]["SearchType"].ToString() == "AREA")
                     {

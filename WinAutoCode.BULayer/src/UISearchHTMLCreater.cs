@@ -31,7 +31,7 @@ namespace WinAutoCode.BULayer
         public List<RowFiled> getFields()
         {
             List<RowFiled> Rows = new List<RowFiled>();
-            List<Filed> Fs = new List<Filed>();
+            List<Filed> Fields = new List<Filed>();
             // The loop works on a copy so that removing rows does not change myDt, which
             // CreateGridCol still reads.
             DataTable dt = myDt.Copy();
@@ -45,26 +45,26 @@ namespace WinAutoCode.BULayer
                 {
                     if (dt.Rows[0]["SearchType"].ToString() == "AREA")
                     {
-                        Fs.Add(new Filed(dt.Rows[0]["字段名"].ToString() + "Start", dt.Rows[0]["字段说明"].ToString() + "从"));
-                        Fs.Add(new Filed(dt.Rows[0]["字段名"].ToString() + "End", dt.Rows[0]["字段说明"].ToString() + "到"));
+                        Fields.Add(new Filed(dt.Rows[0]["字段名"].ToString() + "Start", dt.Rows[0]["字段说明"].ToString() + "从"));
+                        Fields.Add(new Filed(dt.Rows[0]["字段名"].ToString() + "End", dt.Rows[0]["字段说明"].ToString() + "到"));
                         dt.Rows.RemoveAt(0);
                     }
                     else
                     {
-                        Fs.Add(new Filed(dt.Rows[0]["字段名"].ToString(), dt.Rows[0]["字段说明"].ToString()));
+                        Fields.Add(new Filed(dt.Rows[0]["字段名"].ToString(), dt.Rows[0]["字段说明"].ToString()));
                         dt.Rows.RemoveAt(0);
                     }
                 }
             }
             // An odd count is padded with an empty field so that every row has two. For example, 3
             // fields give 2 rows, and the second row's right-hand slot is empty.
-            if (Fs.Count % 2 == 1)
+            if (Fields.Count % 2 == 1)
             {
-                Fs.Add(new Filed(string.Empty, string.Empty));
+                Fields.Add(new Filed(string.Empty, string.Empty));
             }
-            for (int i = 0; i < Fs.Count; i += 2)
+            for (int i = 0; i < Fields.Count; i += 2)
             {
-                Rows.Add(new RowFiled(Fs[i], Fs[i + 1]));
+                Rows.Add(new RowFiled(Fields[i], Fields[i + 1]));
             }
             return Rows;
         }

@@ -137,8 +137,8 @@ using MinoDex.SubstrateLayer.BULayer;
 		}
 
 		/// <summary>
-		/// Added after the class name both in the output file name and in the class the generator
-		/// declares.
+		/// Added after the class name in the output file name only; the class the generator
+		/// declares always ends in "Data".
 		/// </summary>
 		string _DataClassName = string.Empty;
 		/// <summary>
