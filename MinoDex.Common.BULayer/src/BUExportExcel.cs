@@ -225,7 +225,7 @@ namespace MinoDex.Common.BULayer
 
          
 
-            foreach (DataRowView m_CellRowView in myDt.DefaultView)
+            foreach (DataRowView myRowView in myDt.DefaultView)
             {
                 objData[myRowIndex, 0] = myRowIndex + 1;
                 myColIndex = 1;
@@ -234,22 +234,22 @@ namespace MinoDex.Common.BULayer
                 // 7 are new and the old row 5 moves to row 8.
                 InsertRows(myWorksheet, paramStartRowIndex, 1);
 
-                foreach (DataColumn m_TableColumn in myDt.Columns)
+                foreach (DataColumn myColumn in myDt.Columns)
                 {
-                    if (m_TableColumn.Caption == string.Empty)
+                    if (myColumn.Caption == string.Empty)
                     {
                         //跳过列名为空的单元格
                         continue;
                     }
 
-                    if (m_TableColumn.DataType == System.Type.GetType("System.DateTime"))
+                    if (myColumn.DataType == System.Type.GetType("System.DateTime"))
                     {
-                        if (m_CellRowView[m_TableColumn.ColumnName].ToString().Length > 0)
+                        if (myRowView[myColumn.ColumnName].ToString().Length > 0)
                         {
                             // A date is written as "yyyy-MM-dd" text. The value is parsed back
                             // from its ToString form, so the current culture must be able to read
                             // its own output.
-                            objData[myRowIndex, myColIndex] = Convert.ToDateTime(m_CellRowView[m_TableColumn.ColumnName].ToString()).ToString("yyyy-MM-dd");
+                            objData[myRowIndex, myColIndex] = Convert.ToDateTime(myRowView[myColumn.ColumnName].ToString()).ToString("yyyy-MM-dd");
                         }
                         else
                         {
@@ -261,14 +261,14 @@ namespace MinoDex.Common.BULayer
 
                         // The leading apostrophe makes Excel keep the text as typed, such as
                         // leading zeros or long digit strings.
-                        if (m_TableColumn.DataType == System.Type.GetType("System.String"))
+                        if (myColumn.DataType == System.Type.GetType("System.String"))
                         {
                             //文本格式
-                            objData[myRowIndex, myColIndex] = "'" + m_CellRowView[m_TableColumn.ColumnName].ToString();
+                            objData[myRowIndex, myColIndex] = "'" + myRowView[myColumn.ColumnName].ToString();
                         }
                         else
                         {
-                            objData[myRowIndex, myColIndex] = m_CellRowView[m_TableColumn.ColumnName].ToString();
+                            objData[myRowIndex, myColIndex] = myRowView[myColumn.ColumnName].ToString();
                         }
                     }
 
@@ -295,16 +295,15 @@ namespace MinoDex.Common.BULayer
         /// <param name="paramOutFilePath">输出文件路径</param>
         private void Open(string paramTemplateFilePath, string paramOutFilePath)
         {
-            string strFilePath = paramTemplateFilePath;
             excelApp = new Microsoft.Office.Interop.Excel.ApplicationClass();
             excelApp.Visible = false;
             excelApp.DisplayAlerts = false;
             excelBook = null;
 
             // If there is no template file, a new blank workbook is used instead.
-            if (File.Exists(strFilePath))
+            if (File.Exists(paramTemplateFilePath))
             {
-                excelBook = excelApp.Workbooks.Open(strFilePath, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing);
+                excelBook = excelApp.Workbooks.Open(paramTemplateFilePath, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing);
             }
             else {
                 excelBook = excelApp.Workbooks.Add(Missing.Value);

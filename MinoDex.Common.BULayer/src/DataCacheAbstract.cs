@@ -49,7 +49,7 @@ namespace MinoDex.Common.BULayer
         public abstract void Clear();
 
         /// <summary>
-        /// 此方法用于将项添加到应用程序的缓存中，添加成功返回"true",否则返回<B>false</B>
+        /// 此方法用于将项添加到应用程序的缓存中，键已存在时不替换并返回已有的项，添加成功返回<B>null</B>
         /// </summary>
         /// <param name="Key">用于引用该项的缓存键。</param>
         /// <param name="Value">要向缓存中添加的项。</param>

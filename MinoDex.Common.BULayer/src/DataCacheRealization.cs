@@ -17,8 +17,7 @@ namespace MinoDex.Common.BULayer
 
         /// <summary>
         /// This field is static and every constructor resets it to HttpRuntime.Cache, so all
-        /// instances share one application cache. A call made before any instance has been
-        /// constructed finds it null.
+        /// instances share one application cache.
         /// </summary>
         private static Cache _cache = null;
 
@@ -175,7 +174,7 @@ namespace MinoDex.Common.BULayer
         }
 
         /// <summary>
-        /// 同Add方法,该方法添加成功返回“true”,否则返回<B>false</B>
+        /// 同Add方法,键已存在时不替换并返回已有的项,添加成功返回<B>null</B>
         /// </summary>
         /// <param name="Key">用于引用该项的缓存键。</param>
         /// <param name="Value">要向缓存中添加的项。</param>

@@ -225,8 +225,7 @@ namespace MinoDex.Common.BULayer
             {
                 myBaseDBCon.Open();
                 // 执行查询语句
-                object oValue = myBaseDBCon.ExecuteScalar(sqlQuery, htData);
-                result = Convert.ToInt32(oValue.ToString());
+                result = Convert.ToInt32(myBaseDBCon.ExecuteScalar(sqlQuery, htData).ToString());
 
                 if (result > 0)
                     returnValue = true;
@@ -261,8 +260,7 @@ namespace MinoDex.Common.BULayer
             {
                 myBaseDBCon.Open();
                 // 执行查询语句
-                object oValue = myBaseDBCon.ExecuteScalar(strQuery);
-                result = Convert.ToInt32(oValue.ToString());
+                result = Convert.ToInt32(myBaseDBCon.ExecuteScalar(strQuery).ToString());
 
                 if (result > 0)
                     returnValue = true;

@@ -23,7 +23,7 @@ public class LogManager : LogData
         /// <returns></returns>
         public DataSet Search(LogQuery QueryData)
         {
-            // Always throws; there is no query body yet.
+            // Always throws; no query is written for it.
             throw new Exception("请在此添加查询方法的实体");
         }
 
@@ -74,8 +74,6 @@ public class LogManager : LogData
             string paramIPAddress, 
             string paramDescription)
         {
-            string rtnVal = string.Empty;
-
             //add log
             LogData myData = new LogData();
             
@@ -90,8 +88,7 @@ public class LogManager : LogData
             myData.Description = paramDescription;
 
             // Returns whatever LogData.Add returns for the inserted row.
-            rtnVal = myData.Add(myBaseDBCon);
-            return rtnVal;
+            return myData.Add(myBaseDBCon);
         }
 
         /// <summary>

@@ -52,7 +52,7 @@ public class ParameterManager : ParameterData
                 throw ex;
             }
             // SetParameter reads an empty ID after this call as meaning no row matched.
-            base.GetFromDataSet(myDs);
+            GetFromDataSet(myDs);
         }
 
         /// <summary>
@@ -335,7 +335,7 @@ public class ParameterManager : ParameterData
         /// <returns></returns>
         public DataSet Search(ParameterQuery QueryData)
         {
-            // Always throws; there is no query body yet.
+            // Always throws; no query is written for it.
             throw new Exception("请在此添加查询方法的实体");
         }
     }

@@ -235,10 +235,7 @@ namespace MinoDex.Common.BULayer
 		/// <returns></returns>
 		public virtual int Delete(MinoDex.SubstrateLayer.DALayer.BaseDBCon myBaseDBCon, string paramModuleID, string paramRoleID)
 		{
-			int result = 0;
-			result = DeleteRoleRight(myBaseDBCon, RoleRight.TABLENAME, paramModuleID, paramRoleID);
-
-			return result;
+			return DeleteRoleRight(myBaseDBCon, RoleRight.TABLENAME, paramModuleID, paramRoleID);
 		}
 
 

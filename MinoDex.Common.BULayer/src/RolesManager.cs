@@ -122,7 +122,7 @@ namespace MinoDex.Common.BULayer
             BaseDBCon myDBCon = BaseDBCon.Instance();
             BUCommon buCommon = new BUCommon();
 
-            // myDBCon is not opened here before use. It is closed afterwards only if GetProperty
+            // BaseDBCon.Instance returns myDBCon already open. It is closed afterwards only if GetProperty
             // returns without throwing.
             strFullName = buCommon.GetProperty(myDBCon,Schema.Roles.TABLENAME,Schema.Roles.FullName,Schema.Roles.ID, paramID);
             myDBCon.Close();

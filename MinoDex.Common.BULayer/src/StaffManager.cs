@@ -31,7 +31,7 @@ namespace MinoDex.Common.BULayer
 			DataSet myDataSet;		
 			BaseDBCon myBaseDBCon;
 
-			string ID;		//用于保存 用户ID
+			string myStaffID;		//用于保存 用户ID
 			
 			//生成SQL语句
 			sqlStr = @" SELECT *  FROM " + Staff.TABLENAME + " WHERE (" + Staff.UserName + @" = @UserName)";
@@ -59,15 +59,15 @@ namespace MinoDex.Common.BULayer
 					{
 						//登陆信息正确
 						//更新登陆信息
-						ID = myDataSet.Tables[0].Rows[0][Staff.ID].ToString();
+						myStaffID = myDataSet.Tables[0].Rows[0][Staff.ID].ToString();
 
 						//装载给定员工对象信息 
                         GetFromDataRow(myDataSet.Tables[0].Rows[0]);
 
 						//更新登陆信息
-						this.FillNowTime(myBaseDBCon,ID);
+						this.FillNowTime(myBaseDBCon,myStaffID);
 						
-						return ID;			//返回结果  1
+						return myStaffID;			//返回结果  1
 					}
 					else
 					{
@@ -271,7 +271,7 @@ namespace MinoDex.Common.BULayer
 
 			//参数
 			Hashtable myHashtable = new Hashtable();
-			//检查参赛是否正确
+			//检查参数是否正确
 			if(myStaffQuery.FullName.Length >0)
 			{
 				strSQL = strSQL + " AND " + Staff.TABLENAME + "." + Staff.FullName + " = @FullName ";

@@ -9,7 +9,6 @@ namespace MinoDex.Common.BULayer
 	public class StaffQuery
 	{
 
-		//构造方式3
 		public StaffQuery(string paramUserName,string paramFullName,string paramPassWord,string paramDepartID,string paramEnabled,string paramCode)
 		{
 

@@ -86,7 +86,7 @@ namespace MinoDex.Common.BULayer
                         // insert never carry over.
                         StaffRight_O = new StaffRightManager();
                         StaffRight_O.CreateStaffID = paramOperatorID;
-                        // Enabled must be 1 for the grant to count, because GetModules and
+                        // Enabled must be 1 for the grant to count, because GetModules(paramStaffID) and
                         // CheckModule only read rows with Enabled = 1.
                         StaffRight_O.Enabled = 1;
                         StaffRight_O.ModifyStaffID = paramOperatorID;
@@ -384,10 +384,8 @@ namespace MinoDex.Common.BULayer
         /// <returns>int</returns>
         public virtual int Delete(BaseDBCon myBaseDBCon, string paramModuleID, string paramStaffID)
         {
-            int Delete_O = 0;
             // Fixes the table to the staff-right table so callers only pass module and staff IDs.
-            Delete_O = DeleteStaffRight(myBaseDBCon, StaffRightSchema.TABLENAME, paramModuleID, paramStaffID);
-            return Delete_O;
+            return DeleteStaffRight(myBaseDBCon, StaffRightSchema.TABLENAME, paramModuleID, paramStaffID);
         }
         /// <summary>
         /// 构造方法

@@ -32,8 +32,8 @@ namespace MinoDex.Common.BULayer.Data
             set { _ID = value; }
         }
         /// <summary>
-        /// One row per logged exception. LogException fills every field except ModuleName, which
-        /// may stay empty.
+        /// One row per logged exception. LogException fills every field; ModuleName is whatever
+        /// the caller passed and may be empty.
         /// </summary>
         private string _StaffID =string.Empty;
 		///<summary> 

@@ -35,7 +35,7 @@ namespace MinoDex.Common.BULayer.Data
 		/// </summary>
 		public ItemDetailsData() : base()
 		{
-			base.InitObject( this );
+			InitObject( this );
 		}
        	                     
 		/// <summary>

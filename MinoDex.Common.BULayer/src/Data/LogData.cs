@@ -7,9 +7,9 @@ namespace MinoDex.Common.BULayer.Data
 /// Entity for table T_Log. CommandBuilder&lt;LogData&gt; builds the SQL commands from this class's
 /// properties and column attributes.
 /// </summary>
-[global::MinoDex.SubstrateLayer.BULayer.TableAttribute("T_Log")]
+[Table("T_Log")]
 [Serializable]
-public class LogData : MinoDex.SubstrateLayer.BULayer.CommandBuilder<LogData>
+public class LogData : CommandBuilder<LogData>
 {
 	public LogData()
 	{
@@ -27,7 +27,7 @@ public class LogData : MinoDex.SubstrateLayer.BULayer.CommandBuilder<LogData>
 	/// Marked as the primary key. The base class uses this to tell the key apart from the ordinary
 	/// columns.
 	/// </summary>
-	[global::MinoDex.SubstrateLayer.BULayer.ColumnAttribute(SpecValue=ColumnType.PrimaryKey)]
+	[Column(SpecValue=ColumnType.PrimaryKey)]
 	public string ID
 	{
 		get {return _ID;}
@@ -95,7 +95,7 @@ public class LogData : MinoDex.SubstrateLayer.BULayer.CommandBuilder<LogData>
 	/// The create and modify columns carry their own SpecValue markers. LogManager.Add fills
 	/// CreateStaffID itself but never sets CreateDate.
 	/// </summary>
-	[global::MinoDex.SubstrateLayer.BULayer.ColumnAttribute(SpecValue=ColumnType.CreateStaff)]
+	[Column(SpecValue=ColumnType.CreateStaff)]
 	public string CreateStaffID
 	{
 		get {return _CreateStaffID;}
@@ -103,7 +103,7 @@ public class LogData : MinoDex.SubstrateLayer.BULayer.CommandBuilder<LogData>
 	}
 
 	private string _CreateDate = string.Empty;
-	[global::MinoDex.SubstrateLayer.BULayer.ColumnAttribute(SpecValue=ColumnType.CreateDate)]
+	[Column(SpecValue=ColumnType.CreateDate)]
 	public string CreateDate
 	{
 		get {return _CreateDate;}
@@ -111,7 +111,7 @@ public class LogData : MinoDex.SubstrateLayer.BULayer.CommandBuilder<LogData>
 	}
 
 	private string _ModifyStaffID = string.Empty;
-	[global::MinoDex.SubstrateLayer.BULayer.ColumnAttribute(SpecValue=ColumnType.ModifyStaff)]
+	[Column(SpecValue=ColumnType.ModifyStaff)]
 	public string ModifyStaffID
 	{
 		get {return _ModifyStaffID;}
@@ -119,7 +119,7 @@ public class LogData : MinoDex.SubstrateLayer.BULayer.CommandBuilder<LogData>
 	}
 
 	private string _ModifyDate = string.Empty;
-	[global::MinoDex.SubstrateLayer.BULayer.ColumnAttribute(SpecValue=ColumnType.ModifyDate)]
+	[Column(SpecValue=ColumnType.ModifyDate)]
 	public string ModifyDate
 	{
 		get {return _ModifyDate;}

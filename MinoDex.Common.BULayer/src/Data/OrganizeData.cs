@@ -26,7 +26,7 @@ namespace MinoDex.Common.BULayer.Data
         ///</summary>
         private string _ID =string.Empty;
 		///<summary> 
-        /// 机构编码,
+        /// 主键ID,
 		/// </summary>
         [Column(SpecValue = ColumnType.PrimaryKey)]
         public string ID

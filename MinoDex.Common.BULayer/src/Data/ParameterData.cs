@@ -122,7 +122,7 @@ namespace MinoDex.Common.BULayer.Data
 		{
             // Field initializers run before this constructor body, so InitObject already sees the
             // empty-string and zero defaults set above.
-            base.InitObject(this);
+            InitObject(this);
 		}
         #endregion
 	}

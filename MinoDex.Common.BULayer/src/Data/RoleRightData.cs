@@ -128,7 +128,7 @@ namespace MinoDex.Common.BULayer.Data
 		{
 		   // Runs for every instance, including each fresh object Save creates per added module,
 		   // so base initialisation always sees the concrete instance.
-		   base.InitObject(this);
+		   InitObject(this);
 		}
 	
 		#endregion

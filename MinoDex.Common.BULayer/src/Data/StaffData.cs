@@ -99,7 +99,7 @@ namespace MinoDex.Common.BULayer.Data
 		{
 			// The instance is passed to the base here, before any caller can set a property, so
 			// whatever the base records reflects the defaults rather than real data.
-			base.InitObject(this);
+			InitObject(this);
 		}
 		#endregion
 

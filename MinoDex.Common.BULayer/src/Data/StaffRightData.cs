@@ -19,7 +19,7 @@ namespace MinoDex.Common.BULayer.Data
             // Registers this instance with the shared base. Every constructor path must call it
             // before the object is used, since the base reads the tagged properties of the object
             // handed in.
-            base.InitObject(this);
+            InitObject(this);
         }
         #endregion
         //成员变量
