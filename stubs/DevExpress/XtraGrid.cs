@@ -78,11 +78,11 @@ namespace DevExpress.XtraTab
             }
         }
 
-        /// <summary>Mono 移除选中页后, 剩下的选中页不显示: 重新选中它</summary>
+        /// <summary>Mono 移除选中页后, 剩下的选中页不显示: 重新选中它 (序号已越界时 Mono 随后自己降低序号并选中)</summary>
         protected override void OnControlRemoved(ControlEventArgs e)
         {
             base.OnControlRemoved(e);
-            if (SelectedTab != null && !SelectedTab.Visible)
+            if (SelectedIndex < TabCount && SelectedTab != null && !SelectedTab.Visible)
             {
                 int index = SelectedIndex;
                 SelectedIndex = -1;

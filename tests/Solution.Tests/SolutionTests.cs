@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using App.Tests;
 using DevExpress.XtraBars;
 using DevExpress.XtraGrid;
+using DevExpress.XtraTab;
 using DevExpress.XtraTreeList;
 using MinoDex.SubstrateLayer.DALayer;
 using WinAutoCode;
@@ -253,7 +254,9 @@ namespace Solution.Tests
         {
             Ui.OpenSolution(myMain, myDb);
             Press("btnSearch");
-            FrmSqlCode aForm = Run(Child<FrmSqlCode>(), "SELECT * FROM T_NoSuchTable");
+            FrmSqlCode aForm = Run(Child<FrmSqlCode>(), "SELECT 1 AS A");
+            Ui.Get<XtraTabControl>(aForm, "tabResult").SelectedTabPage = Ui.Get<XtraTabPage>(aForm, "tabMessage");
+            Run(aForm, "SELECT * FROM T_NoSuchTable");
             Assert.Contains("T_NoSuchTable", Message(aForm));
             Assert.Empty(Grids(aForm));
             Run(aForm, "SELECT 5 AS N", true);
